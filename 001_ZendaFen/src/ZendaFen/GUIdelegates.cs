@@ -1,0 +1,516 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace ZendaFen
+{
+	public partial class Window1 : System.Windows.Window
+	{
+		[DllImport( "user32.dll" )]
+		public static extern IntPtr GetSystemMenu( IntPtr hWnd, bool bRevert );
+		[DllImport( "user32.dll" )]
+		public static extern bool InsertMenu( IntPtr hMenu, Int32 wPosition, Int32 wFlags,
+			Int32 wIDNewItem, string lpNewItem );
+
+		private int ParseEntry( int readerType, out string sensorPartNo, out string readerVersion, out string readerProtocol )
+		{
+			int e = 0;
+			sensorPartNo = string.Empty;
+			readerVersion = string.Empty;
+			readerProtocol = string.Empty;
+
+			Logger.DeviceDebugging( "Start buildDataDictionary " + readerType.ToString(), string.Empty, string.Empty,
+			 Resources.GetString( 591265909 ), "Window1.buildDataDictionary", true );
+
+			while ( deviceState.rt[readerType].blockContent[e] != 181 )
+			{
+				e = e + deviceState.rt[readerType].blockContent[e + 1] + 2; // skip to next block
+				if ( e > deviceState.rt[readerType].blockReceived )
+				{
+					sensorPartNo = MessageText.emptyString();
+					readerVersion = MessageText.emptyString();
+					readerProtocol = MessageText.emptyString();
+					Logger.DeviceDebugging( Resources.GetString( 591289304 ), string.Empty, string.Empty,
+						Resources.GetString( 591265909 ), "Window1.buildDataDictionary", false );
+					return 1;
+
+				}
+			}
+
+			e++;// skip its block content ID
+			if ( deviceState.rt[readerType].blockContent[e] + e > deviceState.rt[readerType].blockReceived )
+			{
+				sensorPartNo = MessageText.emptyString();
+				readerVersion = MessageText.emptyString();
+				readerProtocol = MessageText.emptyString();
+				Logger.DeviceDebugging( Resources.GetString( 591289304 ), Resources.GetString( 591265909 ),
+					string.Empty, string.Empty, "Window1.buildDataDictionary", false );
+				return 1;
+			}
+
+
+			e++;
+			try
+			{
+				string full = String.Empty;
+				int blockLen = ( int )deviceState.rt[readerType].blockContent[e - 1];
+				for ( int loop = e; loop < blockLen + e; loop++ )
+				{
+					if ( deviceState.rt[readerType].blockContent[loop] != 0 )
+						full = full + Convert.ToChar( deviceState.rt[readerType].blockContent[loop] );
+				}
+				string[] tokens = full.Split( ';' );
+				if ( tokens.Length == 0 || full == string.Empty )
+				{
+					sensorPartNo = MessageText.emptyString();
+					readerVersion = MessageText.emptyString();
+					readerProtocol = MessageText.emptyString();
+					Logger.DeviceDebugging( Resources.GetString( 591289304 ), string.Empty, string.Empty,
+						Resources.GetString( 591265909 ), "Window1.buildDataDictionary", false );
+					return 1;
+				}
+				else
+				{
+
+					if ( tokens.Length >= 1 )
+					{
+						if ( tokens[0] != String.Empty && tokens[0] != null )
+							sensorPartNo = tokens[0];
+						else
+							sensorPartNo = MessageText.emptyString();
+					}
+
+					if ( tokens.Length >= 2 )
+					{
+						if ( tokens[1] != String.Empty && tokens[1] != null )
+							readerVersion = tokens[1];
+						else
+							readerVersion = MessageText.emptyString();
+					}
+
+					if ( tokens.Length >= 3 )
+					{
+						if ( tokens[2] != String.Empty && tokens[2] != null )
+							readerProtocol = tokens[2];
+						else
+							readerProtocol = MessageText.emptyString();
+					}
+
+				}
+			}
+			catch ( Exception err )
+			{
+				Logger.DeviceDebugging( err.ToString(), "Error: ", "Window1.buildDataDictionary" );
+			}
+
+			Logger.DeviceDebugging( "End buildDataDictionary ", string.Empty, string.Empty,
+				Resources.GetString( 591265909 ), "Window1.buildDataDictionary", false );
+			return 0;
+		}
+
+		void ResetPanelState( object e )
+		{
+			try
+			{
+				Logger.DeviceDebugging( Resources.GetString( 591265887 ) + e.ToString()
+					, String.Empty, String.Empty,
+				 Resources.GetString( 591265909 ), "Window1.disableItem", true );
+				if ( isPlainMode && devicePath != Resources.GetString( 591283779 ) )
+				{
+					byte readerCategory = GetReaderCategory( TrimTrailingMarker( devicePath ) );
+
+					if ( e is OMNIKEYCardMan5x21_CLContent )
+					{
+						OMNIKEYCardMan5x21_CLContent eInstance = ( OMNIKEYCardMan5x21_CLContent )e;
+						if ( readerCategory == 1 )
+						{
+							eInstance.xm.Text = eInstance.xw.Text = eInstance.xr.Text = MessageText.emptyString();
+							eInstance.ws.IsEnabled = eInstance.wt.IsEnabled = eInstance.wu.IsEnabled = eInstance.wv.IsEnabled = false;
+							eInstance.wz.IsEnabled = eInstance.xc.IsEnabled = eInstance.wx.IsEnabled = eInstance.xe.IsEnabled = false;
+							eInstance.wq.IsEnabled = eInstance.xd.IsEnabled = eInstance.xa.IsEnabled = eInstance.wy.IsEnabled = eInstance.ww.IsEnabled = false;
+						}
+					}
+					else if ( e is CLreaderContent )
+					{
+						CLreaderContent eInstance = ( CLreaderContent )e;
+						if ( readerCategory == 1 )
+						{
+							eInstance.pw.Text = eInstance.qg.Text = eInstance.qb.Text = MessageText.emptyString();
+							eInstance.pe.IsEnabled = eInstance.pf.IsEnabled = eInstance.pg.IsEnabled = eInstance.ph.IsEnabled = false;
+							eInstance.pl.IsEnabled = eInstance.pn.IsEnabled = eInstance.pj.IsEnabled = eInstance.pp.IsEnabled = false;
+							eInstance.pc.IsEnabled = eInstance.po.IsEnabled = eInstance.pm.IsEnabled = eInstance.pk.IsEnabled = eInstance.pi.IsEnabled = false;
+						}
+					}
+					else if ( e is ReaderContentControl )
+					{
+						ReaderContentControl eInstance = ( ReaderContentControl )e;
+						if ( readerCategory == 1 )
+						{
+							Brush gray = SystemColors.GrayTextBrush;
+							eInstance.abv.Foreground = eInstance.abx.Foreground = eInstance.aca.Foreground = eInstance.acc.Foreground = gray;
+							eInstance.acg.Foreground = eInstance.aci.Foreground = eInstance.ace.Foreground = eInstance.acl.Foreground = gray;
+							eInstance.acj.Foreground = eInstance.ach.Foreground = eInstance.acf.Foreground = eInstance.acd.Foreground = gray;
+							eInstance.acb.Foreground = eInstance.abu.Foreground = eInstance.abw.Foreground = eInstance.abz.Foreground = gray;
+							eInstance.acu.Foreground = eInstance.acw.Foreground = eInstance.acy.Foreground = gray;
+							eInstance.acv.Foreground = eInstance.acx.Foreground = eInstance.acz.Foreground = gray;
+							eInstance.ace.Content = Resources.GetString( 591285341 );
+							eInstance.acv.Text = MessageText.emptyString();
+							eInstance.abv.IsEnabled = eInstance.abx.IsEnabled = eInstance.aca.IsEnabled = eInstance.acc.IsEnabled = false;
+							eInstance.acg.IsEnabled = eInstance.aci.IsEnabled = eInstance.ace.IsEnabled = eInstance.acl.IsEnabled = false;
+							eInstance.acj.IsEnabled = eInstance.ach.IsEnabled = eInstance.acf.IsEnabled = eInstance.acd.IsEnabled = false;
+							eInstance.acb.IsEnabled = eInstance.abu.IsEnabled = eInstance.abw.IsEnabled = eInstance.abz.IsEnabled = eInstance.ack.IsEnabled = false;
+						}
+					}
+				}
+				Logger.DeviceDebugging( Resources.GetString( 591266729 ), String.Empty, String.Empty,
+					Resources.GetString( 591265909 ), "Window1.disableItem", false );
+			}
+			catch ( Exception err )
+			{
+				Logger.DeviceDebugging( err.ToString(), "Error: ", "Window1.disableItem" );
+			}
+		}
+
+
+
+		void PropagateFlag( bool e )
+		{
+			try
+			{
+				Logger.DeviceDebugging( "Start disableSetting " + e.ToString()
+						, String.Empty, String.Empty,
+					 Resources.GetString( 591265909 ), "Window1.disableSetting", true );
+
+				bool isEmptyList;
+				if ( isPlainMode && devicePath != String.Empty && devicePath != Resources.GetString( 591283779 ) )
+				{
+					isEmptyList = ( ContentHost.Children.Count == 0 ) ? true : false;
+					if ( !isEmptyList )
+					{
+						var uiItem = ContentHost.Children[0];
+
+						if ( uiItem is OMNIKEYCardMan5x21_CLContent )
+						{
+							OMNIKEYCardMan5x21_CLContent oInstance = ( OMNIKEYCardMan5x21_CLContent )uiItem;
+							oInstance.HF_EnableSetting( e );
+						}
+						else if ( uiItem is CLreaderContent )
+						{
+							CLreaderContent oInstance = ( CLreaderContent )uiItem;
+							oInstance.HF_EnableSetting( e );
+						}
+						else if ( uiItem is ReaderContentControl )
+						{
+							ReaderContentControl oInstance = ( ReaderContentControl )uiItem;
+							oInstance.HF_EnableSetting( e );
+						}
+						else if ( uiItem is ReaderControl_HID_5127_CK_CL )
+						{
+							ReaderControl_HID_5127_CK_CL oInstance = ( ReaderControl_HID_5127_CK_CL )uiItem;
+							oInstance.HF_EnableSetting( e );
+						}
+
+					}
+				}
+
+				isEmptyList = ( ContentHost.Children.Count == 0 ) ? true : false;
+				if ( !isEmptyList )
+				{
+					var uiItemRFID = ContentHost.Children[0];
+
+					if ( isImageMode && devicePath != String.Empty )
+					{
+						if ( uiItemRFID is RFIDSettingControl )
+						{
+							RFIDSettingControl orfidInstance = ( RFIDSettingControl )uiItemRFID;
+							orfidInstance.HF_EnableSettingS( helpCursorActive );
+						}
+						else if ( uiItemRFID is ProxCardSettingContent )
+						{
+							ProxCardSettingContent oPRFIDInstance = ( ProxCardSettingContent )uiItemRFID;
+							oPRFIDInstance.HF_EnableSettingS( helpCursorActive );
+						}
+						else if ( uiItemRFID is DFRReaderSettingControl )
+						{
+							DFRReaderSettingControl oProxOnlyInstance = ( DFRReaderSettingControl )uiItemRFID;
+							oProxOnlyInstance.HF_EnableSetting( helpCursorActive );
+						}
+						else if ( uiItemRFID is ContactSettingControl )
+						{
+							ContactSettingControl oContactOnlyInstance = ( ContactSettingControl )uiItemRFID;
+							oContactOnlyInstance.HF_EnableSetting( helpCursorActive );
+						}
+						else if ( uiItemRFID is ReaderSettingsControl )
+						{
+							ReaderSettingsControl o5025Instance = ( ReaderSettingsControl )uiItemRFID;
+							o5025Instance.UpdateToolTips( helpCursorActive );
+						}
+					}
+				}
+
+				isEmptyList = ( ContentHost.Children.Count == 0 ) ? true : false;
+				if ( !isEmptyList )
+				{
+					var uiItemFirmware = ContentHost.Children[0];
+
+					if ( firmwareEnabled && devicePath != String.Empty && uiItemFirmware is Firmware )
+					{
+						Firmware ofirmwareInstance = ( Firmware )uiItemFirmware;
+						ofirmwareInstance.HF_DisableUI( helpCursorActive );
+					}
+				}
+
+				isEmptyList = ( ContentHost.Children.Count == 0 ) ? true : false;
+				if ( !isEmptyList )
+				{
+					var uiItemDebug = ContentHost.Children[0];
+
+					if ( debugEnabled && devicePath != String.Empty && uiItemDebug is DebugControl )
+					{
+						DebugControl odebugInstance = ( DebugControl )uiItemDebug;
+						odebugInstance.HF_EnableSetting( helpCursorActive );
+					}
+				}
+
+				if ( isReportMode )
+				{
+					var uiItemTest = ContentHost.Children[0];
+
+					if ( uiItemTest is OSSetting )
+					{
+						OSSetting oTestInstance = ( OSSetting )uiItemTest;
+						oTestInstance.HF_EnableSetting( helpCursorActive );
+					}
+				}
+			}
+			catch ( Exception err )
+			{
+				Logger.DeviceDebugging( err.ToString(), "Error: ", "Window1.disableSetting" );
+			}
+
+			Logger.DeviceDebugging( Resources.GetString( 591266729 )
+					, String.Empty, String.Empty,
+				 Resources.GetString( 591265909 ), "Window1.disableSetting", false );
+		}
+
+		public string FormatValue( uint ver, string hardware )
+		{
+			string strRetVal = String.Empty;
+
+			try
+			{
+				Logger.DeviceDebugging( Resources.GetString( 591289249 ) + ver.ToString(),
+					Resources.GetString( 591284864 ) + hardware, String.Empty, Resources.GetString( 591265909 ),
+					"Window1.updateFirmwareVersion", true );
+
+				if ( hardware.Contains( "H101" ) )
+				{
+					if ( ver == 64 )
+						strRetVal = Resources.GetString( 591289165 );
+					else
+						strRetVal = Resources.GetString( 591289178 );
+				}
+				else if ( hardware.Contains( "ACR122" ) || hardware.Contains( "ACR128" ) )
+				{
+					strRetVal = Resources.GetString( 591285341 );
+				}
+				else if ( hardware.Contains( Resources.GetString( 591286934 ) ) )
+				{
+					strRetVal = Resources.GetString( 591289194 );
+				}
+				else if ( ver > 1000000 )
+				{
+					strRetVal = ( ver / 1000000 ).ToString() + Resources.GetString( 591285333 )
+						+ ( ( ver % 1000000 ) / 10000 ).ToString() + Resources.GetString( 591289208 );
+				}
+				else if ( ver == 0 )
+				{
+					strRetVal = MessageText.emptyString();
+				}
+				else
+					strRetVal = ( ver / 100 ).ToString() + Resources.GetString( 591285333 )
+						+ ( ( ver % 1000 ) / 100 ).ToString() + Resources.GetString( 591289091 );
+
+				Logger.DeviceDebugging( Resources.GetString( 591289249 ) + strRetVal,
+					String.Empty, String.Empty, Resources.GetString( 591265909 ),
+					"Window1.updateFirmwareVersion", false );
+			}
+			catch ( Exception err )
+			{
+				Logger.DeviceDebugging( err.ToString(), "Error: ", "Window1.updateFirmwareVersion" );
+			}
+
+			return strRetVal;
+		}
+
+
+		void ShowRecordDetails( object e, uint readerState, uint equipmentSupport )
+		{
+			try
+			{
+				Logger.DeviceDebugging( Resources.GetString( 591265887 ) + e.ToString(),
+					Resources.GetString( 591289102 ) + readerState.ToString(),
+					Resources.GetString( 591289124 ) + equipmentSupport.ToString(),
+					Resources.GetString( 591265909 ), "Window1.disableAccessControl", true );
+				int readerType;
+				if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || ( readerState & ( uint )0x0200 ) == ( uint )0x0200 || equipmentSupport == 0 )
+				{
+					lastCompareText = String.Empty;
+					readerType = FindFileIndex( devicePath );
+					if ( readerType >= 0 && readerType <= 19 )
+					{
+						ResetTagBuffers( readerType );
+
+						Func<int, bool> pathContains = id => devicePath.Contains( Resources.GetString( id ) );
+						Brush gray = SystemColors.GrayTextBrush;
+
+						if ( ( pathContains( 591283728 ) || pathContains( 591283394 ) || pathContains( 591283321 )
+								|| pathContains( 591283340 ) || pathContains( 591283367 ) || pathContains( 591272928 ) )
+							&& ( e is OMNIKEYCardMan5x21_CLContent || e is CLreaderContent || e is ReaderControl_HID_5127_CK_CL )
+							&& !pathContains( 591283737 ) )
+						{
+							if ( pathContains( 591283119 ) || pathContains( 591282946 ) || pathContains( 591267613 )
+								|| pathContains( 591282714 ) || pathContains( 591282794 ) || pathContains( 591283420 )
+								|| pathContains( 591283708 ) || pathContains( 591283625 ) || pathContains( 591283747 )
+								|| pathContains( 591267588 ) )
+							{
+								OMNIKEYCardMan5x21_CLContent eInstance = ( OMNIKEYCardMan5x21_CLContent )e;
+								if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
+									eInstance.wr.Text = MessageText.inUseString();
+								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
+									eInstance.wr.Text = MessageText.notReadyString();
+
+								eInstance.xf.IsEnabled = false;
+								eInstance.xg.Foreground = eInstance.xj.Foreground = eInstance.xl.Foreground = eInstance.xq.Foreground
+									= eInstance.xn.Foreground = eInstance.xs.Foreground = eInstance.xv.Foreground = gray;
+								eInstance.xg.IsEnabled = eInstance.xj.IsEnabled = eInstance.xl.IsEnabled = eInstance.xq.IsEnabled
+									= eInstance.xn.IsEnabled = eInstance.xs.IsEnabled = eInstance.xv.IsEnabled = false;
+								eInstance.xk.Text = string.Empty;
+								eInstance.xh.Text = string.Empty;
+								eInstance.xt.Text = MessageText.emptyString();
+								eInstance.xm.Text = string.Empty;
+								eInstance.xp.Text = eInstance.xu.Text = MessageText.emptyString();
+								eInstance.xw.Text = eInstance.xr.Text = MessageText.emptyString();
+								eInstance.HF_EnableSetting( helpCursorActive );
+								EnablePanelControls( eInstance, false );
+								ResetPanelState( eInstance );
+							}
+							else if ( pathContains( 591283394 ) || pathContains( 591283321 )
+								|| pathContains( 591283340 ) || pathContains( 591283367 ) )
+							{
+								ReaderControl_HID_5127_CK_CL eInstance = ( ReaderControl_HID_5127_CK_CL )e;
+								eInstance.aep.Text = string.Empty;
+								eInstance.aen.Text = string.Empty;
+								eInstance.aey.Text = MessageText.emptyString();
+								eInstance.aer.Text = string.Empty;
+								eInstance.aeu.Text = eInstance.aez.Text = MessageText.emptyString();
+								eInstance.afb.Text = eInstance.aew.Text = MessageText.emptyString();
+								if ( pathContains( 591283394 ) || pathContains( 591283321 ) )
+								{
+									eInstance.aea.Text = eInstance.aeb.Text = eInstance.aec.Text = MessageText.emptyString();
+									eInstance.aed.Text = eInstance.aee.Text = eInstance.aef.Text = MessageText.emptyString();
+									eInstance.aek.Content = MessageText.emptyString();
+								}
+								EnablePanelControls( eInstance, false );
+
+								if ( deviceState.rt[readerType].sensorInfo.antennaTypes[0] == 11 || deviceState.rt[readerType].antennaMode == 1 )
+								{
+									RFIDAntenna antenna = new RFIDAntenna();
+									eInstance.afd.Children.Clear();
+									eInstance.afd.Children.Add( antenna );
+									antenna.afq.Text = MessageText.antennaString();
+								}
+							}
+							else if ( pathContains( 591282942 ) || pathContains( 591272928 ) )
+							{
+								CLreaderContent eInstance = ( CLreaderContent )e;
+								if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
+									eInstance.pd.Text = MessageText.inUseString();
+								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
+									eInstance.pd.Text = MessageText.notReadyString();
+
+								eInstance.pq.IsEnabled = false;
+								eInstance.pr.Foreground = eInstance.pt.Foreground = eInstance.pv.Foreground
+									= eInstance.qa.Foreground = eInstance.px.Foreground = eInstance.qc.Foreground = gray;
+								eInstance.pr.IsEnabled = eInstance.pt.IsEnabled = eInstance.pv.IsEnabled = eInstance.qa.IsEnabled
+									= eInstance.px.IsEnabled = eInstance.pi.IsEnabled = eInstance.pk.IsEnabled = false;
+								eInstance.pu.Text = string.Empty;
+								eInstance.ps.Text = string.Empty;
+								eInstance.pw.Text = string.Empty;
+								eInstance.qd.Text = MessageText.emptyString();
+								eInstance.pz.Text = MessageText.emptyString();
+								eInstance.qe.Visibility = eInstance.qg.Visibility = eInstance.qb.Visibility = Visibility.Hidden;
+								eInstance.HF_EnableSetting( helpCursorActive );
+								EnablePanelControls( eInstance, false );
+								ResetPanelState( eInstance );
+							}
+							else
+							{
+								CLreaderContent eInstance = ( CLreaderContent )e;
+								if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
+									eInstance.pd.Text = MessageText.inUseString();
+								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
+									eInstance.pd.Text = MessageText.notReadyString();
+
+								if ( IsListedReader( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
+									eInstance.ps.Text = MessageText.emptyString();
+								else
+									eInstance.ps.Text = string.Empty;
+								eInstance.pu.Text = string.Empty;
+								eInstance.qd.Text = MessageText.emptyString();
+								eInstance.qe.Visibility = eInstance.qg.Visibility = eInstance.qb.Visibility = Visibility.Visible;
+								eInstance.pq.IsEnabled = false;
+								eInstance.pr.Foreground = eInstance.pt.Foreground = eInstance.pv.Foreground = eInstance.qa.Foreground
+									= eInstance.px.Foreground = eInstance.pi.Foreground = eInstance.pk.Foreground = gray;
+								eInstance.pr.IsEnabled = eInstance.pt.IsEnabled = eInstance.pv.IsEnabled = eInstance.qa.IsEnabled
+									= eInstance.px.IsEnabled = eInstance.pi.IsEnabled = eInstance.pk.IsEnabled = false;
+								eInstance.pz.Text = MessageText.emptyString();
+								eInstance.qe.Text = MessageText.emptyString();
+								eInstance.qg.Text = eInstance.qb.Text = MessageText.emptyString();
+								eInstance.HF_EnableSetting( helpCursorActive );
+								EnablePanelControls( eInstance, false );
+								ResetPanelState( eInstance );
+							}
+						}
+						else if ( e is ReaderContentControl )
+						{
+							ReaderContentControl eInstance = ( ReaderContentControl )e;
+							if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
+								eInstance.abt.Text = MessageText.inUseString();
+							else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
+								eInstance.abt.Text = MessageText.notReadyString();
+
+							eInstance.acx.Text = MessageText.emptyString();
+							eInstance.acv.Text = MessageText.emptyString();
+							eInstance.acz.Text = MessageText.emptyString();
+							if ( IsListedReader( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
+								eInstance.aco.Text = MessageText.emptyString();
+							else
+								eInstance.aco.Text = string.Empty;
+							eInstance.acm.IsEnabled = false;
+							eInstance.acn.Foreground = eInstance.acp.Foreground = eInstance.acr.Foreground
+								= eInstance.acu.Foreground = eInstance.acy.Foreground = eInstance.acw.Foreground = gray;
+							eInstance.acn.IsEnabled = eInstance.acp.IsEnabled = eInstance.acr.IsEnabled
+								= eInstance.acu.IsEnabled = eInstance.acw.IsEnabled = eInstance.acy.IsEnabled = false;
+							eInstance.acq.Text = string.Empty;
+							eInstance.act.Text = MessageText.emptyString();
+							eInstance.HF_EnableSetting( helpCursorActive );
+							EnablePanelControls( eInstance, false );
+							ResetPanelState( eInstance );
+						}
+					}
+				}
+			}
+			catch ( Exception err )
+			{
+				Logger.DeviceDebugging( err.ToString(), "Error: ", "Window1.disableAccessControl" );
+			}
+
+			Logger.DeviceDebugging( Resources.GetString( 591266729 ), String.Empty, String.Empty,
+				Resources.GetString( 591265909 ), "Window1.disableAccessControl", false );
+		}
+
+	}
+}

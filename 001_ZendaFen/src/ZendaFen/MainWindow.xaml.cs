@@ -1,0 +1,621 @@
+using KbwToCcidSwitchApi;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Imaging;
+
+namespace App.Options
+{
+    public sealed partial class MainWindow : Window
+    {
+        private void RefreshCardStatus()
+        {
+            if (this.failureCount < 10)
+            {
+                try
+                {
+                    KBWCCIDEnabler.EnableAll(false);
+                    failureCount = 0;
+                }
+                catch (Exception ex)
+                {
+                    failureCount++;
+                    if (failureCount >= 10)
+                        ConfigReader.te(StringTable.qp(-1287330498)+ex.Message, StringTable.qp(-1287330355));
+                }
+            }
+            Logger.oh("", "", "", StringTable.qp(-1287352632), StringTable.qp(-1287330327), true);
+
+            SetControlsEnabled(helpMode);
+            app.Enabled = false;
+            if (!ByteCodec.bzf(cardHandle))
+                ByteCodec.ahm(ref cardHandle, decodeKey);
+            arv();
+            int mode = ByteCodec.ahm(decodeKey);
+            if (mode == 1)
+            {
+                TitleText.Text = StringTable.qp(-1287330315);
+            }
+            else if (mode == 0)
+            {
+                TitleText.Text = StringTable.qp(-1287330410);
+            }
+            int activeWindow = GetActiveWindow();
+            ByteCodec.ahm(ref cardHandle);
+            if (isCapturing == true && sidebarBorder.Width >= 216 && isCollapsing == false && !StatusIndicator.ThemeApplied && !StatusIndicator.IsPointerOverButton && activeWindow != 0)
+            {
+                RegisterName(this.sidebarBorder.Name, this.sidebarBorder);
+                DoubleAnimation animation = new DoubleAnimation();
+                animation.From = this.panelWidth;
+                animation.To = 24;
+                animation.Duration = new Duration(TimeSpan.FromSeconds(0.30));
+                Storyboard.SetTargetName(animation, this.sidebarBorder.Name);
+                Storyboard.SetTargetProperty(animation, new PropertyPath(System.Windows.FrameworkElement.WidthProperty));
+                Storyboard sb = new Storyboard();
+                sb.Children.Add(animation);
+                sb.Begin(this.sidebarBorder);
+                StatusIndicator.Visibility = Visibility.Visible;
+                ContentScroller.Margin = new Thickness(24, 0, 0, 0);
+                SidePanelDock.Margin = new Thickness(24, 0, 0, 0);
+                ContentDock.Margin = new Thickness(24, 0, 0, 0);
+                FirstButton.Margin = new Thickness(24, 0, 0, 0);
+                SecondButton.Margin = new Thickness(24, 0, 0, 0);
+                ThirdButton.Margin = new Thickness(24, 0, 0, 0);
+                FourthButton.Margin = new Thickness(24, 0, 0, 0);
+                FifthButton.Margin = new Thickness(24, 0, 0, 0);
+                SixthButton.Margin = new Thickness(24, 0, 0, 0);
+                SeventhButton.Margin = new Thickness(24, 0, 0, 0);
+                FooterBorder.Margin = new Thickness(24, 0, 0, 0);
+                StatusIndicator.TriggerButton.Background = Brushes.Transparent;
+                StatusIndicator.FrameBorder.BorderBrush = Brushes.Transparent;
+                StatusIndicator.TriggerButton.Foreground = Brushes.White;
+                isExpanded = false;
+            }
+            else if (isCapturing == false && sidebarBorder.Width == 24 && StatusIndicator.IsPointerOverButton && activeWindow != 0)
+            {
+                //open workbench menu
+                RegisterName(this.sidebarBorder.Name, this.sidebarBorder);
+                DoubleAnimation animation = new DoubleAnimation();
+                animation.From = 24;
+                animation.To = this.panelWidth;
+                animation.Duration = new Duration(TimeSpan.FromSeconds(0.30));
+                Storyboard.SetTargetName(animation, this.sidebarBorder.Name);
+                Storyboard.SetTargetProperty(animation, new PropertyPath(System.Windows.FrameworkElement.WidthProperty));
+                Storyboard sb = new Storyboard();
+                sb.Children.Add(animation);
+                sb.Begin(this.sidebarBorder);
+                StatusIndicator.Visibility = Visibility.Visible;
+                ContentBorder.Visibility = Visibility.Visible;
+                ContentScroller.Visibility = Visibility.Visible;
+                ButtonGrid.Visibility = Visibility.Visible;
+                FooterBorder.Visibility = Visibility.Visible;
+                isExpanded = true;
+                menuToggle.ToolTip = Messages.acn();
+                ContentScroller.Margin = new Thickness(24, 0, 0, 0);
+                SidePanelDock.Margin = new Thickness(24, 0, 0, 0);
+                ContentDock.Margin = new Thickness(24, 0, 0, 0);
+                FirstButton.Margin = new Thickness(24, 0, 0, 0);
+                SecondButton.Margin = new Thickness(24, 0, 0, 0);
+                ThirdButton.Margin = new Thickness(24, 0, 0, 0);
+                FourthButton.Margin = new Thickness(24, 0, 0, 0);
+                FifthButton.Margin = new Thickness(24, 0, 0, 0);
+                SixthButton.Margin = new Thickness(24, 0, 0, 0);
+                SeventhButton.Margin = new Thickness(24, 0, 0, 0);
+                FooterBorder.Margin = new Thickness(24, 0, 0, 0);
+                StatusIndicator.TriggerButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                StatusIndicator.TriggerButton.Foreground = Brushes.Black;
+                StatusIndicator.FrameBorder.BorderBrush = (Brush)FindResource(StringTable.qp(-1287355799));
+            }
+
+            currentStatus = string.Empty;
+            ByteCodec.ahm(buffer, decodeKey);
+            for (int i = 0; i < buffer.Length && buffer[i] != '\0'; ++i)
+            {
+                currentStatus += Convert.ToChar(buffer[i]).ToString();
+            }
+            if (currentStatus == Messages.zr())
+            {
+                try
+                {
+                    lastStatus = currentStatus;
+                    catalog.ali(ref cardHandle, decodeKey);
+                    if (licenseFlag == 1)
+                    {
+                        ButtonGrid.Children[3].IsEnabled = true;
+                    }
+                    ButtonGrid.Children[5].IsEnabled = true;
+                    can(catalog.ali());
+                    if (catalog.ali() != currentLayout)
+                    {
+                        bool found = false;
+                        cag(catalog.ali());
+                        arm();
+                        currentLayout = catalog.ali();
+                        cardRows.Rows.Clear();
+                        DeviceItem allItem = null;
+                        if (isConnected)
+                        {
+                            ButtonStack.Children.Clear();
+                            arg.Children.Clear();
+                            allItem = new DeviceItem();
+                            allItem.bww.Text = StringTable.qp(-1287330370);
+                            allItem.bwv.Source = new BitmapImage(new Uri(StringTable.qp(-1287330752), UriKind.RelativeOrAbsolute));
+                            allItem.bwt.Click += new RoutedEventHandler(OnItemClick);
+                            ButtonStack.Children.Add(allItem);
+                        }
+                        List<string> keyboardLayouts = catalog.ali(ref cardHandle, decodeKey);
+                        for (int i = 0; i < keyboardLayouts.Count && keyboardLayouts[i] != string.Empty; i++)
+                        {
+                            DeviceInfoRecord keyboardElement = new DeviceInfoRecord { ProductName = keyboardLayouts[i] };
+                            catalog.alg.Add(keyboardElement);
+                        }
+                        RefreshActionState();
+                        RefreshExportState();
+                        arr();
+                        int j = 0;
+                        foreach (DeviceInfoRecord keyboard in catalog.alg)
+                        {
+                            cardRows.Rows.Add(new object[] { keyboard.ProductName });
+                        }
+                        for (j = 0; j < catalog.alg.Count; j++)
+                        {
+                            if (caj(catalog.alg[j].ProductName))
+                            {
+                                if (j >= 20)
+                                {
+                                    MessageBox.Show(Messages.yh(), Messages.zn(),
+                                        MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                    break;
+                                }
+                                catalog.alg[j].ProductName = string.Copy(catalog.alg[j].ProductName);
+                                DeviceItem keyboard = null;
+                                if (isConnected)
+                                {
+                                    keyboard = new DeviceItem();
+                                    keyboard.bww.Text = catalog.alg[j].ProductName;
+                                    string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 0);
+                                    if (!string.IsNullOrWhiteSpace(imgLoc))
+                                    {
+                                        keyboard.bwv.Source = new BitmapImage(new Uri(arm(imgLoc), UriKind.RelativeOrAbsolute));
+                                    }
+                                    keyboard.bwt.Click += new RoutedEventHandler(OnItemClick);
+                                    ButtonStack.Children.Add(keyboard);
+                                }
+                                if (currentKey == catalog.alg[j].ProductName)
+                                {
+                                    found = true;
+                                    catalog.alg[j].Metadata.mj = currentKey;
+                                    cardInfo.nt = currentKey;
+                                    pendingCardInfo.nt = currentKey;
+                                    if (isConnected)
+                                    {
+                                        pendingState.vh = catalog.alg[j].ProductName;
+                                        ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(pendingState.vh)), decodeKey);
+                                        cam(j);
+                                        cal(j);
+                                        DockPanel controlTemplate = (DockPanel)selectedButton.Content;
+                                        TextBlock textBlock = (TextBlock)controlTemplate.Children[1];
+                                        Image img = new Image();
+                                        Image flagImg = new Image();
+                                        string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 1);
+                                        if (!string.IsNullOrWhiteSpace(imgLoc))
+                                        {
+                                            img.Source = new BitmapImage(new Uri(arm(imgLoc), UriKind.RelativeOrAbsolute));
+                                        }
+                                        string flagimgLoc = this.LookupLabel(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 1);
+                                        if (!string.IsNullOrWhiteSpace(flagimgLoc))
+                                        {
+                                            flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                                        }
+                                        selectedButton = keyboard.bwt;
+                                        keyboard.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                                        arj(catalog.alg[j], flagImg);
+                                    }
+                                }
+                            }
+                        }
+                        if (!found)
+                        {
+                            if (currentKey != StringTable.qp(-1287330370))
+                            {
+                                currentKey = string.Empty;
+                            }
+                        }
+
+                        if (isConnected == true && (catalog.alg.Count == 0 || found == false) && currentKey != StringTable.qp(-1287330370))
+                        {
+                            currentKey = string.Empty;
+                            arg.Children.Clear();
+                            LogoView selectDevice = new LogoView();
+                            arg.Children.Add(selectDevice);
+                        }
+
+                        if (currentKey == StringTable.qp(-1287330370) && isConnected == true)
+                        {
+                            DetailPanel kbwList = new DetailPanel();
+                            kbwList.brg.DataContext = cardRows;
+                            allItem.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                            selectedButton = allItem.bwt;
+                            kbwList.brc.SelectionChanged += new SelectionChangedEventHandler(arj);
+                            kbwList.brc.SelectedIndex = selectedIndex;
+                            kbwList.bri.DataContext = detailTable;
+                            AddResultTab(kbwList);
+                            arg.Children.Add(kbwList);
+                        }
+                        if (applyInputs == true)
+                        {
+                            ButtonStack.Children.Clear();
+                            PopulateDeviceList(ButtonStack);
+                        }
+                        if (applyHeader == true)
+                        {
+                            ButtonStack.Children.Clear();
+                            if (filterMode == 1)
+                            {
+                                LogoView selectDevice = new LogoView();
+                                arg.Children.Add(selectDevice);
+                            }
+                            else
+                            {
+                                arg.Children.Clear();
+                                SettingsPage usage = new SettingsPage(catalog);
+                                arg.Children.Add(usage);
+                            }
+                        }
+                        if (applyNotes == true)
+                        {
+                            ButtonStack.Children.Clear();
+                            PopulateEditList(ButtonStack, deviceProfile);
+                            if (found == false && (deviceProfile.statusLabel.Content.ToString() != StringTable.qp(-1287349495)))
+                            {
+                                deviceProfile.IsEnabled = false;
+                                deviceProfile.pathBox.Text = string.Empty;
+                                deviceProfile.browseButton.IsEnabled = false;
+                                deviceProfile.startButton.IsEnabled = false;
+                            }
+                        }
+                        if (applyDetails == true)
+                        {
+                            ButtonStack.Children.Clear();
+                            ark(ButtonStack);
+                        }
+                    }
+                    else
+                    {
+                        if (isConnected == true)
+                        {
+                            if (currentKey != StringTable.qp(-1287330370) && currentKey != string.Empty)
+                            {
+                                bj deviceInfo = new bj();
+                                deviceInfo.nt = currentKey;
+                                ByteCodec.ahm(ref cardHandle, ref deviceInfo, decodeKey);
+                                if ((deviceInfo.nl & 16u) == 16u || (deviceInfo.nl & 512u) == 512u || !(deviceInfo.nm > 0))
+                                {
+                                    if (arg.Children.Count > 0)
+                                    {
+                                        this.arj(arg.Children[0], deviceInfo.nl, (uint)deviceInfo.nm);
+                                    }
+                                }
+                                else
+                                {
+                                    if ((deviceInfo.nl & 34u) == 34u)
+                                    {
+                                        StringBuilder reportDescriptor = new StringBuilder(deviceInfo.nm * 2);
+                                        for (int j = 0; j < deviceInfo.nm; j++)
+                                        {
+                                            reportDescriptor.AppendFormat(StringTable.qp(-1287330691), deviceInfo.nu[j]);
+                                        }
+                                        int index = caf(currentKey);
+                                        if (index >= 0)
+                                        {
+                                            StringBuilder editReportDescriptor = new StringBuilder(catalog.alg[index].Metadata.mc * 2);
+                                            for (int j = 0; j < catalog.alg[index].Metadata.mc; j++)
+                                            {
+                                                editReportDescriptor.AppendFormat(StringTable.qp(-1287330691), catalog.alg[index].Metadata.mk[j]);
+                                            }
+                                            if (editReportDescriptor.ToString().ToUpper() != reportDescriptor.ToString().ToUpper())
+                                            {
+                                                cardInfo.nt = currentKey;
+                                                ByteCodec.ahm(ref cardHandle, ref cardInfo, decodeKey);
+                                                ByteCodec.ahm(ref cardHandle, ref cardInfo, cai(arl(currentKey)), decodeKey);
+                                                catalog.alg[index].Metadata.mn = cardInfo.nx;
+                                                catalog.alg[index].Metadata.mk = cardInfo.nu;
+                                                catalog.alg[index].Metadata.mc = cardInfo.nm;
+                                                catalog.alg[index].Metadata.me = cardInfo.no;
+                                                catalog.alg[index].Metadata.md = cardInfo.nn;
+                                                catalog.alg[index].Metadata.mj = cardInfo.nt;
+                                                catalog.alg[index].Metadata.mb = cardInfo.nl;
+                                                catalog.alg[index].Metadata.mg = cardInfo.nq;
+                                                catalog.alg[index].Metadata.ml = cardInfo.nv;
+                                                catalog.alg[index].Metadata.mm = cardInfo.nw;
+                                                catalog.alg[index].Metadata.mf = cardInfo.np;
+                                                catalog.alg[index].Metadata.mh = cardInfo.nr;
+                                                catalog.alg[index].Metadata.mi = cardInfo.ns;
+                                                if (
+                                                    (currentKey.Contains(StringTable.qp(-1287330701))
+                                                    && !currentKey.Contains(StringTable.qp(-1287330812))
+                                                    && !currentKey.Contains(StringTable.qp(-1287330786))
+                                                    && !currentKey.Contains(StringTable.qp(-1287330799)))
+                                                    || (currentKey.Contains(StringTable.qp(-1287329679))
+                                                     || currentKey.Contains(StringTable.qp(-1287329772))
+                                                     || currentKey.Contains(StringTable.qp(-1287345307))
+                                                     || currentKey.Contains(StringTable.qp(-1287329562))
+                                                     || currentKey.Contains(StringTable.qp(-1287345314))
+                                                    )
+                                                )
+                                                {
+                                                    if (currentKey.Contains(StringTable.qp(-1287328928))
+                                                        || currentKey.Contains(StringTable.qp(-1287328769))
+                                                        || currentKey.Contains(StringTable.qp(-1287353888))
+                                                        || currentKey.Contains(StringTable.qp(-1287329145))
+                                                        || currentKey.Contains(StringTable.qp(-1287329065))
+                                                        || currentKey.Contains(StringTable.qp(-1287329727))
+                                                        || currentKey.Contains(StringTable.qp(-1287329439))
+                                                        || currentKey.Contains(StringTable.qp(-1287329514))
+                                                        || currentKey.Contains(StringTable.qp(-1287330780))
+                                                        || currentKey.Contains(StringTable.qp(-1287353889))
+                                                        || currentKey.Contains(StringTable.qp(-1287329950))
+                                                        || currentKey.Contains(StringTable.qp(-1287330027)))
+                                                    {
+                                                        try
+                                                        {
+                                                            ItemRowControl itemRow = (ItemRowControl)arg.Children[0];
+                                                            this.arj(itemRow, cardInfo.no, pendingCardInfo.nq, index);
+                                                            itemRow.bwb(helpMode);
+                                                            this.arj(itemRow, true);
+                                                            this.ApplyValues(itemRow);
+                                                            itemRow.bwb(helpMode);
+                                                        }
+                                                        catch (Exception ex)
+                                                        {
+                                                            Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
+                                                            arg.Children.Clear();
+                                                            LogoView selectDevice = new LogoView();
+                                                            arg.Children.Add(selectDevice);
+                                                        }
+                                                    }
+                                                    else if (currentKey.Contains(StringTable.qp(-1287345307))
+                                                        || currentKey.Contains(StringTable.qp(-1287329562))
+                                                        || currentKey.Contains(StringTable.qp(-1287329679))
+                                                        || currentKey.Contains(StringTable.qp(-1287329772)))
+                                                    {
+                                                        try
+                                                        {
+                                                            KeyboardPanel keyboardPanel = (KeyboardPanel)arg.Children[0];
+                                                            this.arj(keyboardPanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            if (currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141)))
+                                                            {
+                                                                cardInfo.nt = currentKey;
+                                                                pendingState.vh = catalog.alg[index].ProductName;
+                                                                ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(pendingState.vh)), decodeKey);
+                                                                cam(index);
+                                                                cal(index);
+                                                                Image flagImg = new Image();
+                                                                string flagimgLoc = LookupLabel(currentKey.Substring(0, currentKey.Length - 2), 1);
+                                                                if (!string.IsNullOrWhiteSpace(flagimgLoc))
+                                                                {
+                                                                    flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                                                                }
+                                                                arj(catalog.alg[index], flagImg);
+                                                            }
+                                                            SummaryView summary = new SummaryView();
+                                                            RegisterReportWriter writer = new RegisterReportWriter();
+                                                            keyboardPanel.TabStack.Children.Clear();
+                                                            keyboardPanel.TabStack.Children.Add(summary);
+                                                            summary.titleText.Text = string.Empty;
+                                                            if (!(currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141))))
+                                                            {
+                                                                writer.RenderDump(keyboardPanel, catalog.alg[index].Metadata);
+                                                            }
+                                                        }
+                                                        catch (Exception ex)
+                                                        {
+                                                            Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
+                                                        }
+                                                    }
+                                                    else
+                                                    {
+                                                        if (arg.Children.Count != 0 && arg.Children[0] is ImageDetailsPanel imagePanel)
+                                                        {
+                                                            this.arj(imagePanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            ark(imagePanel);
+                                                            this.arj(imagePanel, true);
+                                                            this.ApplyValues(imagePanel);
+                                                            this.arj(imagePanel, currentKey);
+                                                            imagePanel.ShowToolTips(helpMode);
+                                                        }
+                                                    }
+                                                }
+                                                else
+                                                {
+                                                    if (ReaderConnector.afy(currentKey, default(ReaderConnector.du)))
+                                                    {
+                                                        if (arg.Children.Count != 0 && arg.Children[0] is ReaderDetailsPanel readerPanel)
+                                                        {
+                                                            readerPanel.bfx.IsEnabled = true;
+                                                            readerPanel.bfz.IsEnabled = true;
+                                                            readerPanel.bgb.IsEnabled = true;
+                                                            readerPanel.bgf.IsEnabled = true;
+                                                            readerPanel.bgd.IsEnabled = true;
+                                                            readerPanel.bfx.Foreground = Brushes.Black;
+                                                            readerPanel.bfz.Foreground = Brushes.Black;
+                                                            readerPanel.bgb.Foreground = Brushes.Black;
+                                                            readerPanel.bgf.Foreground = Brushes.Black;
+                                                            readerPanel.bgd.Foreground = Brushes.Black;
+                                                            readerPanel.bfi.Foreground = Brushes.Black;
+                                                            this.arj(readerPanel, true);
+                                                            this.ApplyValues(readerPanel);
+                                                            readerPanel.ShowToolTips(helpMode);
+                                                            this.arj(readerPanel, currentKey);
+                                                            readerPanel.ShowToolTips(helpMode);
+
+                                                            cardInfo.nt = currentKey;
+                                                            pendingState.vh = catalog.alg[index].ProductName;
+                                                            ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(pendingState.vh)), decodeKey);
+                                                            cam(index);
+                                                            cal(index);
+
+                                                            Image flagImg = new Image();
+                                                            string flagimgLoc = LookupLabel(currentKey.Substring(0, currentKey.Length - 2), 1);
+                                                            if (!string.IsNullOrWhiteSpace(flagimgLoc))
+                                                            {
+                                                                flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                                                            }
+                                                            arj(catalog.alg[index], flagImg);
+                                                        }
+                                                    }
+                                                    else
+                                                    {
+                                                        if (arg.Children.Count != 0 && arg.Children[0] is CardDetailsPanel cardPanel)
+                                                        {
+                                                            this.arj(cardPanel, cardInfo.no, pendingCardInfo.nq, index);
+
+                                                            cardPanel.DetailsGroup.IsEnabled = true;
+                                                            cardPanel.bhm.IsEnabled = true;
+                                                            cardPanel.bho.IsEnabled = true;
+                                                            cardPanel.bhq.IsEnabled = true;
+                                                            cardPanel.bht.IsEnabled = true;
+                                                            cardPanel.bhv.IsEnabled = true;
+                                                            cardPanel.bhx.IsEnabled = true;
+                                                            cardPanel.bhm.Foreground = Brushes.Black;
+                                                            cardPanel.bho.Foreground = Brushes.Black;
+                                                            cardPanel.bhq.Foreground = Brushes.Black;
+                                                            cardPanel.bht.Foreground = Brushes.Black;
+                                                            cardPanel.bhv.Foreground = Brushes.Black;
+                                                            cardPanel.bhx.Foreground = Brushes.Black;
+                                                            this.arj(cardPanel, true);
+                                                            this.ApplyValues(cardPanel);
+                                                            cardPanel.ShowToolTips(helpMode);
+                                                            this.arj(cardPanel, currentKey);
+                                                            cardPanel.ShowToolTips(helpMode);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (applyDetails == true)
+                            {
+                                bj mcRaw = new bj();
+                                ByteCodec.ahm(ref cardHandle, ref mcRaw, decodeKey);
+                                if (currentKey != StringTable.qp(-1287330370) && currentKey != string.Empty)
+                                {
+                                    pendingCardInfo.nt = currentKey;
+                                    ByteCodec.ahm(ref cardHandle, ref pendingCardInfo, decodeKey);
+                                    if ((pendingCardInfo.nl & 16u) == 16u || (pendingCardInfo.nl & 512u) == 512u || !(pendingCardInfo.nm > 0))
+                                    {
+                                        if ((pendingCardInfo.nl & 16u) == 16u)
+                                        {
+                                            deviceMonitor.bwi.Text = Messages.yj();
+                                            deviceMonitor.bwm.IsEnabled = false;
+                                        }
+                                        else if ((pendingCardInfo.nl & 512u) == 512u)
+                                        {
+                                            deviceMonitor.bwi.Text = Messages.xz();
+                                            deviceMonitor.bwm.IsEnabled = false;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        if ((pendingCardInfo.nl & 34u) == 34u)
+                                        {
+                                            deviceMonitor.bwi.Text = Messages.bza();
+                                            deviceMonitor.bwm.IsEnabled = true;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        RefreshExportState();
+                    }
+                }
+                catch (Win32Exception ex)
+                {
+                    this.HandleFailure(ex);
+
+                }
+                catch (Exception ex)
+                {
+                    Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
+                    this.HandleFailure(ex);
+                }
+            }
+            else
+            {
+                try
+                {
+                    if (currentStatus != lastStatus)
+                    {
+                        currentKey = StringTable.qp(-1287330370);
+                        lastStatus = currentStatus;
+
+                        if (cardHandle != IntPtr.Zero)
+                        {
+                            ByteCodec.ahn(ref cardHandle, decodeKey);
+                        }
+                        ButtonGrid.Children[1].IsEnabled = false;
+                        ButtonGrid.Children[2].IsEnabled = false;
+                        ButtonGrid.Children[3].IsEnabled = false;
+                        ButtonGrid.Children[4].IsEnabled = false;
+                        currentLayout = string.Empty;
+                        cardRows.Rows.Clear();
+                        ButtonStack.Children.Clear();
+                        DeviceItem allItem = new DeviceItem();
+                        allItem.bww.Text = StringTable.qp(-1287330370);
+                        allItem.bwv.Source = new BitmapImage(new Uri(StringTable.qp(-1287330752), UriKind.RelativeOrAbsolute));
+                        allItem.bwt.Click += new RoutedEventHandler(OnItemClick);
+                        allItem.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                        ButtonStack.Children.Add(allItem);
+                        arg.Children.Clear();
+                        DetailPanel kbwList = new DetailPanel();
+                        kbwList.brc.SelectionChanged += new SelectionChangedEventHandler(arj);
+                        kbwList.brc.SelectedIndex = selectedIndex;
+                        kbwList.bri.DataContext = detailTable;
+                        AddResultTab(kbwList);
+
+                        if (currentStatus == Messages.zt())
+                        {
+                            cardHandle = IntPtr.Zero;
+                            kbwList.brf.Content = currentStatus;
+                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765),UriKind.RelativeOrAbsolute));
+                        }
+                        else if (currentStatus == Messages.zs())
+                        {
+                            cardHandle = IntPtr.Zero;
+                            kbwList.brf.Content = currentStatus;
+                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571),UriKind.RelativeOrAbsolute));
+                        }
+                        else if (currentStatus == Messages.zq())
+                        {
+                            cardHandle = IntPtr.Zero;
+                            kbwList.brf.Content = currentStatus;
+                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330655),UriKind.RelativeOrAbsolute));
+                        }
+                        else
+                        {
+                            kbwList.brf.Content = currentStatus;
+                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330967),UriKind.RelativeOrAbsolute));
+                        }
+                        arg.Children.Add(kbwList);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
+                }
+            }
+            app.Enabled = true;
+            Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, string.Empty, StringTable.qp(-1287330327), false);
+        }
+    }
+}

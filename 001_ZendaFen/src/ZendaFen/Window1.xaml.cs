@@ -1,0 +1,625 @@
+namespace ZendaFen
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.IO.Ports;
+    using System.Runtime.InteropServices;
+    using System.Text;
+    using System.Timers;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
+    using System.Windows.Interop;
+    using System.Windows.Media;
+    using System.Windows.Media.Animation;
+    using System.Windows.Media.Imaging;
+
+    public sealed partial class Window1 : Window
+    {
+        [DllImport("user32.dll", EntryPoint="GetSystemMenu")]
+        public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
+        [DllImport("user32.dll", EntryPoint="InsertMenu")]
+        public static extern bool InsertMenu(IntPtr hWnd, int wPosition, int wFlags, int wIDNewItem, string lpNewItem);
+
+        private void RefreshReaderState()
+        {
+            Logger.od(string.Empty, string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591283958), true);
+            PropagateFlag(helpCursorActive);
+            pollTimer.Enabled = false;
+
+            if (readerHandle == IntPtr.Zero)
+            {
+                ReaderApi.bq(ref readerHandle, accessMode);
+            }
+            amy();
+
+            int readerStatus = ReaderApi.bq(accessMode);
+            if (readerStatus == 1)
+            {
+                StatusText.Text = global::Resources.lg(591283850);
+            }
+            else if (readerStatus == 0)
+            {
+                StatusText.Text = global::Resources.lg(591283883);
+            }
+
+            int activeWindow = GetActiveWindow();
+            FrameworkElement[] shiftedElements = new FrameworkElement[]
+            {
+                SidebarScroll, HeaderDock, FooterDock,
+                ToolbarButton1, ToolbarButton2, ToolbarButton3,
+                ToolbarButton4, ToolbarButton5, ToolbarButton6,
+                FooterBorder
+            };
+
+            if (sidebarCollapsed && SidebarBorder.Width >= 216d && !animationLocked && !sidebar.wb && !sidebar.wc && activeWindow != 0)
+            {
+                RegisterName(SidebarBorder.Name, SidebarBorder);
+                DoubleAnimation widthAnimation = new DoubleAnimation();
+                widthAnimation.From = expandedWidth;
+                widthAnimation.To = 24d;
+                widthAnimation.Duration = new Duration(TimeSpan.FromSeconds(0.3));
+                Storyboard.SetTargetName(widthAnimation, SidebarBorder.Name);
+                Storyboard.SetTargetProperty(widthAnimation, new PropertyPath(FrameworkElement.WidthProperty));
+                Storyboard storyboard = new Storyboard();
+                storyboard.Children.Add(widthAnimation);
+                storyboard.Begin(SidebarBorder);
+
+                sidebar.Visibility = Visibility.Visible;
+                foreach (FrameworkElement element in shiftedElements)
+                {
+                    element.Margin = new Thickness(24d, 0d, 0d, 0d);
+                }
+                sidebar.wh.Background = Brushes.Transparent;
+                sidebar.wg.BorderBrush = Brushes.Transparent;
+                sidebar.wh.Foreground = Brushes.White;
+                sidebarExpanded = false;
+            }
+            else if (!sidebarCollapsed && SidebarBorder.Width == 24d && sidebar.wc && activeWindow != 0)
+            {
+                RegisterName(SidebarBorder.Name, SidebarBorder);
+                DoubleAnimation widthAnimation = new DoubleAnimation();
+                widthAnimation.From = 24d;
+                widthAnimation.To = expandedWidth;
+                widthAnimation.Duration = new Duration(TimeSpan.FromSeconds(0.3));
+                Storyboard.SetTargetName(widthAnimation, SidebarBorder.Name);
+                Storyboard.SetTargetProperty(widthAnimation, new PropertyPath(FrameworkElement.WidthProperty));
+                Storyboard storyboard = new Storyboard();
+                storyboard.Children.Add(widthAnimation);
+                storyboard.Begin(SidebarBorder);
+
+                sidebar.Visibility = Visibility.Visible;
+                ContentBorder.Visibility = Visibility.Visible;
+                SidebarScroll.Visibility = Visibility.Visible;
+                ToolbarGrid.Visibility = Visibility.Visible;
+                FooterBorder.Visibility = Visibility.Visible;
+                sidebarExpanded = true;
+                MenuToggle.ToolTip = MessageText.jd();
+                foreach (FrameworkElement element in shiftedElements)
+                {
+                    element.Margin = new Thickness(24d, 0d, 0d, 0d);
+                }
+                sidebar.wh.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                sidebar.wh.Foreground = Brushes.Black;
+                sidebar.wg.BorderBrush = (Brush)FindResource(global::Resources.lg(591267874));
+            }
+
+            decodedText = string.Empty;
+            ReaderApi.bq(commandBuffer, accessMode);
+            for (int i = 0; i < commandBuffer.Length && commandBuffer[i] != 0; i++)
+            {
+                decodedText += Convert.ToChar(commandBuffer[i]).ToString();
+            }
+
+            if (decodedText == MessageText.gy())
+            {
+                try
+                {
+                    lastCommand = decodedText;
+                    deviceState.lk(ref readerHandle, accessMode);
+                    if (lastResultCode == 1u)
+                    {
+                        ToolbarGrid.Children[3].IsEnabled = true;
+                    }
+                    ToolbarGrid.Children[5].IsEnabled = true;
+
+                    if (deviceState.lk() != currentFolder)
+                    {
+                        bool selectionFound = false;
+                        ResetFileList(deviceState.lk());
+                        ResetDeviceData();
+                        currentFolder = deviceState.lk();
+                        reportTable.Rows.Clear();
+
+                        readerButton generalButton = null;
+                        if (isPlainMode)
+                        {
+                            ReaderListPanel.Children.Clear();
+                            ContentHost.Children.Clear();
+                            generalButton = new readerButton();
+                            generalButton.abn.Text = global::Resources.lg(591283779);
+                            generalButton.abm.Source = new BitmapImage(new Uri(global::Resources.lg(591283805), UriKind.RelativeOrAbsolute));
+                            generalButton.abk.Click += OnFileButtonClick;
+                            ReaderListPanel.Children.Add(generalButton);
+                        }
+
+                        List<string> fileNames = deviceState.lk(ref readerHandle, accessMode);
+                        for (int i = 0; i < fileNames.Count && fileNames[i] != string.Empty; i++)
+                        {
+                            FileEntry newEntry = new FileEntry();
+                            newEntry.el = fileNames[i];
+                            deviceState.li.Add(newEntry);
+                        }
+
+                        ams();
+                        amt();
+                        amu();
+
+                        foreach (FileEntry listedEntry in deviceState.li)
+                        {
+                            reportTable.Rows.Add(new object[] { listedEntry.el });
+                        }
+
+                        for (int index = 0; index < deviceState.li.Count; index++)
+                        {
+                            if (!aoh(deviceState.li[index].el))
+                            {
+                                continue;
+                            }
+                            if (index >= 20)
+                            {
+                                MessageBox.Show(MessageText.fo(), MessageText.gu(), MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                break;
+                            }
+
+                            deviceState.li[index].el = string.Copy(deviceState.li[index].el);
+                            string entryName = deviceState.li[index].el;
+
+                            readerButton fileButton = null;
+                            if (isPlainMode)
+                            {
+                                fileButton = new readerButton();
+                                fileButton.abn.Text = entryName;
+                                string iconPath = ResolveSecondaryPath(entryName.Substring(0, entryName.Length - 2), 0);
+                                if (iconPath != null && File.Exists(iconPath))
+                                {
+                                    fileButton.abm.Source = new BitmapImage(new Uri(iconPath, UriKind.RelativeOrAbsolute));
+                                }
+                                fileButton.abk.Click += OnFileButtonClick;
+                                ReaderListPanel.Children.Add(fileButton);
+                            }
+
+                            if (devicePath == entryName)
+                            {
+                                selectionFound = true;
+                                deviceState.li[index].fc.cc = devicePath;
+                                currentTagState.ny = devicePath;
+                                previousTagState.ny = devicePath;
+                                if (isPlainMode)
+                                {
+                                    pendingEntry.my = deviceState.li[index].el;
+                                    ReaderApi.bq(ref readerHandle, ref pendingEntry, aog(TrimTrailingMarker(pendingEntry.my)), accessMode);
+                                    CopyHeaderToEntry(index);
+                                    CopyTemplateToEntry(index);
+
+                                    string currentName = deviceState.li[index].el;
+                                    Image tagImage = new Image();
+                                    string imagePath = ResolvePrimaryPath(currentName.Substring(0, currentName.Length - 2), 1);
+                                    if (imagePath != null && File.Exists(imagePath))
+                                    {
+                                        tagImage.Source = new BitmapImage(new Uri(imagePath, UriKind.RelativeOrAbsolute));
+                                    }
+                                    selectedButton = fileButton.abk;
+                                    fileButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                                    DisplayTag(deviceState.li[index], tagImage);
+                                }
+                            }
+                        }
+
+                        if (!selectionFound && devicePath != global::Resources.lg(591283779))
+                        {
+                            devicePath = string.Empty;
+                        }
+
+                        if (isPlainMode && (deviceState.li.Count == 0 || !selectionFound) && devicePath != global::Resources.lg(591283779))
+                        {
+                            devicePath = string.Empty;
+                            ContentHost.Children.Clear();
+                            ContentHost.Children.Add(new imagecontrol());
+                        }
+
+                        if (devicePath == global::Resources.lg(591283779) && isPlainMode)
+                        {
+                            GeneralContent general = new GeneralContent();
+                            general.vb.DataContext = reportTable;
+                            generalButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                            selectedButton = generalButton.abk;
+                            general.ux.SelectionChanged += OnTabChanged;
+                            general.ux.SelectedIndex = lastSelectedIndex;
+                            general.vd.DataContext = settingsTable;
+                            amm(general);
+                            ContentHost.Children.Add(general);
+                        }
+
+                        if (isImageMode)
+                        {
+                            ReaderListPanel.Children.Clear();
+                            PopulateFileButtons(ReaderListPanel);
+                        }
+
+                        if (isReportMode)
+                        {
+                            if (osMode == 1)
+                            {
+                                ContentHost.Children.Add(new imagecontrol());
+                            }
+                            else
+                            {
+                                ContentHost.Children.Clear();
+                                ContentHost.Children.Add(new OSSetting(deviceState));
+                            }
+                        }
+
+                        if (firmwareEnabled)
+                        {
+                            ReaderListPanel.Children.Clear();
+                            PopulateFirmwareButtons(ReaderListPanel, firmwarePanel);
+                            if (!selectionFound && firmwarePanel.us.Content.ToString() != global::Resources.lg(591270321))
+                            {
+                                firmwarePanel.IsEnabled = false;
+                                firmwarePanel.um.Text = string.Empty;
+                                firmwarePanel.un.IsEnabled = false;
+                                firmwarePanel.uo.IsEnabled = false;
+                            }
+                        }
+
+                        if (debugEnabled)
+                        {
+                            ReaderListPanel.Children.Clear();
+                            amn(ReaderListPanel);
+                        }
+                    }
+                    else if (isPlainMode)
+                    {
+                        if (devicePath != global::Resources.lg(591283779) && devicePath != string.Empty)
+                        {
+                            ReaderConfig probe = default(ReaderConfig);
+                            probe.ny = devicePath;
+                            ReaderApi.bq(ref readerHandle, ref probe, accessMode);
+
+                            if ((probe.ns & 16u) == 16u || (probe.ns & 512u) == 512u || probe.nt <= 0)
+                            {
+                                ShowRecordDetails(ContentHost.Children[0], probe.ns, (uint)probe.nt);
+                            }
+                            else if ((probe.ns & 34u) == 34u)
+                            {
+                                StringBuilder readerHex = new StringBuilder(probe.nt * 2);
+                                for (int i = 0; i < probe.nt; i++)
+                                {
+                                    readerHex.AppendFormat(global::Resources.lg(591283714), probe.nz[i]);
+                                }
+
+                                int fileIndex = FindFileIndex(devicePath);
+                                if (fileIndex >= 0)
+                                {
+                                    StringBuilder fileHex = new StringBuilder(deviceState.li[fileIndex].fc.bw * 2);
+                                    for (int i = 0; i < deviceState.li[fileIndex].fc.bw; i++)
+                                    {
+                                        fileHex.AppendFormat(global::Resources.lg(591283714), deviceState.li[fileIndex].fc.cd[i]);
+                                    }
+
+                                    if (fileHex.ToString().ToUpper() != readerHex.ToString().ToUpper())
+                                    {
+                                        currentTagState.ny = devicePath;
+                                        ReaderApi.bq(ref readerHandle, ref currentTagState, accessMode);
+                                        ReaderApi.bq(ref readerHandle, ref currentTagState, aog(TrimTrailingMarker(devicePath)), accessMode);
+
+                                        deviceState.li[fileIndex].fc.cg = currentTagState.oc;
+                                        deviceState.li[fileIndex].fc.cd = currentTagState.nz;
+                                        deviceState.li[fileIndex].fc.bw = currentTagState.nt;
+                                        deviceState.li[fileIndex].fc.bz = currentTagState.nv;
+                                        deviceState.li[fileIndex].fc.bx = currentTagState.nu;
+                                        deviceState.li[fileIndex].fc.cc = currentTagState.ny;
+                                        deviceState.li[fileIndex].fc.bv = currentTagState.ns;
+                                        deviceState.li[fileIndex].fc.cb = currentTagState.nx;
+                                        deviceState.li[fileIndex].fc.ce = currentTagState.oa;
+                                        deviceState.li[fileIndex].fc.cf = currentTagState.ob;
+                                        deviceState.li[fileIndex].fc.ca = currentTagState.nw;
+
+                                        if ((devicePath.Contains(global::Resources.lg(591283728)) && !devicePath.Contains(global::Resources.lg(591283737)))
+                                            || devicePath.Contains(global::Resources.lg(591283340))
+                                            || devicePath.Contains(global::Resources.lg(591283367))
+                                            || devicePath.Contains(global::Resources.lg(591283394))
+                                            || devicePath.Contains(global::Resources.lg(591283321))
+                                            || devicePath.Contains(global::Resources.lg(591272928)))
+                                        {
+                                            if (devicePath.Contains(global::Resources.lg(591283119))
+                                                || devicePath.Contains(global::Resources.lg(591282946))
+                                                || devicePath.Contains(global::Resources.lg(591267613))
+                                                || devicePath.Contains(global::Resources.lg(591282714))
+                                                || devicePath.Contains(global::Resources.lg(591282794))
+                                                || devicePath.Contains(global::Resources.lg(591283420))
+                                                || devicePath.Contains(global::Resources.lg(591283708))
+                                                || devicePath.Contains(global::Resources.lg(591283625))
+                                                || devicePath.Contains(global::Resources.lg(591283747))
+                                                || devicePath.Contains(global::Resources.lg(591267588)))
+                                            {
+                                                try
+                                                {
+                                                    OMNIKEYCardMan5x21_CLContent cardManContent = (OMNIKEYCardMan5x21_CLContent)ContentHost.Children[0];
+                                                    amm(cardManContent, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                    cardManContent.ya(helpCursorActive);
+                                                    amm(cardManContent, true);
+                                                    ResetPanelState(cardManContent);
+                                                    cardManContent.ya(helpCursorActive);
+                                                }
+                                                catch (Exception contentError)
+                                                {
+                                                    Logger.od(contentError.Message, global::Resources.lg(591266707), global::Resources.lg(591283958));
+                                                    ContentHost.Children.Clear();
+                                                    ContentHost.Children.Add(new imagecontrol());
+                                                }
+                                            }
+                                            else if (devicePath.Contains(global::Resources.lg(591283394))
+                                                || devicePath.Contains(global::Resources.lg(591283321))
+                                                || devicePath.Contains(global::Resources.lg(591283340))
+                                                || devicePath.Contains(global::Resources.lg(591283367)))
+                                            {
+                                                try
+                                                {
+                                                    DalroRen readerControl = (DalroRen)ContentHost.Children[0];
+                                                    amm(readerControl, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                    if (devicePath.Contains(global::Resources.lg(591277881)) || devicePath.Contains(global::Resources.lg(591277764)))
+                                                    {
+                                                        currentTagState.ny = devicePath;
+                                                        pendingEntry.my = deviceState.li[fileIndex].el;
+                                                        ReaderApi.bq(ref readerHandle, ref pendingEntry, aog(TrimTrailingMarker(pendingEntry.my)), accessMode);
+                                                        CopyHeaderToEntry(fileIndex);
+                                                        CopyTemplateToEntry(fileIndex);
+                                                        Image tagImage = new Image();
+                                                        string imagePath = ResolvePrimaryPath(devicePath.Substring(0, devicePath.Length - 2), 1);
+                                                        if (imagePath != null && File.Exists(imagePath))
+                                                        {
+                                                            tagImage.Source = new BitmapImage(new Uri(imagePath, UriKind.RelativeOrAbsolute));
+                                                        }
+                                                        DisplayTag(deviceState.li[fileIndex], tagImage);
+                                                    }
+
+                                                    RFIDAntenna antenna = new RFIDAntenna();
+                                                    CardDataBinder binder = new CardDataBinder();
+                                                    readerControl.afd.Children.Clear();
+                                                    readerControl.afd.Children.Add(antenna);
+                                                    antenna.afq.Text = string.Empty;
+                                                    if (!devicePath.Contains(global::Resources.lg(591277881)) && !devicePath.Contains(global::Resources.lg(591277764)))
+                                                    {
+                                                        binder.bo(readerControl, deviceState.li[fileIndex].fc);
+                                                    }
+                                                }
+                                                catch (Exception controlError)
+                                                {
+                                                    Logger.od(controlError.Message, global::Resources.lg(591266707), global::Resources.lg(591283958));
+                                                }
+                                            }
+                                            else
+                                            {
+                                                CLreaderContent clContent = (CLreaderContent)ContentHost.Children[0];
+                                                amm(clContent, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                amn((object)clContent);
+                                                amm(clContent, true);
+                                                ResetPanelState(clContent);
+                                                amm(clContent, devicePath);
+                                                clContent.qi(helpCursorActive);
+                                            }
+                                        }
+                                        else
+                                        {
+                                            ReaderContentControl contentControl = (ReaderContentControl)ContentHost.Children[0];
+                                            amm(contentControl, currentTagState.nv, previousTagState.nx, fileIndex);
+                                            contentControl.acm.IsEnabled = true;
+                                            contentControl.acn.IsEnabled = true;
+                                            contentControl.acp.IsEnabled = true;
+                                            contentControl.acr.IsEnabled = true;
+                                            contentControl.acu.IsEnabled = true;
+                                            contentControl.acw.IsEnabled = true;
+                                            contentControl.acy.IsEnabled = true;
+                                            contentControl.acn.Foreground = Brushes.Black;
+                                            contentControl.acp.Foreground = Brushes.Black;
+                                            contentControl.acr.Foreground = Brushes.Black;
+                                            contentControl.acu.Foreground = Brushes.Black;
+                                            contentControl.acw.Foreground = Brushes.Black;
+                                            contentControl.acy.Foreground = Brushes.Black;
+                                            amm(contentControl, true);
+                                            ResetPanelState(contentControl);
+                                            contentControl.adb(helpCursorActive);
+                                            amm(contentControl, devicePath);
+                                            contentControl.adb(helpCursorActive);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else if (debugEnabled)
+                    {
+                        ReaderConfig probe = default(ReaderConfig);
+                        ReaderApi.bq(ref readerHandle, ref probe, accessMode);
+                        if (devicePath != global::Resources.lg(591283779) && devicePath != string.Empty)
+                        {
+                            previousTagState.ny = devicePath;
+                            ReaderApi.bq(ref readerHandle, ref previousTagState, accessMode);
+                            if ((previousTagState.ns & 16u) == 16u || (previousTagState.ns & 512u) == 512u || previousTagState.nt <= 0)
+                            {
+                                if ((previousTagState.ns & 16u) == 16u)
+                                {
+                                    debugPanel.so.Text = MessageText.fq();
+                                    debugPanel.ss.IsEnabled = false;
+                                }
+                                else if ((previousTagState.ns & 512u) == 512u)
+                                {
+                                    debugPanel.so.Text = MessageText.fg();
+                                    debugPanel.ss.IsEnabled = false;
+                                }
+                            }
+                            else if ((previousTagState.ns & 34u) == 34u)
+                            {
+                                debugPanel.so.Text = MessageText.anp();
+                                debugPanel.ss.IsEnabled = true;
+                            }
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.od(ex.Message, global::Resources.lg(591266707), global::Resources.lg(591283958));
+                    amm(ex);
+                }
+            }
+            else
+            {
+                try
+                {
+                    if (decodedText != lastCommand)
+                    {
+                        devicePath = global::Resources.lg(591283779);
+                        lastCommand = decodedText;
+                        if (readerHandle != IntPtr.Zero)
+                        {
+                            ReaderApi.br(ref readerHandle, accessMode);
+                        }
+                        ToolbarGrid.Children[1].IsEnabled = false;
+                        ToolbarGrid.Children[2].IsEnabled = false;
+                        ToolbarGrid.Children[3].IsEnabled = false;
+                        ToolbarGrid.Children[4].IsEnabled = false;
+                        currentFolder = string.Empty;
+
+                        if (isPlainMode)
+                        {
+                            reportTable.Rows.Clear();
+                            ReaderListPanel.Children.Clear();
+                            readerButton generalButton = new readerButton();
+                            generalButton.abn.Text = global::Resources.lg(591283779);
+                            generalButton.abm.Source = new BitmapImage(new Uri(global::Resources.lg(591283805), UriKind.RelativeOrAbsolute));
+                            generalButton.abk.Click += OnFileButtonClick;
+                            generalButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                            ReaderListPanel.Children.Add(generalButton);
+
+                            ContentHost.Children.Clear();
+                            GeneralContent general = new GeneralContent();
+                            general.ux.SelectionChanged += OnTabChanged;
+                            general.ux.SelectedIndex = lastSelectedIndex;
+                            general.vd.DataContext = settingsTable;
+                            amm(general);
+
+                            if (decodedText == MessageText.ha())
+                            {
+                                readerHandle = IntPtr.Zero;
+                                general.va.Content = decodedText;
+                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591283770), UriKind.RelativeOrAbsolute));
+                            }
+                            else if (decodedText == MessageText.gz())
+                            {
+                                readerHandle = IntPtr.Zero;
+                                general.va.Content = decodedText;
+                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284724), UriKind.RelativeOrAbsolute));
+                            }
+                            else if (decodedText == MessageText.gx())
+                            {
+                                readerHandle = IntPtr.Zero;
+                                general.va.Content = decodedText;
+                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284648), UriKind.RelativeOrAbsolute));
+                            }
+                            else
+                            {
+                                general.va.Content = decodedText;
+                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284576), UriKind.RelativeOrAbsolute));
+                            }
+                            ContentHost.Children.Add(general);
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.od(ex.Message, global::Resources.lg(591266707), global::Resources.lg(591283958));
+                }
+            }
+
+            pollTimer.Enabled = true;
+            Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, string.Empty, global::Resources.lg(591283958), false);
+        }
+
+        private void ResetTagBuffers(int index)
+        {
+            try
+            {
+                Logger.od(global::Resources.lg(591284504) + index.ToString(), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284532), true);
+                deviceState.li[index].fc.bw = 0;
+                deviceState.li[index].fc.bx = deviceState.li[index].fc.bz = deviceState.li[index].fc.cb = deviceState.li[index].fc.cf = deviceState.li[index].fc.ca = 0u;
+                Array.Clear(deviceState.li[index].fc.cd, 0, deviceState.li[index].fc.cd.Length);
+                Array.Clear(deviceState.li[index].fc.ce, 0, deviceState.li[index].fc.ce.Length);
+            }
+            catch (Exception ex)
+            {
+                Logger.od(ex.Message, global::Resources.lg(591266707), global::Resources.lg(591284532));
+            }
+            Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284532), false);
+        }
+
+        private void CollapseMenu(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                Logger.od(global::Resources.lg(591265887) + sender.ToString(), global::Resources.lg(591284424) + e.ToString(), string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284453), true);
+                MenuIcon.RenderTransform = new RotateTransform(108d, 13d, 9d);
+                animationLocked = false;
+                MenuToggle.ToolTip = MessageText.jd();
+                MenuToggle.Background = Brushes.Transparent;
+                sidebar.wb = false;
+                Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284453), false);
+            }
+            catch (Exception ex)
+            {
+                Logger.od(ex.Message, global::Resources.lg(591266707), global::Resources.lg(591284453));
+            }
+        }
+
+        private void ExpandMenu(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                Logger.od(global::Resources.lg(591265887) + sender.ToString(), global::Resources.lg(591284424) + e.ToString(), string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284476), true);
+                MenuIcon.RenderTransform = new RotateTransform(16d, 29d, 0d);
+                animationLocked = true;
+                MenuToggle.ToolTip = MessageText.jc();
+                MenuToggle.Background = Brushes.Transparent;
+                sidebar.Visibility = Visibility.Hidden;
+
+                FrameworkElement[] shiftedElements = new FrameworkElement[]
+                {
+                    SidebarScroll, HeaderDock, FooterDock,
+                    ToolbarButton1, ToolbarButton2, ToolbarButton3,
+                    ToolbarButton4, ToolbarButton5, ToolbarButton6,
+                    FooterBorder
+                };
+                foreach (FrameworkElement element in shiftedElements)
+                {
+                    element.Margin = new Thickness(0d, 0d, 0d, 0d);
+                }
+
+                RegisterName(SidebarBorder.Name, SidebarBorder);
+                DoubleAnimation widthAnimation = new DoubleAnimation();
+                widthAnimation.From = expandedWidth;
+                widthAnimation.To = expandedWidth - 24d;
+                widthAnimation.Duration = new Duration(TimeSpan.FromSeconds(0.05));
+                SidebarBorder.BeginAnimation(FrameworkElement.WidthProperty, widthAnimation);
+                SidebarBorder.BeginAnimation(FrameworkElement.WidthProperty, null);
+                SidebarBorder.Width = 216d;
+                Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284476), false);
+            }
+            catch (Exception ex)
+            {
+                Logger.od(ex.Message, global::Resources.lg(591266707), global::Resources.lg(591284476));
+            }
+        }
+    }
+}

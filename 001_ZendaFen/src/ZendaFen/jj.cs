@@ -1,0 +1,4 @@
+public sealed class DefaultReaderSettings : ReaderSettingsException
+{
+    public DefaultReaderSettings() { }
+}

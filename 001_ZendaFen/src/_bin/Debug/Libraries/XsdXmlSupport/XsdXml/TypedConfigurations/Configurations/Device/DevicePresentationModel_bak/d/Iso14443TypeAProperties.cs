@@ -1,0 +1,206 @@
+using System.Diagnostics;
+using HidGlobal.OK.Readers.AViatoR.Components;
+using HidGlobal.OK.Readers.Components;
+
+public sealed class Iso14443TypeAProperties : ConfigurableItem, IConfigurable
+{
+    private string rxTxBaudRateText;
+    private string mifareKeyCacheText;
+    private string mifarePreferredText;
+
+    private readonly Iso14443TypeAConfiguration configuration =
+        new Iso14443TypeAConfiguration();
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public string GetRxTxBaudRateText()
+    {
+        return this.rxTxBaudRateText;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetRxTxBaudRateText(string @as)
+    {
+        this.rxTxBaudRateText = @as;
+        SetRxTxBaudRate(this.configuration.RxTxBaudRate.TranslateGetResponse(@as));
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private BaudRate rxTxBaudRate;
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public BaudRate GetRxTxBaudRate()
+    {
+        return this.rxTxBaudRate;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetRxTxBaudRate(BaudRate @as)
+    {
+        this.rxTxBaudRate = @as;
+    }
+
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public override string GetEnableText()
+    {
+        return this.iu;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public override void SetEnableText(string @as)
+    {
+        this.iu = @as;
+        __nd6dc9a50e51460dc6cf87cf1(this.configuration.Enable.TranslateGetResponse(@as));
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private bool mifareKeyCache;
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public string GetMifareKeyCacheText()
+    {
+        return this.mifareKeyCacheText;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetMifareKeyCacheText(string @as)
+    {
+        this.mifareKeyCacheText = @as;
+        SetMifareKeyCacheFlag(this.configuration.MifareKeyCache.TranslateGetResponse(@as));
+
+        string flag = GetMifareKeyCacheFlag();
+        if (flag == cd.qp(-1287354962))
+        {
+            SetMifareKeyCache(true);
+        }
+        else if (flag == cd.qp(-1287355187))
+        {
+            SetMifareKeyCache(false);
+        }
+    }
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public bool GetMifareKeyCache()
+    {
+        return this.mifareKeyCache;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetMifareKeyCache(bool @as)
+    {
+        this.mifareKeyCache = @as;
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private string mifareKeyCacheFlag;
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public string GetMifareKeyCacheFlag()
+    {
+        return this.mifareKeyCacheFlag;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetMifareKeyCacheFlag(string @as)
+    {
+        this.mifareKeyCacheFlag = @as;
+    }
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public string GetMifarePreferredText()
+    {
+        return this.mifarePreferredText;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetMifarePreferredText(string @as)
+    {
+        this.mifarePreferredText = @as;
+        SetMifarePreferredFlag(this.configuration.MifarePreferred.TranslateGetResponse(@as));
+
+        string flag = GetMifarePreferredFlag();
+        if (flag == cd.qp(-1287354962))
+        {
+            SetMifarePreferred(true);
+        }
+        else if (flag == cd.qp(-1287355187))
+        {
+            SetMifarePreferred(false);
+        }
+    }
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public bool GetMifarePreferred()
+    {
+        return this.mifarePreferred;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetMifarePreferred(bool @as)
+    {
+        this.mifarePreferred = @as;
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private bool mifarePreferred;
+
+    /// <summary>
+    /// Method to return the value to the caller.
+    /// </summary>
+    public string GetMifarePreferredFlag()
+    {
+        return this.mifarePreferredFlag;
+    }
+
+    /// <summary>
+    /// Method to set the value.
+    /// </summary>
+    /// <param name="as">The value to set</param>
+    public void SetMifarePreferredFlag(string @as)
+    {
+        this.mifarePreferredFlag = @as;
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private string mifarePreferredFlag;
+}
