@@ -42,9 +42,9 @@ internal static partial class SetupApi
         } while (!markedFinished);
     }
 
-    internal static IEnumerable<KeyboardData> ListKeyboards()
+    internal static IEnumerable<KeyboardData> ListKeyboards(string interfaceClassGuid = null)
     {
-        foreach (var device in ListKeyboardDevices())
+        foreach (var device in ListKeyboardDevices(interfaceClassGuid))
         {
             string serialNumber = GetSerialNumber(device.Item2);
 
@@ -59,9 +59,9 @@ internal static partial class SetupApi
         }
     }
 
-    internal static IEnumerable<Tuple<string, DeviceInfo>> ListKeyboardDevices()
+    internal static IEnumerable<Tuple<string, DeviceInfo>> ListKeyboardDevices(string classGuid = null)
     {
-        Guid interfaceClassGuid = new Guid(GetInterfaceClassGuid());
+        Guid interfaceClassGuid = new Guid(classGuid ?? GetInterfaceClassGuid());
 
         using (var deviceInfoSet = new DeviceInfoSet(interfaceClassGuid, NativeSetupApi.DeviceInfoSetFlags.Present | NativeSetupApi.DeviceInfoSetFlags.DeviceInterface, null))
         {
