@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows;
 
-public static class Logger
+public static partial class Logger
 {
     private static readonly object sync = new object();
 

@@ -2,32 +2,32 @@ public static class MessageText
 {
     public static string ModeOneToolTip()
     {
-        return string.Empty;
+        return "Automatic mode";
     }
 
     public static string ModeZeroToolTip()
     {
-        return string.Empty;
+        return "Manual mode";
     }
 
     public static string NOT_AVAILABLE()
     {
-        return string.Empty;
+        return "Not available";
     }
 
     public static string NOT_SUPPORT()
     {
-        return string.Empty;
+        return "Not supported";
     }
 
     public static string anp()
     {
-        return string.Empty;
+        return "Device ready";
     }
 
     public static string antennaString()
     {
-        return string.Empty;
+        return "No antenna information";
     }
 
     public static string emptyString()
@@ -37,61 +37,61 @@ public static class MessageText
 
     public static string fg()
     {
-        return string.Empty;
+        return "Device in use";
     }
 
     public static string fo()
     {
-        return string.Empty;
+        return "More than 20 devices are connected. Only the first 20 are listed.";
     }
 
     public static string fq()
     {
-        return string.Empty;
+        return "Device not ready";
     }
 
     public static string gu()
     {
-        return string.Empty;
+        return "ZendaFen";
     }
 
     public static string gx()
     {
-        return string.Empty;
+        return "Device driver not installed";
     }
 
     public static string gy()
     {
-        return string.Empty;
+        return "Device connected";
     }
 
     public static string gz()
     {
-        return string.Empty;
+        return "Device in use by another application";
     }
 
     public static string ha()
     {
-        return string.Empty;
+        return "No device connected";
     }
 
     public static string inUseString()
     {
-        return string.Empty;
+        return "Device in use";
     }
 
     public static string jc()
     {
-        return string.Empty;
+        return "Collapse the menu";
     }
 
     public static string jd()
     {
-        return string.Empty;
+        return "Expand the menu";
     }
 
     public static string notReadyString()
     {
-        return string.Empty;
+        return "Device not ready";
     }
 }

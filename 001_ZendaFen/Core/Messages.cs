@@ -2,96 +2,106 @@ public static class Messages
 {
     public static string ComponentMissing()
     {
-        return string.Empty;
+        return "A required component (KbwToCcidSwitchApi) is missing. Please reinstall ZendaFen.";
     }
 
     public static string DescriptionNotFound()
     {
-        return string.Empty;
+        return "Description not found";
     }
 
     public static string ErrorCaption()
     {
-        return string.Empty;
+        return "ZendaFen error";
     }
 
     public static string FirstLibraryMissing()
     {
-        return string.Empty;
+        return "The device library OKDeviceApi.dll is missing. Please reinstall ZendaFen.";
     }
 
     public static string NoneDescription()
     {
-        return string.Empty;
+        return "None";
     }
 
     public static string NotAvailable()
     {
-        return string.Empty;
+        return "Not available";
     }
 
     public static string SecondLibraryMissing()
     {
-        return string.Empty;
+        return "The reader library OKReaderApi.dll is missing. Please reinstall ZendaFen.";
     }
 
     public static string UnexpectedError()
     {
-        return string.Empty;
+        return "An unexpected error occurred. ZendaFen will close.";
+    }
+
+    public static string UpdateFailed()
+    {
+        return "Firmware update failed";
+    }
+
+    public static string UpdateFinished()
+    {
+        return "Firmware update finished";
     }
 
     public static string acm()
     {
-        return string.Empty;
+        return "Collapse the menu";
     }
 
     public static string acn()
     {
-        return string.Empty;
+        return "Expand the menu";
     }
 
     public static string bza()
     {
-        return string.Empty;
+        return "Device ready";
     }
 
     public static string xz()
     {
-        return string.Empty;
+        return "Device in use";
     }
 
     public static string yh()
     {
-        return string.Empty;
+        return "More than 20 devices are connected. Only the first 20 are listed.";
     }
 
     public static string yj()
     {
-        return string.Empty;
+        return "Device not ready";
     }
 
     public static string zn()
     {
-        return string.Empty;
+        return "ZendaFen";
     }
 
     public static string zq()
     {
-        return string.Empty;
+        return "Device driver not installed";
     }
 
     public static string zr()
     {
-        return string.Empty;
+        return "Device connected";
     }
 
     public static string zs()
     {
-        return string.Empty;
+        return "Device in use by another application";
     }
 
     public static string zt()
     {
-        return string.Empty;
+        return "No device connected";
     }
 }

@@ -2,431 +2,466 @@ public static class TooltipText
 {
     public static string AddFormatTooltip()
     {
-        return string.Empty;
+        return "Add the selected format to the active list";
     }
 
     public static string AddOrder()
     {
-        return string.Empty;
+        return "Add the selected card type to the search order";
     }
 
     public static string ApplySettings()
     {
-        return string.Empty;
+        return "Write all settings to the reader";
     }
 
     public static string ApplyTooltip()
     {
-        return string.Empty;
+        return "Write the settings to the reader";
     }
 
     public static string AvailableFormatsTooltip()
     {
-        return string.Empty;
+        return "Formats that can be added";
     }
 
     public static string AvailableOrders()
     {
-        return string.Empty;
+        return "Card types that can be added to the search order";
     }
 
     public static string ConfirmTooltip()
     {
-        return string.Empty;
+        return "Confirm the selection";
     }
 
     public static string DefaultOrderTooltip()
     {
-        return string.Empty;
+        return "Restore the default format order";
     }
 
     public static string FirstModeTooltip()
     {
-        return string.Empty;
+        return "Mode 0";
+    }
+
+    public static string FlagEditorFlags()
+    {
+        return "State flags reported by the device";
+    }
+
+    public static string InstallerBrowse()
+    {
+        return "Choose the firmware file";
+    }
+
+    public static string InstallerStart()
+    {
+        return "Write the firmware to the selected device";
+    }
+
+    public static string KeyEntryInput()
+    {
+        return "Keys typed by the selected device appear here";
+    }
+
+    public static string KeyEntryStatus()
+    {
+        return "State of the selected device";
     }
 
     public static string LevelFourTooltip()
     {
-        return string.Empty;
+        return "Encryption level 4";
     }
 
     public static string LevelOneTooltip()
     {
-        return string.Empty;
+        return "Encryption level 1";
     }
 
     public static string LevelTwoTooltip()
     {
-        return string.Empty;
+        return "Encryption level 2";
     }
 
     public static string MatchOffTooltip()
     {
-        return string.Empty;
+        return "Turn matching off";
     }
 
     public static string MatchOnTooltip()
     {
-        return string.Empty;
+        return "Turn matching on";
     }
 
     public static string MessageBoxReaderNotConnected()
     {
-        return string.Empty;
+        return "The reader is not connected.";
     }
 
     public static string MessageBoxTitleIDReaderError()
     {
-        return string.Empty;
+        return "Reader error";
     }
 
     public static string MoveDown()
     {
-        return string.Empty;
+        return "Move the selected entry down";
     }
 
     public static string MoveDownTooltip()
     {
-        return string.Empty;
+        return "Move the selected entry down";
     }
 
     public static string MoveUp()
     {
-        return string.Empty;
+        return "Move the selected entry up";
     }
 
     public static string MoveUpTooltip()
     {
-        return string.Empty;
+        return "Move the selected entry up";
     }
 
     public static string RemoveFormatTooltip()
     {
-        return string.Empty;
+        return "Remove the selected format from the active list";
     }
 
     public static string RemoveOrder()
     {
-        return string.Empty;
+        return "Remove the selected card type from the search order";
     }
 
     public static string RestoreDefaults()
     {
-        return string.Empty;
+        return "Restore the factory defaults of the reader";
     }
 
     public static string RestoreDisabled()
     {
-        return string.Empty;
+        return "Restore defaults is not available: no reader connected";
     }
 
     public static string RestoreTooltip()
     {
-        return string.Empty;
+        return "Restore the factory defaults of the reader";
     }
 
     public static string SaveDisabled()
     {
-        return string.Empty;
+        return "Save is not available: no reader connected";
     }
 
     public static string SecondModeTooltip()
     {
-        return string.Empty;
+        return "Mode 1";
+    }
+
+    public static string SlotConfigText()
+    {
+        return "This device has no settings page";
+    }
+
+    public static string StatusEditorStatus()
+    {
+        return "Status and reader mode reported by the device";
     }
 
     public static string Unavailable()
     {
-        return string.Empty;
+        return "Not available";
     }
 
     public static string aac()
     {
-        return string.Empty;
+        return "Save the reader mode";
     }
 
     public static string aaf()
     {
-        return string.Empty;
+        return "Write the power setting";
     }
 
     public static string aah()
     {
-        return string.Empty;
+        return "Start the selected option";
     }
 
     public static string aak()
     {
-        return string.Empty;
+        return "Width";
     }
 
     public static string aao()
     {
-        return string.Empty;
+        return "Extra information";
     }
 
     public static string aap()
     {
-        return string.Empty;
+        return "Option one";
     }
 
     public static string aat()
     {
-        return string.Empty;
+        return "Value";
     }
 
     public static string aaz()
     {
-        return string.Empty;
+        return "Firmware version";
     }
 
     public static string aba()
     {
-        return string.Empty;
+        return "Power saving on";
     }
 
     public static string abe()
     {
-        return string.Empty;
+        return "Power saving off";
     }
 
     public static string abf()
     {
-        return string.Empty;
+        return "Protocol";
     }
 
     public static string abh()
     {
-        return string.Empty;
+        return "Vendor";
     }
 
     public static string abp()
     {
-        return string.Empty;
+        return "Created";
     }
 
     public static string abq()
     {
-        return string.Empty;
+        return "Subtitle";
     }
 
     public static string abr()
     {
-        return string.Empty;
+        return "Value 6";
     }
 
     public static string abs()
     {
-        return string.Empty;
+        return "Show help for the controls";
     }
 
     public static string abt()
     {
-        return string.Empty;
+        return "Option two";
     }
 
     public static string abu()
     {
-        return string.Empty;
+        return "Option one";
     }
 
     public static string abv()
     {
-        return string.Empty;
+        return "Value 5";
     }
 
     public static string abx()
     {
-        return string.Empty;
+        return "Description";
     }
 
     public static string abz()
     {
-        return string.Empty;
+        return "Option two";
     }
 
     public static string aca()
     {
-        return string.Empty;
+        return "Option three";
     }
 
     public static string acb()
     {
-        return string.Empty;
+        return "Description";
     }
 
     public static string acc()
     {
-        return string.Empty;
+        return "Code";
     }
 
     public static string acd()
     {
-        return string.Empty;
+        return "Apply the startup setting";
     }
 
     public static string ace()
     {
-        return string.Empty;
+        return "Use the default startup setting";
     }
 
     public static string acf()
     {
-        return string.Empty;
+        return "Do not start with Windows";
     }
 
     public static string acg()
     {
-        return string.Empty;
+        return "Start with Windows";
     }
 
     public static string ach()
     {
-        return string.Empty;
+        return "Re-read the startup setting";
     }
 
     public static string aci()
     {
-        return string.Empty;
+        return "Automatic mode";
     }
 
     public static string acj()
     {
-        return string.Empty;
+        return "Path";
     }
 
     public static string ack()
     {
-        return string.Empty;
+        return "Manual mode";
     }
 
     public static string acl()
     {
-        return string.Empty;
+        return "Modified";
     }
 
     public static string acm()
     {
-        return string.Empty;
+        return "Collapse the menu";
     }
 
     public static string aco()
     {
-        return string.Empty;
+        return "Serial number";
     }
 
     public static string acp()
     {
-        return string.Empty;
+        return "Note";
     }
 
     public static string acy()
     {
-        return string.Empty;
+        return "Product name";
     }
 
     public static string ada()
     {
-        return string.Empty;
+        return "Owner";
     }
 
     public static string adb()
     {
-        return string.Empty;
+        return "Size";
     }
 
     public static string adp()
     {
-        return string.Empty;
+        return "Re-read the power setting";
     }
 
     public static string adr()
     {
-        return string.Empty;
+        return "Stop the running option";
     }
 
     public static string adu()
     {
-        return string.Empty;
+        return "Reset the reader mode";
     }
 
     public static string adv()
     {
-        return string.Empty;
+        return "Value";
     }
 
     public static string adx()
     {
-        return string.Empty;
+        return "Value 4";
     }
 
     public static string aea()
     {
-        return string.Empty;
+        return "Title";
     }
 
     public static string aeb()
     {
-        return string.Empty;
+        return "Value 2";
     }
 
     public static string aec()
     {
-        return string.Empty;
+        return "Value 3";
     }
 
     public static string aed()
     {
-        return string.Empty;
+        return "Title";
     }
 
     public static string aei()
     {
-        return string.Empty;
+        return "Card data";
     }
 
     public static string aeq()
     {
-        return string.Empty;
+        return "Height";
     }
 
     public static string aes()
     {
-        return string.Empty;
+        return "Reader name";
     }
 
     public static string aet()
     {
-        return string.Empty;
+        return "Driver version";
     }
 
     public static string aeu()
     {
-        return string.Empty;
+        return "Caption";
     }
 
     public static string aev()
     {
-        return string.Empty;
+        return "Card details";
     }
 
     public static string yb()
     {
-        return string.Empty;
+        return "The reader is locked: options cannot be changed.";
     }
 
     public static string yi()
     {
-        return string.Empty;
+        return "No reader is connected.";
     }
 
     public static string zn()
     {
-        return string.Empty;
+        return "ZendaFen";
     }
 
     public static string zo()
     {
-        return string.Empty;
+        return "The startup setting was saved.";
     }
 }
