@@ -4,7 +4,7 @@ using HidGlobal.OK.Readers;
 using HidGlobal.OK.Readers.AViatoR.Components;
 using HidGlobal.OK.Readers.Components;
 
-public sealed class ContactlessTypeBSettings : ConfigurableItem, IConfigurable
+public sealed partial class ContactlessTypeBSettings : ConfigurableItem, IConfigurable
 {
     private string currentIso14443TypeBRxTxBitrate;
 

@@ -3,7 +3,7 @@ using HidGlobal.OK.Readers.Components;
 using System;
 using System.Collections.Generic;
 
-public sealed class ContactlessSettings
+public sealed partial class ContactlessSettings
 {
     // Contactless Common
     protected String SleepModePollingFrequency;

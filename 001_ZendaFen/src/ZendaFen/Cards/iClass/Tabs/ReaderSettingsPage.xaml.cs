@@ -244,6 +244,7 @@ namespace App.Options
 
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
+            RetrieveConfiguration();
         }
 
         /// <summary>
@@ -281,6 +282,7 @@ namespace App.Options
             ApplySettings(reader);
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
+            RetrieveConfiguration();
         }
 
         public static T ParseEnumByDescription<T>(string value)
@@ -372,6 +374,7 @@ namespace App.Options
             ApplySettings(reader);
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
+            RetrieveConfiguration();
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace App.Options
 
                 foreach (PollingFrequency frequency in System.Enum.GetValues(typeof(PollingFrequency)))
                 {
-                    Boolean isCurrent = frequency == commonConfig.SleepModePollingFrequency(); ;
+                    Boolean isCurrent = frequency == commonConfig.GetPollingFrequency(); ;
                     String description = GetDescription(frequency);
                     RadioButton frequencyButton = new RadioButton()
                     {
@@ -138,12 +138,12 @@ namespace App.Options
             if (typeBConfig != null)
             {
                 typeBEnableBox.IsChecked = typeBConfig.IsEnabled();
-                typeBRx212Box.IsChecked = typeBConfig.BaudRate().Rx212;
-                typeBRx424Box.IsChecked = typeBConfig.BaudRate().Rx424;
-                typeBRx848Box.IsChecked = typeBConfig.BaudRate().Rx848;
-                typeBTx212Box.IsChecked = typeBConfig.BaudRate().Tx212;
-                typeBTx424Box.IsChecked = typeBConfig.BaudRate().Tx424;
-                typeBTx848Box.IsChecked = typeBConfig.BaudRate().Tx848;
+                typeBRx212Box.IsChecked = typeBConfig.BaudRate.Rx212;
+                typeBRx424Box.IsChecked = typeBConfig.BaudRate.Rx424;
+                typeBRx848Box.IsChecked = typeBConfig.BaudRate.Rx848;
+                typeBTx212Box.IsChecked = typeBConfig.BaudRate.Tx212;
+                typeBTx424Box.IsChecked = typeBConfig.BaudRate.Tx424;
+                typeBTx848Box.IsChecked = typeBConfig.BaudRate.Tx848;
             }
 
             if (iso15693Config != null)
@@ -204,7 +204,7 @@ namespace App.Options
 
             config = new Iso14443TypeAConfig();
 
-            config.EnableMode(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new Iso14443TypeAEnable().GetApdu));
+            config.EnableMode = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new Iso14443TypeAEnable().GetApdu);
 
             config.BaudRateName(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new Iso14443TypeARxTxBaudRate().GetApdu));
 
@@ -228,9 +228,9 @@ namespace App.Options
 
             config = new ContactlessTypeBSettings();
 
-            config.EnableMode(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().Iso14443TypeBConfiguration.Enable.GetApdu));
+            config.EnableMode = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().Iso14443TypeBConfiguration.Enable.GetApdu);
 
-            config.BaudRateName(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().Iso14443TypeBConfiguration.RxTxBaudRate.GetApdu));
+            config.BaudRateName = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().Iso14443TypeBConfiguration.RxTxBaudRate.GetApdu);
 
             result = config;
 
@@ -248,7 +248,7 @@ namespace App.Options
 
             config = new Iso15693Config();
 
-            config.EnableMode(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().Iso15693Configuration.Enable.GetApdu));
+            config.EnableMode = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().Iso15693Configuration.Enable.GetApdu);
 
             result = config;
 
@@ -266,7 +266,7 @@ namespace App.Options
 
             config = new FelicaConfig();
 
-            config.EnableMode(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().FelicaConfiguration.Enable.GetApdu));
+            config.EnableMode = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().FelicaConfiguration.Enable.GetApdu);
 
             config.BaudRateName(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().FelicaConfiguration.RxTxBaudRate.GetApdu));
 
@@ -286,7 +286,7 @@ namespace App.Options
 
             config = new IClassConfig();
 
-            config.EnableMode(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().iClassConfiguration.Enable.GetApdu));
+            config.EnableMode = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().iClassConfiguration.Enable.GetApdu);
 
             result = config;
 
@@ -563,6 +563,7 @@ namespace App.Options
 
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
+            LoadSettings();
         }
 
         private void applyAllButton_Click(object sender, RoutedEventArgs e)
@@ -588,7 +589,7 @@ namespace App.Options
 
                 // sleep mode polling frequency
                 RadioButton selectedFrequency = pollingFrequencyPanel.Children.OfType<RadioButton>().FirstOrDefault(r => (bool)r.IsChecked);
-                if (selectedFrequency.Tag.ToString() != commonConfig.SleepModePollingFrequency().ToString())
+                if (selectedFrequency.Tag.ToString() != commonConfig.GetPollingFrequency().ToString())
                 {
                     reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, new OK5022ContactlessSlotConfiguration().ContactlessCommon.SleepModePollingFrequency.SetApdu((PollingFrequency)selectedFrequency.Tag));
                 }
@@ -614,6 +615,7 @@ namespace App.Options
 
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
+            LoadSettings();
         }
 
         public static T GetEnumByDescription<T>(String description)
@@ -698,6 +700,7 @@ namespace App.Options
 
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
+            LoadSettings();
         }
 
         private BaudRate BuildTypeABaudRate()
@@ -715,7 +718,7 @@ namespace App.Options
 
         private BaudRate BuildTypeBBaudRate()
         {
-            BaudRate baudRate = typeBConfig.BaudRate();
+            BaudRate baudRate = typeBConfig.BaudRate;
             baudRate.Rx212 = (Boolean)typeBRx212Box.IsChecked ? true : false;
             baudRate.Rx424 = (Boolean)typeBRx424Box.IsChecked ? true : false;
             baudRate.Rx848 = (Boolean)typeBRx848Box.IsChecked ? true : false;

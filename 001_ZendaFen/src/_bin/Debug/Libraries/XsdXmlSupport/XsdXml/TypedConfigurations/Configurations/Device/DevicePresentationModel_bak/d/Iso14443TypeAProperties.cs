@@ -2,7 +2,7 @@ using System.Diagnostics;
 using HidGlobal.OK.Readers.AViatoR.Components;
 using HidGlobal.OK.Readers.Components;
 
-public sealed class Iso14443TypeAProperties : ConfigurableItem, IConfigurable
+public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigurable
 {
     private string rxTxBaudRateText;
     private string mifareKeyCacheText;

@@ -1,0 +1,37 @@
+using System.Linq;
+using HidGlobal.OK.Readers;
+
+public static class ReaderConnector
+{
+    public enum du
+    {
+        Any
+    }
+
+    public static bool IsConnected(string readerName)
+    {
+        return !string.IsNullOrEmpty(readerName) && ContextHandler.Instance.ListReaders().Any(name => name.Contains(readerName));
+    }
+
+    public static bool afy(string readerName, du kind)
+    {
+        return IsConnected(readerName);
+    }
+
+    public static ISmartCardReader Connect(IContextHandler contextHandler, string readerName)
+    {
+        string pcscName = contextHandler.ListReaders().FirstOrDefault(name => name.Contains(readerName)) ?? readerName;
+        return ReaderExtensions.OpenReader(pcscName);
+    }
+}
+
+public struct ReaderDescriptor
+{
+    public string readerName;
+}
+
+public enum DeviceKind
+{
+    SmartCard,
+    Keyboard
+}
