@@ -4,7 +4,7 @@ using System.Text;
 using App.Options;
 using ZendaFen;
 
-internal sealed class RegisterReportWriter
+internal sealed partial class RegisterReportWriter
 {
 	internal void RenderRegisterSet(object view, ZendaFen.S_623_REGISTER_SETTINGS[] settings)
 	{
@@ -146,7 +146,7 @@ internal sealed class RegisterReportWriter
 								}
 							}
 						}
-						offset++;
+						offset += length;
 					}
 					j++;
 				}
@@ -306,7 +306,7 @@ internal sealed class RegisterReportWriter
 								}
 							}
 						}
-						offset++;
+						offset += length;
 					}
 					j++;
 				}
@@ -415,7 +415,7 @@ internal sealed class RegisterReportWriter
 		}
 		catch (Exception ex)
 		{
-			Logger.oh(ex.ToString(), StringTable.qp(-1287352632), StringTable.qp(-1287353708));
+			Logger.oh(ex.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287353708));
 		}
 	}
 
@@ -534,7 +534,7 @@ internal sealed class RegisterReportWriter
 		}
 		catch (Exception ex)
 		{
-			Logger.oh(ex.ToString(), StringTable.qp(-1287352632), StringTable.qp(-1287354036));
+			Logger.oh(ex.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287354036));
 			result = string.Empty;
 		}
 		return result;
@@ -552,6 +552,7 @@ internal sealed class RegisterReportWriter
 				IntPtr buffer = Marshal.AllocHGlobal(800);
 				ByteCodec.ahm(ref handle, command, buffer, mode);
 				ReadRegisterStructs(ref buffer, settings);
+				Marshal.FreeHGlobal(buffer);
 				for (int j = 0; j < (int)settings[0].m_Antenna_Count; j++)
 				{
 					text += StringTable.qp(-1287354003);
@@ -701,6 +702,7 @@ internal sealed class RegisterReportWriter
 							stringBuilder.Append(text);
 							text = string.Empty;
 						}
+						k += length - 1;
 					}
 				}
 			}
@@ -726,6 +728,7 @@ internal sealed class RegisterReportWriter
 				IntPtr buffer = Marshal.AllocHGlobal(1500);
 				ByteCodec.ahn(ref handle, command, buffer, mode);
 				ReadRegisterStructs(ref buffer, settings);
+				Marshal.FreeHGlobal(buffer);
 				string[] areaNames = new string[]
 				{
 					StringTable.qp(-1287353073),
@@ -931,6 +934,7 @@ internal sealed class RegisterReportWriter
 							stringBuilder.Append(text);
 							text = string.Empty;
 						}
+						k += length - 1;
 					}
 					j++;
 				}
@@ -953,7 +957,7 @@ internal sealed class RegisterReportWriter
 			int i = 0;
 			while (i < settings.Length)
 			{
-				settings[i] = (ZendaFen.S_623_REGISTER_SETTINGS)Marshal.PtrToStructure(new IntPtr(pointer.ToInt32() + offset), typeof(ZendaFen.S_623_REGISTER_SETTINGS));
+				settings[i] = (ZendaFen.S_623_REGISTER_SETTINGS)Marshal.PtrToStructure(IntPtr.Add(pointer, offset), typeof(ZendaFen.S_623_REGISTER_SETTINGS));
 				offset += Marshal.SizeOf<ZendaFen.S_623_REGISTER_SETTINGS>(settings[i]);
 				i++;
 			}

@@ -1,6 +1,6 @@
 using System;
 
-public sealed class DeviceInfoRecord
+public sealed partial class DeviceInfoRecord
 {
     public UInt32 StructSize;
     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValTStr, SizeConst = 64)]
@@ -42,4 +42,17 @@ public sealed class DeviceInfoRecord
     public byte[] Iv;
 
     public ConfigurationMetadata Metadata = new ConfigurationMetadata();
+    public int[] Values = new int[0];
+    public UInt32 Build;
+    public UInt32 PrimaryValue;
+    public UInt32 SecondaryValue;
+    public UInt32 Mode;
+    public UInt32 State;
+    public byte[] RawData = new byte[0];
+    public int RawLength;
+
+    public string Name { get { return ProductName; } set { ProductName = value; } }
+    public string agp { get { return ProductName; } set { ProductName = value; } }
+    public string axc { get { return ProductName; } }
+    public ConfigurationMetadata ahk { get { return Metadata; } }
 }

@@ -1,0 +1,5 @@
+public partial struct EncodedPayload
+{
+    public string Content;
+    public string Extra;
+}

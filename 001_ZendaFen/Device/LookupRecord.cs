@@ -1,0 +1,6 @@
+public partial struct LookupRecord
+{
+    public string Code;
+    public string Name;
+    public string Detail;
+}

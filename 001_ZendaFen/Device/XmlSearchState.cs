@@ -1,0 +1,5 @@
+public partial struct XmlSearchState
+{
+    public string mu;
+    public string mv;
+}
