@@ -23,10 +23,6 @@ namespace ZendaFen
     /// </summary>
     public sealed partial class Window1 : Window
     {
-        [DllImport("user32.dll")]
-        public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);      
-        [DllImport("user32.dll")]
-        public static extern bool InsertMenu(IntPtr hMenu, int uPosition, int uFlags, int uIDNewItem, string lpNewItem);
 
         #region Events
 

@@ -8,11 +8,6 @@ namespace ZendaFen
 {
 	public partial class Window1 : System.Windows.Window
 	{
-		[DllImport( "user32.dll" )]
-		public static extern IntPtr GetSystemMenu( IntPtr hWnd, bool bRevert );
-		[DllImport( "user32.dll" )]
-		public static extern bool InsertMenu( IntPtr hMenu, Int32 wPosition, Int32 wFlags,
-			Int32 wIDNewItem, string lpNewItem );
 
 		private int ParseEntry( int readerType, out string sensorPartNo, out string readerVersion, out string readerProtocol )
 		{

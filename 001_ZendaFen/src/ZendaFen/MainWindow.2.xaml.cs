@@ -8,13 +8,8 @@ namespace App.Options
     using System.Windows.Media.Animation;
     using System.Windows.Media.Imaging;
 
-    public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector
+    public sealed partial class MainWindow : Window
     {
-        [DllImport("user32.dll")]
-        public static extern IntPtr GetSystemMenu(IntPtr hWnd, Boolean bRevert);
-        [DllImport("user32.dll")]
-        public static extern Boolean InsertMenu(IntPtr hMenu, Int32 wPosition, Int32 wFlags, Int32 wIDNewItem, string lpNewItem);
-
         void ResetItemCounters(int index)
         {
             try

@@ -12,10 +12,6 @@ namespace App.Options
 {
 	public sealed partial class MainWindow : Window
 	{
-		[DllImport("user32.dll")]
-		public static extern IntPtr GetSystemMenu(IntPtr p0, bool p1);
-		[DllImport("user32.dll")]
-		public static extern bool InsertMenu(IntPtr p0, int p1, int p2, int p3, string p4);
         private string[] BuildDisplayStrings(uint code, uint mode, string deviceName, uint subCode)
         {
             string[] resultado = new string[4];
@@ -669,7 +665,7 @@ namespace App.Options
             }
             return false;
         }
-        private void DecodeDocumentText()
+        private string DecodeDocumentText()
         {
             XmlTextReader xmlTextReader = null;
             StringBuilder stringBuilder = new StringBuilder();
@@ -704,7 +700,7 @@ namespace App.Options
                                     payload.Content = xmlTextReader.Value.Substring(18);
                                 }
                                 ByteCodec.Decode(ref payload, buffer, this.decodeKey);
-                                stringBuilder.Append(System.Text.Encoding.ASCII.GetString(buffer));
+                                stringBuilder.Append(System.Text.Encoding.ASCII.GetString(buffer).TrimEnd((char)0));
                                 stringBuilder.AppendLine();
                             }
                         }
@@ -720,6 +716,7 @@ namespace App.Options
                 Logger.Write(global::StringTable.Get(-1287352972), string.Empty, string.Empty, string.Empty, global::StringTable.Get(-1287325306), false);
                 xmlTextReader.Close();
             }
+            return stringBuilder.ToString();
         }
         private void AddResultTab(DetailPanel panel)
         {

@@ -17,10 +17,6 @@ namespace ZendaFen
 
     public sealed partial class Window1 : Window
     {
-        [DllImport("user32.dll", EntryPoint="GetSystemMenu")]
-        public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
-        [DllImport("user32.dll", EntryPoint="InsertMenu")]
-        public static extern bool InsertMenu(IntPtr hWnd, int wPosition, int wFlags, int wIDNewItem, string lpNewItem);
 
         private void RefreshReaderState()
         {

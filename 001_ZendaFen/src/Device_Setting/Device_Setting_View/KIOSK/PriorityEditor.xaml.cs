@@ -471,6 +471,25 @@ namespace App.Options
             }
         }
 
+        private void BTN_OSDPwriteconfig_Click(object sender, RoutedEventArgs e)
+        {
+            bool Setting = (EditorService.IsReaderReady(BleSuiteConfigurationType) == 1);
+            if (Setting)
+            {
+                EditorState AuthenticateData;
+                AuthenticateData = default(EditorState);
+                AuthenticateData.ReaderName = ReaderName;
+                AuthenticateData.OperationMode = ModeBleSuiteConfigurationType;
+                AuthenticateData.EncryptionConfig = RadioEncryptionOptionSelected;
+                AuthenticateData.AuthenticationType = EncodeMatchSettingsFromForm();
+                EditorService.WriteConfiguration(ref ReaderHandle, ref AuthenticateData, BleSuiteConfigurationType);
+            }
+            else
+            {
+                MessageBox.Show(TooltipText.MessageBoxReaderNotConnected(), TooltipText.MessageBoxTitleIDReaderError(), MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+        }
+
         private void RestoreDefaults(object source, RoutedEventArgs e)
         {
             SetOperationModeInForm(0);

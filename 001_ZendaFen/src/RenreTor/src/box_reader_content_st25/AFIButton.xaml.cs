@@ -1,6 +1,5 @@
 namespace ZendaFen
 {
-    using System.IO.Ports;
     using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;

@@ -11,7 +11,7 @@ using System.Windows.Interop;
 using KbwToCcidSwitchApi;
 
 namespace App.Options {
-	public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+	public sealed partial class MainWindow : System.Windows.Window {
 		#region Native method
 
 		[DllImport("user32.dll", EntryPoint = "GetSystemMenu")]
@@ -114,40 +114,6 @@ namespace App.Options {
 		// MenuKeyboard mapping table
 		public IList<KeyboardData> keyboardData;
 
-		internal MainWindow RootWindow;
-		internal Grid RootGrid;
-		internal DockPanel HeaderDock;
-		internal Grid ContentGrid;
-		internal Grid StatusGrid;
-		internal TextBlock TitleText;
-		internal Button HelpButton;
-		internal DockPanel ToolbarDock;
-		internal Border sidebarBorder;
-		internal Grid SidePanelGrid;
-		internal DockPanel SidePanelDock;
-		internal ToggleButton menuToggle;
-		internal Label StatusLabel;
-		internal Label VersionLabel;
-		internal Border ContentBorder;
-		internal DockPanel ContentDock;
-		internal TextBlock DescriptionText;
-		internal ScrollViewer ContentScroller;
-		internal StackPanel ButtonStack;
-		internal Grid ButtonGrid;
-		internal Button FirstButton;
-		internal Button SecondButton;
-		internal Button ThirdButton;
-		internal Button FourthButton;
-		internal Button FifthButton;
-		internal Button SixthButton;
-		internal Button SeventhButton;
-		internal Border FooterBorder;
-		internal Image LogoImage;
-		internal PopupControl StatusIndicator;
-		internal StatusIconControl StatusIcon;
-		internal Border HintBorder;
-		internal Grid HintGrid;
-		internal Image HintImage;
 
 		public MainWindow(ref IntPtr hwnd) {
 

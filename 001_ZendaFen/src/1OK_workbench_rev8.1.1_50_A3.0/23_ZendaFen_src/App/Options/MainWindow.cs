@@ -7,12 +7,6 @@ namespace App.Options
 {
 	public sealed partial class MainWindow : System.Windows.Window
 	{
-		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetSystemMenu")]
-		public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool revert);
-
-		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "InsertMenu")]
-		public static extern bool InsertMenu(IntPtr menu, int position, int flags, int newItemId, string newItem);
-
 		private string FormatValue(int index)
 		{
 			string result;

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace App.Options
+{
+    public sealed partial class DetailPanel : UserControl
+    {
+        public DetailPanel()
+        {
+            InitializeComponent();
+        }
+
+        public TabControl Tabs
+        {
+            get { return brc; }
+        }
+    }
+}

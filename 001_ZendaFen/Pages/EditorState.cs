@@ -1,0 +1,7 @@
+public struct EditorState
+{
+    public string ReaderName;
+    public byte OperationMode;
+    public byte EncryptionConfig;
+    public byte AuthenticationType;
+}

@@ -1,0 +1,4 @@
+public interface IFrameworkHost
+{
+    bool TryGetPassword(out string password, SecureRequest request);
+}

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace App.Options
+{
+    public sealed class SymbolEditor : Slider
+    {
+    }
+}

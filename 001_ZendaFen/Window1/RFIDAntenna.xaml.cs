@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace ZendaFen
+{
+    public sealed partial class RFIDAntenna : UserControl
+    {
+        public RFIDAntenna()
+        {
+            InitializeComponent();
+        }
+
+        public TextBlock afq => st_RFIDInfo;
+    }
+}

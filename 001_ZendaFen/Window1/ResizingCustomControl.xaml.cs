@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ZendaFen
+{
+    public sealed partial class ResizingCustomControl : UserControl
+    {
+        public ResizingCustomControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

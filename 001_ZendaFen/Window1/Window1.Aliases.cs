@@ -1,0 +1,11 @@
+global using readerButton = App.Options.DeviceItem;
+global using GeneralContent = App.Options.DetailPanel;
+global using Firmware = App.Options.InstallerPage;
+global using DebugControl = App.Options.KeyEntryPanel;
+global using OSSetting = App.Options.SettingsPage;
+global using DFRReaderSettingControl = App.Options.ModeSelectorPanel;
+global using FileEntry = DeviceInfoRecord;
+global using CardDataBinder = RegisterReportWriter;
+global using OMNIKEYCardMan5x21_CLContent = ZendaFen.TORTENIXCardMan5x21_CLContent;
+global using DalroRen = ZendaFen.ReaderControl_ELBETO_5127_CK_CL;
+global using ReaderControl_HID_5127_CK_CL = ZendaFen.ReaderControl_ELBETO_5127_CK_CL;

@@ -1,0 +1,44 @@
+using System;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ZendaFen
+{
+    internal static class Window1Panels
+    {
+        internal static void ShowToolTips(DependencyObject element, bool show)
+        {
+            ToolTipService.SetIsEnabled(element, show);
+            foreach (object child in LogicalTreeHelper.GetChildren(element))
+            {
+                if (child is DependencyObject)
+                {
+                    ShowToolTips((DependencyObject)child, show);
+                }
+            }
+        }
+
+        internal static string ReadCard(ref IntPtr handle, string readerName)
+        {
+            byte mode = (byte)(EnvironmentCheck.bqt() ? 1 : 0);
+            ReaderConfig config = default(ReaderConfig);
+            config.ny = readerName;
+            ReaderApi.bq(ref handle, ref config, mode);
+            if ((config.ns & 512u) == 512u)
+            {
+                return MessageText.inUseString();
+            }
+            if ((config.ns & 16u) == 16u || config.nt <= 0)
+            {
+                return MessageText.notReadyString();
+            }
+            StringBuilder hex = new StringBuilder(config.nt * 2);
+            for (int i = 0; i < config.nt; i++)
+            {
+                hex.AppendFormat(Resources.GetString(591283714), config.nz[i]);
+            }
+            return hex.ToString();
+        }
+    }
+}
