@@ -160,16 +160,6 @@ public static class TooltipText
         return "Mode 1";
     }
 
-    public static string SlotConfigText()
-    {
-        return "This device has no settings page";
-    }
-
-    public static string StatusEditorStatus()
-    {
-        return "Status and reader mode reported by the device";
-    }
-
     public static string Unavailable()
     {
         return "Not available";

@@ -400,7 +400,9 @@ namespace App.Options
                         && !name.Contains(global::Resources.lg(591277764))
                         && !name.Contains(global::Resources.lg(591283737)))
                 {
-                    StatusEditor statusEditor = new StatusEditor(name, ref cardHandle);
+                    EditorState state = default(EditorState);
+                    state.ReaderName = name;
+                    StatusEditor statusEditor = new StatusEditor(ref cardHandle, ref state, decodeKey);
                     arg.Children.Add(statusEditor);
                     statusEditor.ShowToolTips(helpMode);
                 }
@@ -414,7 +416,9 @@ namespace App.Options
                 }
                 else
                 {
-                    SlotConfigPanel slotPanel = new SlotConfigPanel();
+                    ReaderDescriptor reader = default(ReaderDescriptor);
+                    reader.readerName = name;
+                    SlotConfigPanel slotPanel = new SlotConfigPanel(ref cardHandle, ref reader, (byte)caf(name), name.Contains(global::Resources.lg(591285200)) ? DeviceKind.Keyboard : DeviceKind.SmartCard);
                     arg.Children.Add(slotPanel);
                     slotPanel.SetToolTips(helpMode);
                 }
