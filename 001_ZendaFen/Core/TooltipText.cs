@@ -17,7 +17,7 @@ public static class TooltipText
 
     public static string ApplyTooltip()
     {
-        return "Write the settings to the reader";
+        return "Read the settings from the reader";
     }
 
     public static string AvailableFormatsTooltip()
@@ -32,7 +32,7 @@ public static class TooltipText
 
     public static string ConfirmTooltip()
     {
-        return "Confirm the selection";
+        return "Write the settings to the reader";
     }
 
     public static string DefaultOrderTooltip()
@@ -147,7 +147,7 @@ public static class TooltipText
 
     public static string RestoreTooltip()
     {
-        return "Restore the factory defaults of the reader";
+        return "Fill in the default settings";
     }
 
     public static string SaveDisabled()
@@ -207,12 +207,12 @@ public static class TooltipText
 
     public static string aba()
     {
-        return "Power saving on";
+        return "Keep the reader powered in the working state";
     }
 
     public static string abe()
     {
-        return "Power saving off";
+        return "Let the reader idle in the working state";
     }
 
     public static string abf()

@@ -268,8 +268,22 @@ namespace App.Options
 
         private byte cai(string stem)
         {
-            string path;
-            return (byte)(api.TryGetValue(stem, out path) && string.IsNullOrEmpty(path) ? 1 : 0);
+            return (byte)(ResolveStatusLabel(ReaderValue(stem)) == string.Empty ? 1 : 0);
+        }
+
+        private string ReaderValue(string stem)
+        {
+            System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+            document.Load(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + StringTable.qp(-1287323817));
+            foreach (System.Xml.XmlNode node in document.DocumentElement[global::Resources.lg(591285744)].ChildNodes)
+            {
+                if ((node.Name == global::Resources.lg(591285756) && node.InnerText.ToUpper() == stem.ToUpper())
+                    || (node.Name == global::Resources.lg(591285677) && System.Text.RegularExpressions.Regex.IsMatch(stem, "^" + System.Text.RegularExpressions.Regex.Escape(node.InnerText).Replace("\\?", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase)))
+                {
+                    return node.NextSibling.InnerText;
+                }
+            }
+            return string.Empty;
         }
 
         private byte GetItemStatus(string stem)
@@ -503,7 +517,7 @@ namespace App.Options
 
         private void arj(object panel, string key)
         {
-            string label = ResolveStatusLabel(arl(key));
+            string label = ResolveStatusLabel(ReaderValue(arl(key)));
             if (label == string.Empty)
             {
                 return;

@@ -5,7 +5,6 @@ public static class ReaderConnector
 {
     public enum du
     {
-        Any
     }
 
     public static bool IsConnected(string readerName)

@@ -207,7 +207,7 @@ namespace ZendaFen
                     StringBuilder about = new StringBuilder(Title);
                     foreach (DataRow row in settingsTable.Rows)
                     {
-                        about.AppendLine().Append(row[2]).Append(Res.lg(591284864)).Append(row[1]);
+                        about.AppendLine().Append(row[2]).Append(Res.lg(591285794)).Append(row[1]);
                     }
                     MessageBox.Show(about.ToString(), Title, MessageBoxButton.OK, MessageBoxImage.Information);
                     handled = true;

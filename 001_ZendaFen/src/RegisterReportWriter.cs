@@ -415,7 +415,7 @@ internal sealed partial class RegisterReportWriter
 		}
 		catch (Exception ex)
 		{
-			Logger.oh(ex.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287353708));
+			Logger.oh(ex.ToString(), StringTable.qp(-1287352632), StringTable.qp(-1287353708));
 		}
 	}
 
@@ -534,7 +534,7 @@ internal sealed partial class RegisterReportWriter
 		}
 		catch (Exception ex)
 		{
-			Logger.oh(ex.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287354036));
+			Logger.oh(ex.ToString(), StringTable.qp(-1287352632), StringTable.qp(-1287354036));
 			result = string.Empty;
 		}
 		return result;
@@ -552,7 +552,6 @@ internal sealed partial class RegisterReportWriter
 				IntPtr buffer = Marshal.AllocHGlobal(800);
 				ByteCodec.ahm(ref handle, command, buffer, mode);
 				ReadRegisterStructs(ref buffer, settings);
-				Marshal.FreeHGlobal(buffer);
 				for (int j = 0; j < (int)settings[0].m_Antenna_Count; j++)
 				{
 					text += StringTable.qp(-1287354003);
@@ -728,7 +727,6 @@ internal sealed partial class RegisterReportWriter
 				IntPtr buffer = Marshal.AllocHGlobal(1500);
 				ByteCodec.ahn(ref handle, command, buffer, mode);
 				ReadRegisterStructs(ref buffer, settings);
-				Marshal.FreeHGlobal(buffer);
 				string[] areaNames = new string[]
 				{
 					StringTable.qp(-1287353073),

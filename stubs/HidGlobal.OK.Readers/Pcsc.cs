@@ -7,16 +7,12 @@ namespace HidGlobal.OK.Readers
 {
     public enum ReaderSharingMode
     {
-        Exclusive = 1,
         Shared = 2,
         Direct = 3
     }
 
     public enum Protocol
     {
-        None = 0,
-        T0 = 1,
-        T1 = 2,
         Any = 3
     }
 
@@ -32,8 +28,6 @@ namespace HidGlobal.OK.Readers
 
     public enum CardDisposition
     {
-        Leave = 0,
-        Reset = 1,
         Unpower = 2
     }
 
@@ -44,17 +38,12 @@ namespace HidGlobal.OK.Readers
 
     public sealed class ReaderState
     {
-        public ReaderState(string readerName, byte[] atr)
+        public ReaderState(int atrLength)
         {
-            ReaderName = readerName;
-            Atr = atr;
+            AtrLength = atrLength;
         }
 
-        public string ReaderName { get; }
-
-        public byte[] Atr { get; }
-
-        public int AtrLength => Atr.Length;
+        public int AtrLength { get; }
     }
 
     public interface IContextHandler
@@ -75,7 +64,7 @@ namespace HidGlobal.OK.Readers
 
         public ReaderState GetReaderState(string readerName, ReaderStates currentState)
         {
-            return new ReaderState(readerName, SimulatedReaders.Find(readerName).Atr);
+            return new ReaderState(SimulatedReaders.Find(readerName).Atr.Length);
         }
     }
 

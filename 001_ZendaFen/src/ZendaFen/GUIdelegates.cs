@@ -326,7 +326,7 @@ namespace ZendaFen
 				}
 				else
 					strRetVal = ( ver / 100 ).ToString() + Resources.GetString( 591285333 )
-						+ ( ( ver % 1000 ) / 100 ).ToString() + Resources.GetString( 591289091 );
+						+ ( ver % 100 ).ToString() + Resources.GetString( 591289091 );
 
 				Logger.DeviceDebugging( Resources.GetString( 591289249 ) + strRetVal,
 					String.Empty, String.Empty, Resources.GetString( 591265909 ),

@@ -60,6 +60,7 @@ namespace ZendaFen {
                     }
                     int index = this.FindFileIndex(this.devicePath);
                     if (index >= 0) {
+                        this.pendingEntry.my = this.devicePath;
                         this.dfrReaderSettingControl = new DFRReaderSettingControl(this.readerHandle, this.pendingEntry, settingMode);
                         this.ContentHost.Children.Clear();
                         this.ContentHost.Children.Add(this.dfrReaderSettingControl);
