@@ -11,8 +11,6 @@ namespace App.Options
 {
     public sealed partial class MainWindow
     {
-        private bool listIsEmpty;
-
         private System.Timers.Timer app
         {
             get { return aTimer; }
@@ -196,19 +194,15 @@ namespace App.Options
         private void cag(string layout)
         {
             catalog.alg.Clear();
-            listIsEmpty = layout != currentLayout;
         }
 
         private void arm()
         {
             for (int i = 0; i < registerSettings.Length; i++)
             {
-                if (listIsEmpty)
-                {
-                    registerSettings[i].m_Antenna_Count = 0;
-                    registerSettings[i].m_dwBufSize = 0;
-                    registerSettings[i].m_pbBuffer = null;
-                }
+                registerSettings[i].m_Antenna_Count = 0;
+                registerSettings[i].m_dwBufSize = 0;
+                registerSettings[i].m_pbBuffer = null;
             }
         }
 

@@ -1,5 +1,3 @@
-using System;
-
 public enum SessionMode
 {
     Idle,
@@ -9,7 +7,6 @@ public enum SessionMode
 public abstract class SessionInfo
 {
     public SessionMode Mode;
-    public DateTime LastActivity;
 
     public abstract void arr();
 }
@@ -19,12 +16,10 @@ public sealed class SessionTracker : SessionInfo
     public SessionTracker(SessionMode mode)
     {
         Mode = mode;
-        LastActivity = DateTime.Now;
     }
 
     public override void arr()
     {
         Mode = SessionMode.Active;
-        LastActivity = DateTime.Now;
     }
 }

@@ -29,5 +29,7 @@ namespace ZendaFen
         }
 
         public void aht(bool showTooltip) => HF_EnableSettingS(showTooltip);
+
+        public Button zp => agz;
     }
 }

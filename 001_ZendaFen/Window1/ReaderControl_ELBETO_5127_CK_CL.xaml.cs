@@ -19,7 +19,6 @@ namespace ZendaFen
             Window1Panels.ShowToolTips(this, showTooltip);
         }
 
-        public void ChangeSize(bool showTooltip) => HF_EnableSetting(showTooltip);
 
         public Panel afd => rfid;
     }

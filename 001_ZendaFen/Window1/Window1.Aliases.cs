@@ -9,3 +9,4 @@ global using CardDataBinder = RegisterReportWriter;
 global using OMNIKEYCardMan5x21_CLContent = ZendaFen.TORTENIXCardMan5x21_CLContent;
 global using DalroRen = ZendaFen.ReaderControl_ELBETO_5127_CK_CL;
 global using ReaderControl_HID_5127_CK_CL = ZendaFen.ReaderControl_ELBETO_5127_CK_CL;
+global using ProxCardSettingContent = ZendaFen.RFIDSettingControl;

@@ -163,21 +163,17 @@ namespace ZendaFen
             }
         }
 
-        private IntPtr GetWindowHandle()
-        {
-            return new WindowInteropHelper(this).Handle;
-        }
-
         private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
             try
             {
                 Logger.od(Res.lg(591265887) + sender.ToString(), Res.lg(591284424) + e.ToString(), string.Empty, Res.lg(591265909), "Window1.OnWindowLoaded", true);
-                IntPtr menuHandle = GetSystemMenu(GetWindowHandle(), false);
+                IntPtr windowHandle = new WindowInteropHelper(this).Handle;
+                IntPtr menuHandle = GetSystemMenu(windowHandle, false);
                 InsertMenu(menuHandle, 7, 1024, 1003, StringTable.qp(-1287327884));
                 InsertMenu(menuHandle, 8, 1024, 1002, StringTable.qp(-1287327973));
                 InsertMenu(menuHandle, 9, 1024, 1001, StringTable.qp(-1287327967));
-                HwndSource source = HwndSource.FromHwnd(GetWindowHandle());
+                HwndSource source = HwndSource.FromHwnd(windowHandle);
                 source.AddHook(WindowProc);
 
                 SidebarBorder.Width = expandedWidth;
@@ -321,7 +317,6 @@ namespace ZendaFen
                 cardText.Text = Res.lg(591283779);
                 ClearDisplay();
                 ReaderListPanel.Children.Clear();
-                ContentHost.Children.Clear();
                 isPlainMode = true;
                 isImageMode = firmwareEnabled = debugEnabled = isReportMode = isContactSettingsPending = false;
                 if (devicePath == string.Empty)
@@ -349,7 +344,6 @@ namespace ZendaFen
                 cardText.Text = ToolbarButton4.Content.ToString();
                 ClearDisplay();
                 ReaderListPanel.Children.Clear();
-                ContentHost.Children.Clear();
                 isPlainMode = isImageMode = firmwareEnabled = false;
                 isReportMode = isContactSettingsPending = false;
                 debugEnabled = true;
@@ -378,7 +372,6 @@ namespace ZendaFen
                 cardText.Text = ToolbarButton5.Content.ToString();
                 ClearDisplay();
                 ReaderListPanel.Children.Clear();
-                ContentHost.Children.Clear();
                 if (osMode == 1)
                 {
                     ContentHost.Children.Add(new imagecontrol());
@@ -456,65 +449,27 @@ namespace ZendaFen
             }
         }
 
-        private bool IsSettingsCandidate(string entry)
-        {
-            return !(GetEntryFlag(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764)));
-        }
+        private void ams() => EnableToolbarChild(2, false, entry => !(GetEntryFlag(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764))));
 
-        private void ams()
+        private void amt() => EnableToolbarChild(4, osMode != 1, IsKnownModel);
+
+        private void amu() => EnableToolbarChild(1, false, entry => entry.Contains(Res.lg(591279184)) || entry.Contains(Res.lg(591283340)) || entry.Contains(Res.lg(591283367)));
+
+        private void EnableToolbarChild(int index, bool found, Func<string, bool> test)
         {
             try
             {
-                Logger.od(string.Empty, string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshActionState", true);
-                bool found = false;
+                Logger.od(string.Empty, string.Empty, string.Empty, Res.lg(591265909), "Window1.EnableToolbarChild", true);
                 foreach (FileEntry entry in deviceState.li)
                 {
-                    found = found || IsSettingsCandidate(entry.el);
+                    found = found || test(entry.el);
                 }
-                ToolbarGrid.Children[2].IsEnabled = found;
-                Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshActionState", false);
+                ToolbarGrid.Children[index].IsEnabled = found;
+                Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.EnableToolbarChild", false);
             }
             catch (Exception ex)
             {
-                Logger.od(ex.ToString(), Res.lg(591266707), "Window1.RefreshActionState");
-            }
-        }
-
-        private void amt()
-        {
-            try
-            {
-                Logger.od(string.Empty, string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshExportState", true);
-                bool found = osMode != 1;
-                foreach (FileEntry entry in deviceState.li)
-                {
-                    found = found || IsKnownModel(entry.el);
-                }
-                ToolbarGrid.Children[4].IsEnabled = found;
-                Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshExportState", false);
-            }
-            catch (Exception ex)
-            {
-                Logger.od(ex.ToString(), Res.lg(591266707), "Window1.RefreshExportState");
-            }
-        }
-
-        private void amu()
-        {
-            try
-            {
-                Logger.od(string.Empty, string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshFirmwareState", true);
-                bool found = false;
-                foreach (FileEntry entry in deviceState.li)
-                {
-                    found = found || entry.el.Contains(Res.lg(591279184)) || entry.el.Contains(Res.lg(591283340)) || entry.el.Contains(Res.lg(591283367));
-                }
-                ToolbarGrid.Children[1].IsEnabled = found;
-                Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshFirmwareState", false);
-            }
-            catch (Exception ex)
-            {
-                Logger.od(ex.ToString(), Res.lg(591266707), "Window1.RefreshFirmwareState");
+                Logger.od(ex.ToString(), Res.lg(591266707), "Window1.EnableToolbarChild");
             }
         }
 
@@ -631,37 +586,13 @@ namespace ZendaFen
             {
                 Logger.od(Res.lg(591265887) + panel.ToString(), Res.lg(591289102) + first.ToString(), Res.lg(591289124) + second.ToString(), Res.lg(591265909), "Window1.ShowAntennaInfo", true);
                 string[] access = DescribeTagAccess(first, second, deviceState.li[no].el, second);
-                if (panel is TORTENIXCardMan5x21_CLContent)
+                TextBox[] fields = panel is TORTENIXCardMan5x21_CLContent tortenix ? new TextBox[] { tortenix.xk, tortenix.xh, tortenix.xm, tortenix.xt }
+                    : panel is CLreaderContent cl ? new TextBox[] { cl.pu, cl.ps, cl.pw, cl.qd }
+                    : panel is ReaderContentControl reader ? new TextBox[] { reader.acq, reader.act, reader.acx, reader.acv }
+                    : panel is ReaderControl_ELBETO_5127_CK_CL elbeto ? new TextBox[] { elbeto.aep, elbeto.aen, elbeto.aer, elbeto.aey } : new TextBox[0];
+                for (int i = 0; i < fields.Length; i++)
                 {
-                    TORTENIXCardMan5x21_CLContent view = (TORTENIXCardMan5x21_CLContent)panel;
-                    view.xk.Text = access[0];
-                    view.xh.Text = access[1];
-                    view.xm.Text = access[2];
-                    view.xt.Text = access[3];
-                }
-                else if (panel is CLreaderContent)
-                {
-                    CLreaderContent view = (CLreaderContent)panel;
-                    view.pu.Text = access[0];
-                    view.ps.Text = access[1];
-                    view.pw.Text = access[2];
-                    view.qd.Text = access[3];
-                }
-                else if (panel is ReaderContentControl)
-                {
-                    ReaderContentControl view = (ReaderContentControl)panel;
-                    view.acq.Text = access[0];
-                    view.act.Text = access[1];
-                    view.acx.Text = access[2];
-                    view.acv.Text = access[3];
-                }
-                else if (panel is ReaderControl_ELBETO_5127_CK_CL)
-                {
-                    ReaderControl_ELBETO_5127_CK_CL view = (ReaderControl_ELBETO_5127_CK_CL)panel;
-                    view.aep.Text = access[0];
-                    view.aen.Text = access[1];
-                    view.aer.Text = access[2];
-                    view.aey.Text = access[3];
+                    fields[i].Text = access[i];
                 }
                 Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.ShowAntennaInfo", false);
             }
@@ -680,27 +611,10 @@ namespace ZendaFen
             try
             {
                 Logger.od(Res.lg(591265887) + panel.ToString(), enabled.ToString(), string.Empty, Res.lg(591265909), "Window1.EnablePanelControls", true);
-                Control[] controls = new Control[0];
-                if (panel is TORTENIXCardMan5x21_CLContent)
-                {
-                    TORTENIXCardMan5x21_CLContent view = (TORTENIXCardMan5x21_CLContent)panel;
-                    controls = new Control[] { view.xf, view.xg, view.xj, view.xl, view.xq, view.xn, view.xs, view.xv };
-                }
-                else if (panel is CLreaderContent)
-                {
-                    CLreaderContent view = (CLreaderContent)panel;
-                    controls = new Control[] { view.pq, view.pr, view.pt, view.pv, view.qa, view.px, view.pi, view.pk };
-                }
-                else if (panel is ReaderContentControl)
-                {
-                    ReaderContentControl view = (ReaderContentControl)panel;
-                    controls = new Control[] { view.AE_OFF, view.AE_RSSI, view.AUTO, view.BAG, view.MANUAL_1, view.MANUAL_2, view.MANUAL_3 };
-                }
-                else if (panel is ReaderControl_ELBETO_5127_CK_CL)
-                {
-                    ReaderControl_ELBETO_5127_CK_CL view = (ReaderControl_ELBETO_5127_CK_CL)panel;
-                    controls = new Control[] { view.aea, view.aeb, view.aec, view.aed, view.aee, view.aef };
-                }
+                Control[] controls = panel is TORTENIXCardMan5x21_CLContent tortenix ? new Control[] { tortenix.xf, tortenix.xg, tortenix.xj, tortenix.xl, tortenix.xq, tortenix.xn, tortenix.xs, tortenix.xv }
+                    : panel is CLreaderContent cl ? new Control[] { cl.pq, cl.pr, cl.pt, cl.pv, cl.qa, cl.px, cl.pi, cl.pk }
+                    : panel is ReaderContentControl reader ? new Control[] { reader.AE_OFF, reader.AE_RSSI, reader.AUTO, reader.BAG, reader.MANUAL_1, reader.MANUAL_2, reader.MANUAL_3 }
+                    : panel is ReaderControl_ELBETO_5127_CK_CL elbeto ? new Control[] { elbeto.aea, elbeto.aeb, elbeto.aec, elbeto.aed, elbeto.aee, elbeto.aef } : new Control[0];
                 foreach (Control control in controls)
                 {
                     control.IsEnabled = enabled;
@@ -725,17 +639,10 @@ namespace ZendaFen
                 if (no >= 0)
                 {
                     string kind = RFKind(no);
-                    if (panel is TORTENIXCardMan5x21_CLContent)
+                    TextBox field = panel is TORTENIXCardMan5x21_CLContent tortenix ? tortenix.RFKIND : panel is CLreaderContent cl ? cl.RFKIND : panel is ReaderContentControl reader ? reader.Display_rf_kind : null;
+                    if (field != null)
                     {
-                        ((TORTENIXCardMan5x21_CLContent)panel).RFKIND.Text = kind;
-                    }
-                    else if (panel is CLreaderContent)
-                    {
-                        ((CLreaderContent)panel).RFKIND.Text = kind;
-                    }
-                    else if (panel is ReaderContentControl)
-                    {
-                        ((ReaderContentControl)panel).Display_rf_kind.Text = kind;
+                        field.Text = kind;
                     }
                 }
                 Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.ChangeFR_Type", false);

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -33,12 +32,7 @@ namespace ZendaFen
             {
                 return MessageText.notReadyString();
             }
-            StringBuilder hex = new StringBuilder(config.nt * 2);
-            for (int i = 0; i < config.nt; i++)
-            {
-                hex.AppendFormat(Resources.GetString(591283714), config.nz[i]);
-            }
-            return hex.ToString();
+            return HexFormatter.rt(config.nz[..config.nt]);
         }
     }
 }

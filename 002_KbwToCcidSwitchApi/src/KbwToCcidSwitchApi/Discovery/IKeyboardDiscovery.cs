@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace KbwToCcidSwitchApi.Discovery
@@ -6,7 +5,5 @@ namespace KbwToCcidSwitchApi.Discovery
     public interface IKeyboardDiscovery
     {
         IEnumerable<KeyboardData> ListSyriVioCcidSwitchKeyboards(uint pid);
-
-        IEnumerable<KeyboardData> ListSyriVioCcidSwitchKeyboards(uint pid, Guid interfaceClassGuid);
     }
 }
