@@ -1,0 +1,6 @@
+namespace ZendaFen.Utilities
+{
+    public enum HidKeyboardModifiers
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public enum LoadCommandStage
+{
+}
+
+public enum EditFieldNames
+{
+}
