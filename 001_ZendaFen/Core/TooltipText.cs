@@ -142,7 +142,7 @@ public static class TooltipText
 
     public static string RestoreDisabled()
     {
-        return "Restore defaults is not available: no reader connected";
+        return "Restore the reader's factory defaults and show them on the form";
     }
 
     public static string RestoreTooltip()
@@ -152,7 +152,7 @@ public static class TooltipText
 
     public static string SaveDisabled()
     {
-        return "Save is not available: no reader connected";
+        return "Write the changed common contactless settings to the reader and apply them";
     }
 
     public static string SecondModeTooltip()

@@ -58,7 +58,14 @@ public sealed class FelicaConfig : ConfigurableItem, IConfigurable
 
     public void BaudRateName(string response)
     {
-        baudRate = configuration.FelicaConfiguration.RxTxBaudRate.TranslateGetResponse(response);
+        try
+        {
+            baudRate = configuration.FelicaConfiguration.RxTxBaudRate.TranslateGetResponse(response);
+        }
+        catch (System.ArgumentException)
+        {
+            baudRate = new BaudRate();
+        }
     }
 
     public BaudRate BaudRate()

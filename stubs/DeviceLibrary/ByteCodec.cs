@@ -198,7 +198,7 @@ public static class ByteCodec
             }
             if (packet[0] >= 1 && packet[0] <= 3)
             {
-                device.Set("option", packet[0].ToString());
+                device.Set("option", new[] { 0, 3, 1, 2 }[packet[0]].ToString());
             }
             packet[1] = (byte)device.Number("option");
             packet[packet.Length - 1] = (byte)device.Number("locked");

@@ -38,7 +38,7 @@ namespace HidGlobal.OK.Readers
 
     public sealed class ReaderState
     {
-        public ReaderState(int atrLength)
+        internal ReaderState(int atrLength)
         {
             AtrLength = atrLength;
         }

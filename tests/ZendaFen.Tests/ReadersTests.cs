@@ -118,6 +118,19 @@ public class ReadersTests
         }
     }
 
+    [Fact]
+    public void FelicaConfig_ReaderWithoutFelicaShowsItOff()
+    {
+        var felica = new OK5022ContactlessSlotConfiguration().FelicaConfiguration;
+        using (ISmartCardReader reader = ReaderConnector.Connect(ContextHandler.Instance, Limited))
+        {
+            var config = new FelicaConfig { EnableMode = reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, felica.Enable.GetApdu) };
+            config.BaudRateName(reader.Control(ReaderControlCode.IOCTL_CCID_ESCAPE, felica.RxTxBaudRate.GetApdu));
+            Assert.False(config.IsEnabled());
+            Assert.False(config.BaudRate().Rx212 || config.BaudRate().Rx424);
+        }
+    }
+
     [Theory]
     [InlineData(Shared, ReaderSharingMode.Shared, "Transmit")]
     [InlineData(Direct, ReaderSharingMode.Direct, "Control")]

@@ -167,15 +167,15 @@ namespace App.Options
                 FlashTimer.Start();
                 if (this.optionOneSelected)
                 {
-                    this.Packet[0] = 3;
+                    this.Packet[0] = 1;
                 }
                 else if (this.optionTwoSelected)
                 {
-                    this.Packet[0] = 1;
+                    this.Packet[0] = 2;
                 }
                 else if (this.optionThreeSelected)
                 {
-                    this.Packet[0] = 2;
+                    this.Packet[0] = 3;
                 }
                 EditorService.ahm(ref this.readerHandle, this.Packet, ref this.session, this.environmentFlag);
             }

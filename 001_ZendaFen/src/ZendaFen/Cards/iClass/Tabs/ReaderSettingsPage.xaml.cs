@@ -245,6 +245,8 @@ namespace App.Options
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
             RetrieveConfiguration();
+            PollingPanel.Children.Clear();
+            UpdateUi();
         }
 
         /// <summary>

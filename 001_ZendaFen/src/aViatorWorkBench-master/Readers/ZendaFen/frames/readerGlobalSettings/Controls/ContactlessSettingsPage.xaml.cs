@@ -564,6 +564,10 @@ namespace App.Options
             reader.Disconnect(CardDisposition.Unpower);
             reader.Dispose();
             LoadSettings();
+            pollingFrequencyPanel.Children.Clear();
+            searchOrderList.Items.Clear();
+            availableOrderList.Items.Clear();
+            ShowSettings();
         }
 
         private void applyAllButton_Click(object sender, RoutedEventArgs e)
