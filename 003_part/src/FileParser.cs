@@ -96,7 +96,7 @@ namespace LayoutConverter
                 dataBlock.Add(line);
             }
 
-            if (FindKeyword(lines[lines.Length - 1]) != "KBD")
+            if (FindKeyword(lines[lines.Length - 1]) != "ENDKBD")
             {
                 throw new LayoutFormatException("No closing tag found");
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 [Serializable]
@@ -41,14 +42,16 @@ namespace LayoutConverter {
 			if (other == null)
 				return false;
 
-			return other.NoModifiers == NoModifiers && other.Alt == Alt && other.Ctrl == Ctrl;
+			return other.NoModifiers == NoModifiers && other.Alt == Alt && other.Ctrl == Ctrl
+				&& (SGCapsMap == null || other.SGCapsMap == null ? SGCapsMap == other.SGCapsMap
+					: SGCapsMap.Count == other.SGCapsMap.Count && SGCapsMap.All(p => other.SGCapsMap.TryGetValue(p.Key, out char c) && c == p.Value));
 		}
 
 		public override int GetHashCode() {
 			int result = NoModifiers ? 1 : 0;
 			result += Ctrl ? 2 : 0;
 			result += Alt ? 4 : 0;
-			result += SGCapsMap == null ? 0 : SGCapsMap.GetHashCode();
+			result += SGCapsMap == null ? 0 : SGCapsMap.Count * 8;
 
 			return result;
 		}

@@ -61,12 +61,11 @@ namespace LayoutConverter
             {
                 mapsAreEqual = true;
 
-                for (int i = 0; i < Maps.Count; i++)
+                foreach (var map1 in key.Maps)
                 {
-                    var map1 = key.Maps.ElementAt(i);
-                    var map2 = this.Maps.ElementAt(i);
+                    char value;
 
-                    if (!map1.Key.Equals(map2.Key) || map1.Value != map2.Value)
+                    if (!this.Maps.TryGetValue(map1.Key, out value) || map1.Value != value)
                     {
                         mapsAreEqual = false;
                         break;
@@ -84,7 +83,7 @@ namespace LayoutConverter
         public override int GetHashCode()
         {
             int hashCode = 757602046;
-            foreach (object o in new object[] {this.KeyNumber, this.VirtualKey, this.Caps, this.Maps})
+            foreach (object o in new object[] {this.KeyNumber, this.VirtualKey, this.Caps, this.Maps?.Count})
             {
                 hashCode = hashCode*31 + (o == null ? 0 : o.GetHashCode());
             }

@@ -45,7 +45,7 @@ namespace LayoutConverter
                 Dictionary<ModifierKeys, char> maps = GetValues(keyDataParts);
 
                 CapsEffect caps;
-                if (rawData[currentLine].Contains("SGCAPS"))
+                if (rawData[currentLine].ToUpper().Contains("SGCAP"))
                 {
                     currentLine++;
 

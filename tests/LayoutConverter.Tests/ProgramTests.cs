@@ -60,15 +60,15 @@ public class ProgramTests : IDisposable
     }
 
     [Theory]
-    [InlineData("LAYOUT\n10 Q 1 q\nKBD", "No shift state had been found")]
-    [InlineData("SHIFTSTATE\n0\nKBD", "No layout had been found")]
+    [InlineData("LAYOUT\n10 Q 1 q\nENDKBD", "No shift state had been found")]
+    [InlineData("SHIFTSTATE\n0\nENDKBD", "No layout had been found")]
     [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q 1 q", "No closing tag found")]
-    [InlineData("SHIFTSTATE\n0 1\nLAYOUT\n10 Q 1 q\nKBD", "Mehr als ein Statusinformation vorhanden!?")]
-    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q 1 q Q\nKBD", "unexpected key-parameters")]
-    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q SGCAPS q\nKBD", "Something happend")]
-    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q SGCAPS q\nEL EL SGCap\nKBD", "unexpected key-parameters")]
-    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q SGCAPS q\n11 W 1 w\nKBD", "No further inforamtion about this sgcap-key")]
-    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q 1 qq\nKBD", "unbekannte Zeichenfolge: qq")]
+    [InlineData("SHIFTSTATE\n0 1\nLAYOUT\n10 Q 1 q\nENDKBD", "Mehr als ein Statusinformation vorhanden!?")]
+    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q 1 q Q\nENDKBD", "unexpected key-parameters")]
+    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q SGCAPS q\nENDKBD", "Something happend")]
+    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q SGCAPS q\nEL EL SGCap\nENDKBD", "unexpected key-parameters")]
+    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q SGCAPS q\n11 W 1 w\nENDKBD", "No further inforamtion about this sgcap-key")]
+    [InlineData("SHIFTSTATE\n0\nLAYOUT\n10 Q 1 qq\nENDKBD", "unbekannte Zeichenfolge: qq")]
     public void Main_ReportsTheParsersLayoutErrors(string layout, string message)
     {
         File.WriteAllText(Path.Combine(_dir, "bad_en.layout"), layout);
