@@ -552,6 +552,7 @@ internal sealed partial class RegisterReportWriter
 				IntPtr buffer = Marshal.AllocHGlobal(800);
 				ByteCodec.ahm(ref handle, command, buffer, mode);
 				ReadRegisterStructs(ref buffer, settings);
+				Marshal.FreeHGlobal(buffer);
 				for (int j = 0; j < (int)settings[0].m_Antenna_Count; j++)
 				{
 					text += StringTable.qp(-1287354003);
@@ -727,6 +728,7 @@ internal sealed partial class RegisterReportWriter
 				IntPtr buffer = Marshal.AllocHGlobal(1500);
 				ByteCodec.ahn(ref handle, command, buffer, mode);
 				ReadRegisterStructs(ref buffer, settings);
+				Marshal.FreeHGlobal(buffer);
 				string[] areaNames = new string[]
 				{
 					StringTable.qp(-1287353073),

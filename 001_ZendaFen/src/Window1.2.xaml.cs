@@ -670,10 +670,10 @@ namespace ZendaFen
                             array[2] = MessageText.NOT_AVAILABLE();
                         }
                     }
-                    if (array[3] == null && array[2] == null)
+                    if (array[3] == null || array[2] == null)
                     {
-                        array[2] = MessageText.NOT_AVAILABLE();
-                        array[3] = MessageText.NOT_AVAILABLE();
+                        array[2] ??= MessageText.NOT_AVAILABLE();
+                        array[3] ??= MessageText.NOT_AVAILABLE();
                     }
                 }
                 else if (FW.Contains(Resources.GetString(591277881)) || FW.Contains(Resources.GetString(591277764)))
@@ -716,10 +716,10 @@ namespace ZendaFen
                             array[3] = Resources.GetString(591285840);
                             break;
                     }
-                    if (array[3] == null && array[2] == null)
+                    if (array[3] == null || array[2] == null)
                     {
-                        array[2] = MessageText.NOT_AVAILABLE();
-                        array[3] = MessageText.NOT_AVAILABLE();
+                        array[2] ??= MessageText.NOT_AVAILABLE();
+                        array[3] ??= MessageText.NOT_AVAILABLE();
                     }
                 }
                 else

@@ -555,11 +555,11 @@ namespace ZendaFen
                     {
                         if (bitmapType == 0)
                         {
-                            value = bitmaps[0];
+                            value = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + Res.lg(591266139) + bitmaps[0];
                         }
                         else
                         {
-                            value = bitmaps[1];
+                            value = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + Res.lg(591266139) + bitmaps[1];
                         }
                     }
                 }
@@ -605,11 +605,11 @@ namespace ZendaFen
                     {
                         if (bitmapType == 0)
                         {
-                            value = bitmaps[0];
+                            value = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + Res.lg(591266139) + bitmaps[0];
                         }
                         else
                         {
-                            value = bitmaps[1];
+                            value = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + Res.lg(591266139) + bitmaps[1];
                         }
                     }
                 }

@@ -359,11 +359,11 @@ public sealed class EemSettingsViewModel : ViewModelBase
     {
         if(IsEEMEnabled)
         {
-            SetEEMMode();
+            Init(SetEEMMode());
         }
         else if(IsEEMDisabled)
         {
-            SetEEMDisMode();
+            Init(!SetEEMDisMode());
         }            
 
         if (IsKBWEnabled)

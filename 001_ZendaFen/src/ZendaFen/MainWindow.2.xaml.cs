@@ -83,8 +83,8 @@ namespace App.Options
                 animation.From = panelWidth;
                 animation.To = panelWidth - 24.0;
                 animation.Duration = new Duration(TimeSpan.FromSeconds(0.050));
+                animation.FillBehavior = FillBehavior.Stop;
                 sidebarBorder.BeginAnimation(FrameworkElement.WidthProperty, animation);
-                sidebarBorder.BeginAnimation(FrameworkElement.WidthProperty, null);
                 sidebarBorder.Width = 216;
                 Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287330931), false);
             }

@@ -182,10 +182,10 @@ namespace App.Options
                             }
                         }
                     }
-                    if (resultado[3] == null && resultado[2] == null)
+                    if (resultado[3] == null || resultado[2] == null)
                     {
-                        resultado[2] = Messages.NotAvailable();
-                        resultado[3] = Messages.NotAvailable();
+                        resultado[2] ??= Messages.NotAvailable();
+                        resultado[3] ??= Messages.NotAvailable();
                     }
                 }
                 else
@@ -230,10 +230,10 @@ namespace App.Options
                                 resultado[3] = global::StringTable.Get(-1287324422);
                                 break;
                         }
-                        if (resultado[3] == null && resultado[2] == null)
+                        if (resultado[3] == null || resultado[2] == null)
                         {
-                            resultado[2] = Messages.NotAvailable();
-                            resultado[3] = Messages.NotAvailable();
+                            resultado[2] ??= Messages.NotAvailable();
+                            resultado[3] ??= Messages.NotAvailable();
                         }
                     }
                     else

@@ -257,6 +257,7 @@ namespace App.Options
                             ButtonStack.Children.Clear();
                             if (filterMode == 1)
                             {
+                                arg.Children.Clear();
                                 LogoView selectDevice = new LogoView();
                                 arg.Children.Add(selectDevice);
                             }
@@ -416,6 +417,9 @@ namespace App.Options
                                                         catch (Exception ex)
                                                         {
                                                             Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
+                                                            arg.Children.Clear();
+                                                            LogoView selectDevice = new LogoView();
+                                                            arg.Children.Add(selectDevice);
                                                         }
                                                     }
                                                     else

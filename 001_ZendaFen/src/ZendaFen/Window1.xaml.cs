@@ -248,6 +248,7 @@ namespace ZendaFen
                         {
                             if (osMode == 1)
                             {
+                                ContentHost.Children.Clear();
                                 ContentHost.Children.Add(new imagecontrol());
                             }
                             else
@@ -395,6 +396,8 @@ namespace ZendaFen
                                                 catch (Exception controlError)
                                                 {
                                                     Logger.od(controlError.Message, global::Resources.lg(591266707), global::Resources.lg(591283958));
+                                                    ContentHost.Children.Clear();
+                                                    ContentHost.Children.Add(new imagecontrol());
                                                 }
                                             }
                                             else

@@ -204,6 +204,7 @@ namespace App.Options
             catch (Exception exception)
             {
                 Diagnostics2.oh(exception.ToString(), StringTable.qp(-1287348388), StringTable.qp(-1287348297));
+                throw;
             }
             Diagnostics2.oh(StringTable.qp(-1287348621) + bytes.ToString(), string.Empty, string.Empty, StringTable.qp(-1287348388), StringTable.qp(-1287348297), false);
             return bytes;

@@ -82,7 +82,7 @@ namespace App.Options{
             try
             {
                 pUpDown.Visibility = Visibility.Hidden;
-                dockPanelInner.PreviewMouseLeftButtonUp -= dnPopupClosedInNoWithinClick;
+                dockPanelInner?.PreviewMouseLeftButtonUp -= dnPopupClosedInNoWithinClick;
                 pUpDown.IsVisibleChanged -= dnHandlePopupClosed;
             }
             catch (Exception ex)

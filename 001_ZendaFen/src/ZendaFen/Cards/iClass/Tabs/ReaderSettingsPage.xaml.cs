@@ -259,6 +259,13 @@ namespace App.Options
                 return;
             }
 
+            if (_contactlessSettings == null)
+            {
+                RetrieveConfiguration();
+                UpdateUi();
+                return;
+            }
+
             var reader = ReaderConnector.Connect(contextHandler, _readerName);
 
             if (SleepCardDetectionCheck.IsChecked != _contactlessSettings.GetSleepModeCardDetectionEnabled())
@@ -325,6 +332,13 @@ namespace App.Options
         {
             if (ReaderConnector.IsConnected(_readerName) == false)
             {
+                return;
+            }
+
+            if (_typeAProperties == null)
+            {
+                RetrieveConfiguration();
+                UpdateUi();
                 return;
             }
 

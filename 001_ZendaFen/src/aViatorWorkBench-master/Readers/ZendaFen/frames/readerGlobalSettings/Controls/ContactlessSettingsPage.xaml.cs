@@ -577,6 +577,13 @@ namespace App.Options
                 return;
             }
 
+            if (commonConfig == null)
+            {
+                LoadSettings();
+                ShowSettings();
+                return;
+            }
+
             ISmartCardReader reader = ReaderConnector.Connect(SharedContext, readerName);
 
             if (emdSuppressionBox.IsChecked != commonConfig.IsEmdSuppressionEnabled())
@@ -656,6 +663,13 @@ namespace App.Options
         {
             if (ReaderConnector.IsConnected(readerName) == false)
             {
+                return;
+            }
+
+            if (typeAConfig == null)
+            {
+                LoadSettings();
+                ShowSettings();
                 return;
             }
 
