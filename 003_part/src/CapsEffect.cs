@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 internal sealed class ConversionException : Exception {
