@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 
 namespace LayoutConverter
 {
@@ -38,10 +37,10 @@ namespace LayoutConverter
         public KeyMap[] GetLayout()
         {
             string[] clearedData = ClearAndSplit(_readFile);
-            string[][] ablockedData = Split(clearedData);
+            string[][] dataBlocks = Split(clearedData);
 
             ShiftStateSectionParser shiftStateSectionParser = new ShiftStateSectionParser();
-            string[] rawShiftStateData = GetSection(ablockedData, "SHIFTSTATE");
+            string[] rawShiftStateData = GetSection(dataBlocks, "SHIFTSTATE");
             if (rawShiftStateData == null)
             {
                 throw new LayoutFormatException("No shift state had been found");
@@ -49,7 +48,7 @@ namespace LayoutConverter
 
             LayoutSectionParser layoutSubsectionParser = new LayoutSectionParser(shiftStateSectionParser.Parse(rawShiftStateData));
 
-            string[] rawLayoutData = GetSection(ablockedData, "LAYOUT");
+            string[] rawLayoutData = GetSection(dataBlocks, "LAYOUT");
             if (rawLayoutData == null)
             {
                 throw new LayoutFormatException("No layout had been found");
@@ -127,9 +126,9 @@ namespace LayoutConverter
             return null;
         }
 
-        private static string[] GetSection(string[][] ablockedData, string section)
+        private static string[] GetSection(string[][] dataBlocks, string section)
         {
-            foreach (string[] keyValues in ablockedData)
+            foreach (string[] keyValues in dataBlocks)
             {
                 if (GetKeyword(keyValues) == section)
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace LayoutConverter
 {
@@ -71,7 +70,7 @@ namespace LayoutConverter
                 }
                 else
                 {
-                    caps = GetValues(keyDataParts[2]);
+                    caps = ParseCaps(keyDataParts[2]);
                 }
 
                 layout.Add(new KeyMap(keyNumber, virtualKey, caps, maps));
@@ -100,15 +99,15 @@ namespace LayoutConverter
             return charMappings;
         }
 
-        private CapsEffect GetValues(string rawCaps)
+        private CapsEffect ParseCaps(string rawCaps)
         {
             byte caps = Byte.Parse(rawCaps);
 
-            bool kana = (caps & 1) != 0;
-            bool shift = (caps & 2) != 0;
-            bool ctrl = (caps & 4) != 0;
+            bool noModifiers = (caps & 1) != 0;
+            bool ctrl = (caps & 2) != 0;
+            bool alt = (caps & 4) != 0;
 
-            return new CapsEffect(kana, ctrl, shift);
+            return new CapsEffect(noModifiers, alt, ctrl);
         }
 
         private char ParseValue(string rawValue)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace LayoutConverter
 {
@@ -45,12 +44,12 @@ namespace LayoutConverter
                 if ((int) keyValuePair.Key <= 127)
                 {
                     byte[] keystrokeData = new byte[] { (byte)keyValuePair.Key, GetModifierCode(keyValuePair.Value.Modifiers), (byte)keyValuePair.Value.Code };
-                    updateData.AddRange(keystrokeData.ToList());
+                    updateData.AddRange(keystrokeData);
                 }
             }
 
             byte[] emptyKeystroke = new byte[3];
-            updateData.AddRange(emptyKeystroke.ToList());
+            updateData.AddRange(emptyKeystroke);
 
             return updateData.ToArray();
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.IO;
 
 using LayoutConverter;
@@ -17,19 +16,19 @@ sealed class Program {
 				return 1;
 			}
 
-			var ks = new UsbKeystrokeMapper("trq.layout");
+			var keystrokeMapper = new UsbKeystrokeMapper("trq.layout");
 
-			var keymap = new FileParser(args[0]).GetLayout();
-			var trqkm  = new FileParser("trq.layout" ).GetLayout();
+			var layout = new FileParser(args[0]).GetLayout();
+			var trqLayout = new FileParser("trq.layout").GetLayout();
 
-			var our = ks.CreateMap(keymap);
-			var trq = ks.CreateMap(trqkm);
+			var layoutMap = keystrokeMapper.CreateMap(layout);
+			var trqMap = keystrokeMapper.CreateMap(trqLayout);
 
-			var ok5 = new Ok5x27LayoutCreator(our, trq);
+			var layoutCreator = new Ok5x27LayoutCreator(layoutMap, trqMap);
 
-			var data = ok5.Create();
+			var data = layoutCreator.Create();
 			File.WriteAllBytes(args[1], data);
-			Console.WriteLine(string.Format("Created layout from '{0}' to '{1}' successfully.", args[0], args[1]));
+			Console.WriteLine("Created layout from '{0}' to '{1}' successfully.", args[0], args[1]);
 			return 0;
 		} catch (Exception ex) {
 			Console.WriteLine("Layout creation failed:");

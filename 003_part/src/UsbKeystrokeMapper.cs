@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace LayoutConverter
 {
@@ -157,7 +156,7 @@ namespace LayoutConverter
             {
                 foreach (var map in key.Maps)
                 {
-                    if (usbKeystrokes.Keys.Contains(map.Value))
+                    if (usbKeystrokes.ContainsKey(map.Value))
                     {
                         continue;
                     }
