@@ -6,7 +6,7 @@ namespace KbwToCcidSwitchApi
     internal static class NativeSetupApi
     {
         internal const int InsufficientBufferError = 122;
-        private const int NoMoreItems = 259;
+        internal const int NoMoreItemsError = 259;
 
         [Flags]
         internal enum DeviceInfoSetFlags
@@ -16,30 +16,30 @@ namespace KbwToCcidSwitchApi
         }
 
         [StructLayout(LayoutKind.Sequential)]
-        internal struct DeviceInterfaceData
+        internal struct DeviceInfoData
         {
             public int Size;
             public Guid ClassGuid;
             public int DevInst;
             public IntPtr Reserved;
 
-            public DeviceInterfaceData(bool initialize)
+            public DeviceInfoData(bool initialize)
             {
-                Size = initialize ? Marshal.SizeOf<DeviceInterfaceData>() : 0;
+                Size = initialize ? Marshal.SizeOf<DeviceInfoData>() : 0;
             }
         }
 
         [StructLayout(LayoutKind.Sequential)]
-        internal struct DeviceInfoData
+        internal struct DeviceInterfaceData
         {
             public int Size;
             public Guid InterfaceClassGuid;
             public int Flags;
             public IntPtr Reserved;
 
-            public DeviceInfoData(bool initialize)
+            public DeviceInterfaceData(bool initialize)
             {
-                Size = initialize ? Marshal.SizeOf<DeviceInfoData>() : 0;
+                Size = initialize ? Marshal.SizeOf<DeviceInterfaceData>() : 0;
             }
         }
 
@@ -72,19 +72,19 @@ namespace KbwToCcidSwitchApi
         internal static extern bool DestroyDeviceInfoList(IntPtr deviceInfoSet);
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiEnumDeviceInfo", SetLastError = true)]
-        internal static extern bool EnumerateDevice(IntPtr deviceInfoSet, int memberIndex, ref DeviceInterfaceData deviceInfoData);
+        internal static extern bool EnumerateDeviceInfo(IntPtr deviceInfoSet, int memberIndex, ref DeviceInfoData deviceInfoData);
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiEnumDeviceInterfaces", SetLastError = true)]
-        internal static extern bool EnumerateDevice(IntPtr deviceInfoSet, IntPtr deviceInfoData, ref Guid interfaceClassGuid, int memberIndex, ref DeviceInfoData deviceInterfaceData);
+        internal static extern bool EnumerateDeviceInterfaces(IntPtr deviceInfoSet, IntPtr deviceInfoData, ref Guid interfaceClassGuid, int memberIndex, ref DeviceInterfaceData deviceInterfaceData);
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiGetDeviceInterfaceDetailW", CharSet = CharSet.Unicode, SetLastError = true)]
-        internal static extern bool GetDeviceInterfaceDetail(IntPtr deviceInfoSet, ref DeviceInfoData deviceInterfaceData, IntPtr deviceInterfaceDetailData, int deviceInterfaceDetailDataSize, out int requiredSize, IntPtr deviceInfoData);
+        internal static extern bool GetDeviceInterfaceDetail(IntPtr deviceInfoSet, ref DeviceInterfaceData deviceInterfaceData, IntPtr deviceInterfaceDetailData, int deviceInterfaceDetailDataSize, out int requiredSize, IntPtr deviceInfoData);
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiGetDevicePropertyW", SetLastError = true)]
-        internal static extern bool GetDeviceProperty(IntPtr deviceInfoSet, ref DeviceInterfaceData deviceInfoData, ref DevicePropertyKey propertyKey, out int propertyType, byte[] propertyBuffer, int propertyBufferSize, out int requiredSize, int flags);
+        internal static extern bool GetDeviceProperty(IntPtr deviceInfoSet, ref DeviceInfoData deviceInfoData, ref DevicePropertyKey propertyKey, out int propertyType, byte[] propertyBuffer, int propertyBufferSize, out int requiredSize, int flags);
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiOpenDeviceInfoW", CharSet = CharSet.Unicode, SetLastError = true)]
-        internal static extern bool OpenDeviceInfo(IntPtr deviceInfoSet, string deviceInstanceId, IntPtr parentWindow, int openFlags, ref DeviceInterfaceData deviceInfoData);
+        internal static extern bool OpenDeviceInfo(IntPtr deviceInfoSet, string deviceInstanceId, IntPtr parentWindow, int openFlags, ref DeviceInfoData deviceInfoData);
 
         [DllImport("kernel32.dll", EntryPoint = "CreateFileW", CharSet = CharSet.Unicode, SetLastError = true)]
         internal static extern IntPtr CreateFile(string fileName, uint desiredAccess, uint shareMode, IntPtr securityAttributes, uint creationDisposition, uint flagsAndAttributes, IntPtr templateFile);
@@ -95,10 +95,5 @@ namespace KbwToCcidSwitchApi
         [DllImport("hid.dll", EntryPoint = "HidD_SetFeature", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static extern bool SetFeature(IntPtr device, byte[] reportBuffer, int reportBufferLength);
-
-        internal static int NoMoreItemsError()
-        {
-            return NoMoreItems;
-        }
     }
 }

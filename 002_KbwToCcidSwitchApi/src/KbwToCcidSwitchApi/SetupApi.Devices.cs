@@ -8,18 +8,13 @@ internal static partial class SetupApi
 {
     private const string KeyboardInterfaceClassGuid = "{884b96c3-56ef-11d1-bc8c-00a0c91405dd}";
 
-    internal static string GetInterfaceClassGuid()
-    {
-        return KeyboardInterfaceClassGuid;
-    }
-
     internal static string GetSerialNumber(DeviceInfo deviceInfo)
     {
         string usbDevicePath = deviceInfo.GrandparentDeviceInstancePath;
         return usbDevicePath.Substring(usbDevicePath.LastIndexOf('\\') + 1);
     }
 
-    internal static string GetDevicePath(DeviceInfoSet deviceInfoSet, NativeSetupApi.DeviceInfoData interfaceData)
+    internal static string GetDevicePath(DeviceInfoSet deviceInfoSet, NativeSetupApi.DeviceInterfaceData interfaceData)
     {
         int requiredSize;
         if (!NativeSetupApi.GetDeviceInterfaceDetail(deviceInfoSet.Handle.DangerousGetHandle(), ref interfaceData, IntPtr.Zero, 0, out requiredSize, IntPtr.Zero)
@@ -42,14 +37,14 @@ internal static partial class SetupApi
         }
     }
 
-    internal static Tuple<bool, NativeSetupApi.DeviceInterfaceData> GetDeviceInterface(DeviceInfoSet deviceInfoSet, int index)
+    internal static Tuple<bool, NativeSetupApi.DeviceInfoData> GetDeviceInfo(DeviceInfoSet deviceInfoSet, int index)
     {
-        NativeSetupApi.DeviceInterfaceData deviceData = new NativeSetupApi.DeviceInterfaceData(true);
-        bool success = NativeSetupApi.EnumerateDevice(deviceInfoSet.Handle.DangerousGetHandle(), index, ref deviceData);
-        return new Tuple<bool, NativeSetupApi.DeviceInterfaceData>(success, deviceData);
+        NativeSetupApi.DeviceInfoData deviceData = new NativeSetupApi.DeviceInfoData(true);
+        bool success = NativeSetupApi.EnumerateDeviceInfo(deviceInfoSet.Handle.DangerousGetHandle(), index, ref deviceData);
+        return new Tuple<bool, NativeSetupApi.DeviceInfoData>(success, deviceData);
     }
 
-    internal static string GetDeviceProperty(DeviceInfoSet deviceInfoSet, NativeSetupApi.DeviceInterfaceData deviceData, NativeSetupApi.DevicePropertyKey propertyKey)
+    internal static string GetDeviceProperty(DeviceInfoSet deviceInfoSet, NativeSetupApi.DeviceInfoData deviceData, NativeSetupApi.DevicePropertyKey propertyKey)
     {
         int propertyType;
         int requiredSize;
@@ -69,7 +64,7 @@ internal static partial class SetupApi
     {
         using (var deviceInfoSet = new DeviceInfoSet())
         {
-            NativeSetupApi.DeviceInterfaceData deviceData = new NativeSetupApi.DeviceInterfaceData(true);
+            NativeSetupApi.DeviceInfoData deviceData = new NativeSetupApi.DeviceInfoData(true);
             return NativeSetupApi.OpenDeviceInfo(deviceInfoSet.Handle.DangerousGetHandle(), instancePath, IntPtr.Zero, 0, ref deviceData)
                 ? GetDeviceProperty(deviceInfoSet, deviceData, NativeSetupApi.DevicePropertyKeys.Parent)
                 : string.Empty;

@@ -6,38 +6,38 @@ using KbwToCcidSwitchApi;
 
 internal static partial class SetupApi
 {
-    internal static IEnumerable<Tuple<int, NativeSetupApi.DeviceInterfaceData>> EnumerateDeviceInterfaces(DeviceInfoSet deviceInfoSet)
+    internal static IEnumerable<Tuple<int, NativeSetupApi.DeviceInfoData>> EnumerateDeviceInfo(DeviceInfoSet deviceInfoSet)
     {
-        Boolean markedFinished;
-        int i = -1;
-
-        do
-        {
-            NativeSetupApi.DeviceInterfaceData interfaceData = new NativeSetupApi.DeviceInterfaceData(true);
-            bool success = NativeSetupApi.EnumerateDevice(deviceInfoSet.Handle.DangerousGetHandle(), ++i, ref interfaceData);
-            markedFinished = Marshal.GetLastWin32Error().Equals(NativeSetupApi.NoMoreItemsError());
-
-            if (success)
-            {
-                yield return new Tuple<int, NativeSetupApi.DeviceInterfaceData>(i, interfaceData);
-            }
-        } while (!markedFinished);
-    }
-
-    internal static IEnumerable<Tuple<int, NativeSetupApi.DeviceInfoData>> EnumerateDeviceInfo(DeviceInfoSet deviceInfoSet, Guid interfaceClassGuid)
-    {
-        Boolean markedFinished;
+        bool markedFinished;
         int i = -1;
 
         do
         {
             NativeSetupApi.DeviceInfoData device = new NativeSetupApi.DeviceInfoData(true);
-            bool success = NativeSetupApi.EnumerateDevice(deviceInfoSet.Handle.DangerousGetHandle(), IntPtr.Zero, ref interfaceClassGuid, ++i, ref device);
-            markedFinished = Marshal.GetLastWin32Error().Equals(NativeSetupApi.NoMoreItemsError());
+            bool success = NativeSetupApi.EnumerateDeviceInfo(deviceInfoSet.Handle.DangerousGetHandle(), ++i, ref device);
+            markedFinished = Marshal.GetLastWin32Error() == NativeSetupApi.NoMoreItemsError;
 
             if (success)
             {
                 yield return new Tuple<int, NativeSetupApi.DeviceInfoData>(i, device);
+            }
+        } while (!markedFinished);
+    }
+
+    internal static IEnumerable<Tuple<int, NativeSetupApi.DeviceInterfaceData>> EnumerateDeviceInterfaces(DeviceInfoSet deviceInfoSet, Guid interfaceClassGuid)
+    {
+        bool markedFinished;
+        int i = -1;
+
+        do
+        {
+            NativeSetupApi.DeviceInterfaceData interfaceData = new NativeSetupApi.DeviceInterfaceData(true);
+            bool success = NativeSetupApi.EnumerateDeviceInterfaces(deviceInfoSet.Handle.DangerousGetHandle(), IntPtr.Zero, ref interfaceClassGuid, ++i, ref interfaceData);
+            markedFinished = Marshal.GetLastWin32Error() == NativeSetupApi.NoMoreItemsError;
+
+            if (success)
+            {
+                yield return new Tuple<int, NativeSetupApi.DeviceInterfaceData>(i, interfaceData);
             }
         } while (!markedFinished);
     }
@@ -61,21 +61,21 @@ internal static partial class SetupApi
 
     internal static IEnumerable<Tuple<string, DeviceInfo>> ListKeyboardDevices(string classGuid = null)
     {
-        Guid interfaceClassGuid = new Guid(classGuid ?? GetInterfaceClassGuid());
+        Guid interfaceClassGuid = new Guid(classGuid ?? KeyboardInterfaceClassGuid);
 
         using (var deviceInfoSet = new DeviceInfoSet(interfaceClassGuid, NativeSetupApi.DeviceInfoSetFlags.Present | NativeSetupApi.DeviceInfoSetFlags.DeviceInterface, null))
         {
-            foreach (var deviceEntry in EnumerateDeviceInfo(deviceInfoSet, interfaceClassGuid))
+            foreach (var interfaceEntry in EnumerateDeviceInterfaces(deviceInfoSet, interfaceClassGuid))
             {
-                string interfacePath = GetDevicePath(deviceInfoSet, deviceEntry.Item2);
-                Tuple<bool, NativeSetupApi.DeviceInterfaceData> interfaceEntry = GetDeviceInterface(deviceInfoSet, deviceEntry.Item1);
-                string instancePath = (interfaceEntry.Item1)
-                    ? GetDeviceProperty(deviceInfoSet, interfaceEntry.Item2, NativeSetupApi.DevicePropertyKeys.InstanceId)
+                string interfacePath = GetDevicePath(deviceInfoSet, interfaceEntry.Item2);
+                Tuple<bool, NativeSetupApi.DeviceInfoData> deviceEntry = GetDeviceInfo(deviceInfoSet, interfaceEntry.Item1);
+                string instancePath = deviceEntry.Item1
+                    ? GetDeviceProperty(deviceInfoSet, deviceEntry.Item2, NativeSetupApi.DevicePropertyKeys.InstanceId)
                     : string.Empty;
-                string parentPath = (interfaceEntry.Item1)
-                    ? GetDeviceProperty(deviceInfoSet, interfaceEntry.Item2, NativeSetupApi.DevicePropertyKeys.Parent)
+                string parentPath = deviceEntry.Item1
+                    ? GetDeviceProperty(deviceInfoSet, deviceEntry.Item2, NativeSetupApi.DevicePropertyKeys.Parent)
                     : string.Empty;
-                string grandparentPath = (interfaceEntry.Item1)
+                string grandparentPath = deviceEntry.Item1
                     ? GetParentInstancePath(parentPath)
                     : string.Empty;
 

@@ -9,8 +9,8 @@ namespace KbwToCcidSwitchApi.Discovery
         #region Discovery
         public virtual IEnumerable<KeyboardData> ListSyriVioCcidSwitchKeyboards(uint pid)
         {
-            var PIDHex = pid.ToString("X4");
-            var regexString = @"^\\\\\?\\hid#vid_24f0&pid_" + PIDHex + @"&mi_03.*$";
+            var pidHex = pid.ToString("X4");
+            var regexString = @"^\\\\\?\\hid#vid_24f0&pid_" + pidHex + @"&mi_03.*$";
             var regex = new Regex(regexString, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant, TimeSpan.FromSeconds(1));
             foreach (var device in ListKeyboards())
             {
@@ -23,8 +23,8 @@ namespace KbwToCcidSwitchApi.Discovery
 
         public virtual IEnumerable<KeyboardData> ListSyriVioCcidSwitchKeyboards(uint pid, Guid interfaceClassGuid)
         {
-            var PIDHex = pid.ToString("X4");
-            var regexString = @"^\\\\\?\\hid#vid_24f0&pid_" + PIDHex + @"&mi_03.*$";
+            var pidHex = pid.ToString("X4");
+            var regexString = @"^\\\\\?\\hid#vid_24f0&pid_" + pidHex + @"&mi_03.*$";
             var regex = new Regex(regexString, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant, TimeSpan.FromSeconds(1));
             foreach (var device in ListKeyboards(interfaceClassGuid))
             {
