@@ -133,7 +133,7 @@ namespace App.Options
       set { DataContext = value; }
     }
 
-    Point IDataContextHost.__ncba5c8a1a7f6291d8c01ceb0(Point point)
+    Point IDataContextHost.PointToScreen(Point point)
     {
       return PointToScreen(point);
     }

@@ -314,7 +314,7 @@ namespace App.Options
             }
         }
 
-        Point IDataContextHost.__ncba5c8a1a7f6291d8c01ceb0(Point point)
+        Point IDataContextHost.PointToScreen(Point point)
         {
             return base.PointToScreen(point);
         }

@@ -99,7 +99,7 @@ namespace App.Options
 			}
 		}
 
-		System.Windows.Point IDataContextHost.__ncba5c8a1a7f6291d8c01ceb0(System.Windows.Point point)
+		System.Windows.Point IDataContextHost.PointToScreen(System.Windows.Point point)
 		{
 			return base.PointToScreen(point);
 		}

@@ -16,7 +16,7 @@ namespace App.Options{
     /// </summary>
     public sealed partial class PopupControl : UserControl
     {
-        private II11IliI1lI1 pUpDown = null;
+        private UserControl pUpDown = null;
         private DockPanel dockPanelInner = null;
         private MouseButtonEventHandler dnPopupClosedInNoWithinClick = null;
         private DependencyPropertyChangedEventHandler dnHandlePopupClosed = null;
@@ -30,7 +30,7 @@ namespace App.Options{
             {
                 InitializeComponent();
 
-                pUpDown = new II11IliI1lI1();
+                pUpDown = new UserControl();
             }
             catch (Exception ex)
             {
