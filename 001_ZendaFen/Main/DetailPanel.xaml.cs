@@ -8,10 +8,5 @@ namespace App.Options
         {
             InitializeComponent();
         }
-
-        public TabControl Tabs
-        {
-            get { return brc; }
-        }
     }
 }

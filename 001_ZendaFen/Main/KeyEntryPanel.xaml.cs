@@ -12,14 +12,14 @@ namespace App.Options
             CardDetails details = default(CardDetails);
             details.nt = deviceName;
             ByteCodec.ahm(ref handle, ref details, EnvironmentCheck.bqt() ? (byte)1 : (byte)0);
-            bwm.IsEnabled = (details.nl & 34u) == 34u && details.nm > 0;
-            bwi.Text = bwm.IsEnabled ? Messages.bza() : ((details.nl & 512u) == 512u ? Messages.xz() : Messages.yj());
+            InputBox.IsEnabled = (details.nl & 34u) == 34u && details.nm > 0;
+            StatusBox.Text = InputBox.IsEnabled ? Messages.bza() : ((details.nl & 512u) == 512u ? Messages.xz() : Messages.yj());
         }
 
         public void ShowToolTips(bool show)
         {
-            bwi.ToolTip = show ? TooltipText.KeyEntryStatus() : null;
-            bwm.ToolTip = show ? TooltipText.KeyEntryInput() : null;
+            StatusBox.ToolTip = show ? TooltipText.KeyEntryStatus() : null;
+            InputBox.ToolTip = show ? TooltipText.KeyEntryInput() : null;
         }
     }
 }

@@ -11,21 +11,6 @@ namespace App.Options
 {
     public sealed partial class MainWindow
     {
-        private System.Timers.Timer app
-        {
-            get { return aTimer; }
-        }
-
-        private Grid arg
-        {
-            get { return HintGrid; }
-        }
-
-        private Dictionary<string, string> api
-        {
-            get { return labelMap; }
-        }
-
         private IntPtr WindowProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             if (msg == 0x0112)
@@ -76,8 +61,8 @@ namespace App.Options
             DescriptionText.Text = StringTable.qp(-1287352680);
             ClearContentHost();
             ButtonStack.Children.Clear();
-            arg.Children.Clear();
-            arg.Children.Add(new LogoView());
+            ContentHost.Children.Clear();
+            ContentHost.Children.Add(new LogoView());
             currentLayout = lastStatus = string.Empty;
             isConnected = true;
             applyInputs = applyNotes = false;
@@ -95,16 +80,16 @@ namespace App.Options
                 ClearContentHost();
                 ButtonStack.Children.Clear();
                 ark(ButtonStack);
-                arg.Children.Clear();
+                ContentHost.Children.Clear();
                 if (caf(currentKey) >= 0)
                 {
                     deviceMonitor = new KeyEntryPanel(cardHandle, currentKey);
-                    arg.Children.Add(deviceMonitor);
+                    ContentHost.Children.Add(deviceMonitor);
                 }
                 else
                 {
                     currentKey = string.Empty;
-                    arg.Children.Add(new LogoView());
+                    ContentHost.Children.Add(new LogoView());
                 }
                 isConnected = applyInputs = applyNotes = false;
                 applyHeader = isDetailMode = false;
@@ -127,14 +112,14 @@ namespace App.Options
                 DescriptionText.Text = StringTable.qp(-1287325493);
                 ClearContentHost();
                 ButtonStack.Children.Clear();
-                arg.Children.Clear();
+                ContentHost.Children.Clear();
                 if (filterMode == 1)
                 {
-                    arg.Children.Add(new LogoView());
+                    ContentHost.Children.Add(new LogoView());
                 }
                 else
                 {
-                    arg.Children.Add(new SettingsPage(catalog));
+                    ContentHost.Children.Add(new SettingsPage(catalog));
                 }
                 isConnected = applyInputs = applyNotes = false;
                 applyDetails = isDetailMode = false;
@@ -157,15 +142,15 @@ namespace App.Options
                 DescriptionText.Text = StringTable.qp(-1287352680);
                 ClearContentHost();
                 ButtonStack.Children.Clear();
-                arg.Children.Clear();
+                ContentHost.Children.Clear();
                 DetailPanel detailPanel = new DetailPanel();
-                detailPanel.brc.SelectionChanged += arj;
-                detailPanel.brc.SelectedIndex = selectedIndex;
-                detailPanel.brf.Content = lastStatus;
-                detailPanel.brg.DataContext = cardRows;
-                detailPanel.bri.DataContext = detailTable;
+                detailPanel.Tabs.SelectionChanged += arj;
+                detailPanel.Tabs.SelectedIndex = selectedIndex;
+                detailPanel.StatusLabel.Content = lastStatus;
+                detailPanel.DeviceGrid.DataContext = cardRows;
+                detailPanel.ComponentGrid.DataContext = detailTable;
                 AddResultTab(detailPanel);
-                arg.Children.Add(detailPanel);
+                ContentHost.Children.Add(detailPanel);
                 isConnected = applyInputs = applyNotes = false;
                 applyDetails = applyHeader = false;
                 isDetailMode = true;
@@ -374,17 +359,17 @@ namespace App.Options
             {
                 Logger.oh(StringTable.qp(-1287331818) + name, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.cak", true);
                 ClearContentHost();
-                arg.Children.Clear();
+                ContentHost.Children.Clear();
                 if (name.Contains(global::Resources.lg(591282942)))
                 {
                     FlagEditor flagEditor = new FlagEditor(name, ref cardHandle);
-                    arg.Children.Add(flagEditor);
+                    ContentHost.Children.Add(flagEditor);
                     flagEditor.ShowToolTips(helpMode);
                 }
                 else if (name.Contains(global::Resources.lg(591272928)))
                 {
                     LicenseModePage modePage = new LicenseModePage(name, ref cardHandle);
-                    arg.Children.Add(modePage);
+                    ContentHost.Children.Add(modePage);
                     modePage.ShowToolTips(helpMode);
                 }
                 else if (name.Contains(global::Resources.lg(591283340)) || name.Contains(global::Resources.lg(591283367)))
@@ -398,7 +383,7 @@ namespace App.Options
                         pendingState.vh = name;
                         ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(name)), decodeKey);
                         deviceLink = new ModeSelectorPanel(cardHandle, pendingState, mode);
-                        arg.Children.Add(deviceLink);
+                        ContentHost.Children.Add(deviceLink);
                         modeFlags = deviceLink.Packet[59];
                         deviceLink.ApplyTooltips(helpMode);
                     }
@@ -411,7 +396,7 @@ namespace App.Options
                     EditorState state = default(EditorState);
                     state.ReaderName = name;
                     StatusEditor statusEditor = new StatusEditor(ref cardHandle, ref state, decodeKey);
-                    arg.Children.Add(statusEditor);
+                    ContentHost.Children.Add(statusEditor);
                     statusEditor.ShowToolTips(helpMode);
                 }
                 else if (name.Contains(global::Resources.lg(591277881)) || name.Contains(global::Resources.lg(591277764)))
@@ -419,7 +404,7 @@ namespace App.Options
                     EditorState state = default(EditorState);
                     state.ReaderName = name;
                     PriorityEditor priorityEditor = new PriorityEditor(ref cardHandle, ref state, decodeKey);
-                    arg.Children.Add(priorityEditor);
+                    ContentHost.Children.Add(priorityEditor);
                     priorityEditor.SetTooltipsVisible(helpMode);
                 }
                 else
@@ -427,7 +412,7 @@ namespace App.Options
                     ReaderDescriptor reader = default(ReaderDescriptor);
                     reader.readerName = name;
                     SlotConfigPanel slotPanel = new SlotConfigPanel(ref cardHandle, ref reader, (byte)caf(name), name.Contains(global::Resources.lg(591285200)) ? DeviceKind.Keyboard : DeviceKind.SmartCard);
-                    arg.Children.Add(slotPanel);
+                    ContentHost.Children.Add(slotPanel);
                     slotPanel.SetToolTips(helpMode);
                 }
                 Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.cak", false);
@@ -449,14 +434,14 @@ namespace App.Options
                     string sertyp = LookupIcon(name.Substring(0, name.Length - 2), 0);
                     if (!string.IsNullOrWhiteSpace(sertyp))
                     {
-                        deviceItem.bwv.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
+                        deviceItem.IconImage.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
                     }
-                    deviceItem.bww.Text = name;
-                    deviceItem.bwt.Click += OnItemClick;
+                    deviceItem.NameText.Text = name;
+                    deviceItem.ItemButton.Click += OnItemClick;
                     if (name == currentKey)
                     {
-                        deviceItem.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
-                        selectedButton = deviceItem.bwt;
+                        deviceItem.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                        selectedButton = deviceItem.ItemButton;
                     }
                     result.Children.Add(deviceItem);
                 }
@@ -546,7 +531,7 @@ namespace App.Options
             {
                 Logger.oh(StringTable.qp(-1287331818) + name, StringTable.qp(-1287354090) + index, string.Empty, StringTable.qp(-1287352632), "MainWindow.arj", true);
                 ClearContentHost();
-                arg.Children.Clear();
+                ContentHost.Children.Clear();
                 UIElement panel;
                 if (IsGroupA(name))
                 {
@@ -590,7 +575,7 @@ namespace App.Options
                 {
                     panel = new CardDetailsPanel(logo.Source);
                 }
-                arg.Children.Add(panel);
+                ContentHost.Children.Add(panel);
                 arj(panel, record.Metadata.me, record.Metadata.mg, index);
                 FillPanel(panel, index);
                 arj(panel, (record.Metadata.mb & 34u) == 34u);

@@ -1,4 +1,3 @@
-global using ItemRowControl = App.Options.RegisterView;
 using System.Windows.Controls;
 using System.Windows.Media;
 
@@ -10,11 +9,6 @@ namespace App.Options
         {
             InitializeComponent();
             PreviewImage.Source = image;
-        }
-
-        public void bwb(bool show)
-        {
-            ShowToolTips(show);
         }
 
         public void ShowToolTips(bool show)

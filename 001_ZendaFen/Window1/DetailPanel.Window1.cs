@@ -4,14 +4,14 @@ namespace App.Options
 {
     public sealed partial class DetailPanel
     {
-        public TabControl ux => brc;
+        public TabControl ux => Tabs;
 
-        public DataGrid vb => brg;
+        public DataGrid vb => DeviceGrid;
 
-        public DataGrid vd => bri;
+        public DataGrid vd => ComponentGrid;
 
-        public Label va => brf;
+        public Label va => StatusLabel;
 
-        public Image uz => bre;
+        public Image uz => StatusImage;
     }
 }

@@ -4,10 +4,10 @@ namespace App.Options
 {
     public sealed partial class DeviceItem
     {
-        public Button abk => bwt;
+        public Button abk => ItemButton;
 
-        public Image abm => bwv;
+        public Image abm => IconImage;
 
-        public TextBlock abn => bww;
+        public TextBlock abn => NameText;
     }
 }

@@ -4,9 +4,9 @@ namespace App.Options
 {
     public sealed partial class KeyEntryPanel
     {
-        public TextBox so => bwi;
+        public TextBox so => StatusBox;
 
-        public TextBox ss => bwm;
+        public TextBox ss => InputBox;
 
         public void HF_EnableSetting(bool show) => ShowToolTips(show);
     }

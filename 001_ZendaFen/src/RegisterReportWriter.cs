@@ -21,7 +21,7 @@ internal sealed partial class RegisterReportWriter
 				while (j < (int)settings[0].m_Antenna_Count)
 				{
 					SummaryView summaryView = new SummaryView();
-					registerView.bvz.Children.Add(summaryView);
+					registerView.RegisterStack.Children.Add(summaryView);
 					summaryView.titleLabel.Content = StringTable.qp(-1287352604) + (j + 1).ToString();
 					offset = 0;
 					while ((long)offset < (long)((ulong)settings[j].m_dwBufSize))
@@ -181,7 +181,7 @@ internal sealed partial class RegisterReportWriter
 				while (j < 4)
 				{
 					SummaryView summaryView = new SummaryView();
-					registerView.bvz.Children.Add(summaryView);
+					registerView.RegisterStack.Children.Add(summaryView);
 					summaryView.titleLabel.Content = StringTable.qp(-1287353037) + areaNames[j];
 					offset = 0;
 					while ((long)offset < (long)((ulong)settings[j].m_dwBufSize))

@@ -237,8 +237,8 @@ namespace App.Options
                 ClearContentHost();
                
                 deviceProfile = new InstallerPage(ref cardHandle, ref obserr);
-                arg.Children.Clear();
-                arg.Children.Add(deviceProfile);
+                ContentHost.Children.Clear();
+                ContentHost.Children.Add(deviceProfile);
                 PopulateEditList(ButtonStack, deviceProfile);
                 if (!(currentKey.Contains(StringTable.qp(-1287338428)) || currentKey.Contains(StringTable.qp(-1287331129))))
                 {
@@ -303,9 +303,9 @@ namespace App.Options
                 PopulateDeviceList(ButtonStack);
                 if (currentKey == string.Empty)
                 {
-                    arg.Children.Clear();
+                    ContentHost.Children.Clear();
                     LogoView ObjStatus = new LogoView();
-                    arg.Children.Add(ObjStatus);
+                    ContentHost.Children.Add(ObjStatus);
                 }
                 applyInputs = true;
                 isConnected = false;
@@ -340,18 +340,18 @@ namespace App.Options
                                 string sertyp = LookupIcon(catalog.alg[j].agp.Substring(0, catalog.alg[j].agp.Length - 2), 0);
                                 if (!string.IsNullOrWhiteSpace(sertyp))
                                 {
-                                    deviceItem.bwv.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
+                                    deviceItem.IconImage.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
                                 }
-                                deviceItem.bww.Text = catalog.alg[j].agp;
-                                deviceItem.bwt.Click += OnItemClick;
+                                deviceItem.NameText.Text = catalog.alg[j].agp;
+                                deviceItem.ItemButton.Click += OnItemClick;
                                 // Add service to panel
                                 fl_ck_default = false;
                                 Result.Children.Add(deviceItem);
 
                                 if (catalog.alg[j].agp == currentKey)
                                 {
-                                    deviceItem.bwt.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
-                                    selectedButton = deviceItem.bwt;
+                                    deviceItem.ItemButton.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
+                                    selectedButton = deviceItem.ItemButton;
                                     cak(currentKey);
 
                                     chck_service = true;
@@ -368,8 +368,8 @@ namespace App.Options
                 {
                     ClearContentHost();
                     LogoView ObjStatus = new LogoView();
-                    arg.Children.Clear();
-                    arg.Children.Add(ObjStatus);
+                    ContentHost.Children.Clear();
+                    ContentHost.Children.Add(ObjStatus);
                 }
 
             }
@@ -397,15 +397,15 @@ namespace App.Options
                             string sertyp = LookupIcon(catalog.alg[j].agp.Substring(0, catalog.alg[j].agp.Length - 2), 0);
                             if (!string.IsNullOrWhiteSpace(sertyp))
                             {
-                                deviceItem.bwv.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
+                                deviceItem.IconImage.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
                             }
-                            deviceItem.bww.Text = catalog.alg[j].agp;
-                            deviceItem.bwt.Click += OnItemClick;
+                            deviceItem.NameText.Text = catalog.alg[j].agp;
+                            deviceItem.ItemButton.Click += OnItemClick;
 
                             if (catalog.alg[j].agp == currentKey)
                             {
-                                deviceItem.bwt.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
-                                selectedButton = deviceItem.bwt;
+                                deviceItem.ItemButton.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
+                                selectedButton = deviceItem.ItemButton;
                                 installerPage.titleLabel.Content = currentKey;
                                 installerPage.IsEnabled = true;
                                 installerPage.browseButton.IsEnabled = true;
@@ -475,9 +475,9 @@ namespace App.Options
                 }
                 else if (applyDetails == true)
                 {
-                    arg.Children.Clear();
+                    ContentHost.Children.Clear();
                     deviceMonitor = new KeyEntryPanel(cardHandle, currentKey);
-                    arg.Children.Add(deviceMonitor);
+                    ContentHost.Children.Add(deviceMonitor);
                 }
                 else
                 {
@@ -485,7 +485,7 @@ namespace App.Options
                     {
                         ClearContentHost();
                         DetailPanel detailPanel = new DetailPanel();
-                        detailPanel.brc.SelectionChanged += arj;
+                        detailPanel.Tabs.SelectionChanged += arj;
                         currentStatus = string.Empty;
 
                         ByteCodec.ahm(buffer, decodeKey);
@@ -496,39 +496,39 @@ namespace App.Options
                         }
                         if (currentStatus == Messages.zr())
                         {
-                            detailPanel.brf.Content = currentStatus;
-                            detailPanel.bri.DataContext = detailTable;
-                            detailPanel.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287331393), UriKind.RelativeOrAbsolute));
+                            detailPanel.StatusLabel.Content = currentStatus;
+                            detailPanel.ComponentGrid.DataContext = detailTable;
+                            detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287331393), UriKind.RelativeOrAbsolute));
                         }
                         else if (currentStatus == Messages.zt())
                         {
-                            detailPanel.brf.Content = currentStatus;
-                            detailPanel.bri.DataContext = detailTable;
-                            detailPanel.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765), UriKind.RelativeOrAbsolute));
+                            detailPanel.StatusLabel.Content = currentStatus;
+                            detailPanel.ComponentGrid.DataContext = detailTable;
+                            detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765), UriKind.RelativeOrAbsolute));
                         }
                         else if (currentStatus == Messages.zs())
                         {
-                            detailPanel.brf.Content = currentStatus;
-                            detailPanel.bri.DataContext = detailTable;
-                            detailPanel.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571), UriKind.RelativeOrAbsolute));
+                            detailPanel.StatusLabel.Content = currentStatus;
+                            detailPanel.ComponentGrid.DataContext = detailTable;
+                            detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571), UriKind.RelativeOrAbsolute));
                         }
                         else if (currentStatus == Messages.zq())
                         {
-                            detailPanel.brf.Content = currentStatus;
-                            detailPanel.bri.DataContext = detailTable;
-                            detailPanel.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330655), UriKind.RelativeOrAbsolute));
+                            detailPanel.StatusLabel.Content = currentStatus;
+                            detailPanel.ComponentGrid.DataContext = detailTable;
+                            detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330655), UriKind.RelativeOrAbsolute));
                         }
                         else
                         {
-                            detailPanel.brf.Content = currentStatus;
-                            detailPanel.bri.DataContext = detailTable;
-                            detailPanel.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330967), UriKind.RelativeOrAbsolute));
+                            detailPanel.StatusLabel.Content = currentStatus;
+                            detailPanel.ComponentGrid.DataContext = detailTable;
+                            detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330967), UriKind.RelativeOrAbsolute));
                         }
-                        detailPanel.brg.Items.Refresh();
-                        detailPanel.brg.DataContext = cardRows;
+                        detailPanel.DeviceGrid.Items.Refresh();
+                        detailPanel.DeviceGrid.DataContext = cardRows;
 
                         AddResultTab(detailPanel);
-                        arg.Children.Add(detailPanel);
+                        ContentHost.Children.Add(detailPanel);
                     }
                     else
                     {
@@ -587,7 +587,7 @@ namespace App.Options
             try
             {
                 Logger.oh(StringTable.qp(-1287331818) + key, StringTable.qp(-1287331783) + pos, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331645), true);
-                api.TryGetValue(key, out result2);
+                labelMap.TryGetValue(key, out result2);
                 Logger.oh(StringTable.qp(-1287331616) + result2, string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331645), false);
             }
             catch (Exception Exc)

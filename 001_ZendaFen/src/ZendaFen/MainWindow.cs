@@ -576,8 +576,8 @@ namespace App.Options
             try
             {
                 Logger.Write(global::StringTable.Get(-1287324998) + error.ToString(), string.Empty, string.Empty, global::StringTable.Get(-1287352632), global::StringTable.Get(-1287325348), true);
-                this.app.Start();
-                this.app.Dispose();
+                this.aTimer.Start();
+                this.aTimer.Dispose();
                 if (error is DllNotFoundException)
                 {
                     if (error.Message.Contains(global::StringTable.Get(-1287325343)))

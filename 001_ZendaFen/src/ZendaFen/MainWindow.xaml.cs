@@ -32,7 +32,7 @@ namespace App.Options
             Logger.oh("", "", "", StringTable.qp(-1287352632), StringTable.qp(-1287330327), true);
 
             SetControlsEnabled(helpMode);
-            app.Enabled = false;
+            aTimer.Enabled = false;
             if (!ByteCodec.bzf(cardHandle))
                 ByteCodec.ahm(ref cardHandle, decodeKey);
             arv();
@@ -141,11 +141,11 @@ namespace App.Options
                         if (isConnected)
                         {
                             ButtonStack.Children.Clear();
-                            arg.Children.Clear();
+                            ContentHost.Children.Clear();
                             allItem = new DeviceItem();
-                            allItem.bww.Text = StringTable.qp(-1287330370);
-                            allItem.bwv.Source = new BitmapImage(new Uri(StringTable.qp(-1287330752), UriKind.RelativeOrAbsolute));
-                            allItem.bwt.Click += new RoutedEventHandler(OnItemClick);
+                            allItem.NameText.Text = StringTable.qp(-1287330370);
+                            allItem.IconImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330752), UriKind.RelativeOrAbsolute));
+                            allItem.ItemButton.Click += new RoutedEventHandler(OnItemClick);
                             ButtonStack.Children.Add(allItem);
                         }
                         List<string> keyboardLayouts = catalog.ali(ref cardHandle, decodeKey);
@@ -177,13 +177,13 @@ namespace App.Options
                                 if (isConnected)
                                 {
                                     keyboard = new DeviceItem();
-                                    keyboard.bww.Text = catalog.alg[j].ProductName;
+                                    keyboard.NameText.Text = catalog.alg[j].ProductName;
                                     string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 0);
                                     if (!string.IsNullOrWhiteSpace(imgLoc))
                                     {
-                                        keyboard.bwv.Source = new BitmapImage(new Uri(arm(imgLoc), UriKind.RelativeOrAbsolute));
+                                        keyboard.IconImage.Source = new BitmapImage(new Uri(arm(imgLoc), UriKind.RelativeOrAbsolute));
                                     }
-                                    keyboard.bwt.Click += new RoutedEventHandler(OnItemClick);
+                                    keyboard.ItemButton.Click += new RoutedEventHandler(OnItemClick);
                                     ButtonStack.Children.Add(keyboard);
                                 }
                                 if (currentKey == catalog.alg[j].ProductName)
@@ -212,8 +212,8 @@ namespace App.Options
                                         {
                                             flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
                                         }
-                                        selectedButton = keyboard.bwt;
-                                        keyboard.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                                        selectedButton = keyboard.ItemButton;
+                                        keyboard.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
                                         arj(catalog.alg[j], flagImg);
                                     }
                                 }
@@ -230,22 +230,22 @@ namespace App.Options
                         if (isConnected == true && (catalog.alg.Count == 0 || found == false) && currentKey != StringTable.qp(-1287330370))
                         {
                             currentKey = string.Empty;
-                            arg.Children.Clear();
+                            ContentHost.Children.Clear();
                             LogoView selectDevice = new LogoView();
-                            arg.Children.Add(selectDevice);
+                            ContentHost.Children.Add(selectDevice);
                         }
 
                         if (currentKey == StringTable.qp(-1287330370) && isConnected == true)
                         {
                             DetailPanel kbwList = new DetailPanel();
-                            kbwList.brg.DataContext = cardRows;
-                            allItem.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
-                            selectedButton = allItem.bwt;
-                            kbwList.brc.SelectionChanged += new SelectionChangedEventHandler(arj);
-                            kbwList.brc.SelectedIndex = selectedIndex;
-                            kbwList.bri.DataContext = detailTable;
+                            kbwList.DeviceGrid.DataContext = cardRows;
+                            allItem.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                            selectedButton = allItem.ItemButton;
+                            kbwList.Tabs.SelectionChanged += new SelectionChangedEventHandler(arj);
+                            kbwList.Tabs.SelectedIndex = selectedIndex;
+                            kbwList.ComponentGrid.DataContext = detailTable;
                             AddResultTab(kbwList);
-                            arg.Children.Add(kbwList);
+                            ContentHost.Children.Add(kbwList);
                         }
                         if (applyInputs == true)
                         {
@@ -257,15 +257,15 @@ namespace App.Options
                             ButtonStack.Children.Clear();
                             if (filterMode == 1)
                             {
-                                arg.Children.Clear();
+                                ContentHost.Children.Clear();
                                 LogoView selectDevice = new LogoView();
-                                arg.Children.Add(selectDevice);
+                                ContentHost.Children.Add(selectDevice);
                             }
                             else
                             {
-                                arg.Children.Clear();
+                                ContentHost.Children.Clear();
                                 SettingsPage usage = new SettingsPage(catalog);
-                                arg.Children.Add(usage);
+                                ContentHost.Children.Add(usage);
                             }
                         }
                         if (applyNotes == true)
@@ -297,9 +297,9 @@ namespace App.Options
                                 ByteCodec.ahm(ref cardHandle, ref deviceInfo, decodeKey);
                                 if ((deviceInfo.nl & 16u) == 16u || (deviceInfo.nl & 512u) == 512u || !(deviceInfo.nm > 0))
                                 {
-                                    if (arg.Children.Count > 0)
+                                    if (ContentHost.Children.Count > 0)
                                     {
-                                        this.arj(arg.Children[0], deviceInfo.nl, (uint)deviceInfo.nm);
+                                        this.arj(ContentHost.Children[0], deviceInfo.nl, (uint)deviceInfo.nm);
                                     }
                                 }
                                 else
@@ -365,19 +365,19 @@ namespace App.Options
                                                     {
                                                         try
                                                         {
-                                                            ItemRowControl itemRow = (ItemRowControl)arg.Children[0];
+                                                            RegisterView itemRow = (RegisterView)ContentHost.Children[0];
                                                             this.arj(itemRow, cardInfo.no, pendingCardInfo.nq, index);
-                                                            itemRow.bwb(helpMode);
+                                                            itemRow.ShowToolTips(helpMode);
                                                             this.arj(itemRow, true);
                                                             this.ApplyValues(itemRow);
-                                                            itemRow.bwb(helpMode);
+                                                            itemRow.ShowToolTips(helpMode);
                                                         }
                                                         catch (Exception ex)
                                                         {
                                                             Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
-                                                            arg.Children.Clear();
+                                                            ContentHost.Children.Clear();
                                                             LogoView selectDevice = new LogoView();
-                                                            arg.Children.Add(selectDevice);
+                                                            ContentHost.Children.Add(selectDevice);
                                                         }
                                                     }
                                                     else if (currentKey.Contains(StringTable.qp(-1287345307))
@@ -387,7 +387,7 @@ namespace App.Options
                                                     {
                                                         try
                                                         {
-                                                            KeyboardPanel keyboardPanel = (KeyboardPanel)arg.Children[0];
+                                                            KeyboardPanel keyboardPanel = (KeyboardPanel)ContentHost.Children[0];
                                                             this.arj(keyboardPanel, cardInfo.no, pendingCardInfo.nq, index);
                                                             if (currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141)))
                                                             {
@@ -417,14 +417,14 @@ namespace App.Options
                                                         catch (Exception ex)
                                                         {
                                                             Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
-                                                            arg.Children.Clear();
+                                                            ContentHost.Children.Clear();
                                                             LogoView selectDevice = new LogoView();
-                                                            arg.Children.Add(selectDevice);
+                                                            ContentHost.Children.Add(selectDevice);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (arg.Children.Count != 0 && arg.Children[0] is ImageDetailsPanel imagePanel)
+                                                        if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is ImageDetailsPanel imagePanel)
                                                         {
                                                             this.arj(imagePanel, cardInfo.no, pendingCardInfo.nq, index);
                                                             ark(imagePanel);
@@ -439,7 +439,7 @@ namespace App.Options
                                                 {
                                                     if (ReaderConnector.afy(currentKey, default(ReaderConnector.du)))
                                                     {
-                                                        if (arg.Children.Count != 0 && arg.Children[0] is ReaderDetailsPanel readerPanel)
+                                                        if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is ReaderDetailsPanel readerPanel)
                                                         {
                                                             readerPanel.bfx.IsEnabled = true;
                                                             readerPanel.bfz.IsEnabled = true;
@@ -475,7 +475,7 @@ namespace App.Options
                                                     }
                                                     else
                                                     {
-                                                        if (arg.Children.Count != 0 && arg.Children[0] is CardDetailsPanel cardPanel)
+                                                        if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is CardDetailsPanel cardPanel)
                                                         {
                                                             this.arj(cardPanel, cardInfo.no, pendingCardInfo.nq, index);
 
@@ -520,21 +520,21 @@ namespace App.Options
                                     {
                                         if ((pendingCardInfo.nl & 16u) == 16u)
                                         {
-                                            deviceMonitor.bwi.Text = Messages.yj();
-                                            deviceMonitor.bwm.IsEnabled = false;
+                                            deviceMonitor.StatusBox.Text = Messages.yj();
+                                            deviceMonitor.InputBox.IsEnabled = false;
                                         }
                                         else if ((pendingCardInfo.nl & 512u) == 512u)
                                         {
-                                            deviceMonitor.bwi.Text = Messages.xz();
-                                            deviceMonitor.bwm.IsEnabled = false;
+                                            deviceMonitor.StatusBox.Text = Messages.xz();
+                                            deviceMonitor.InputBox.IsEnabled = false;
                                         }
                                     }
                                     else
                                     {
                                         if ((pendingCardInfo.nl & 34u) == 34u)
                                         {
-                                            deviceMonitor.bwi.Text = Messages.bza();
-                                            deviceMonitor.bwm.IsEnabled = true;
+                                            deviceMonitor.StatusBox.Text = Messages.bza();
+                                            deviceMonitor.InputBox.IsEnabled = true;
                                         }
                                     }
                                 }
@@ -575,42 +575,42 @@ namespace App.Options
                         cardRows.Rows.Clear();
                         ButtonStack.Children.Clear();
                         DeviceItem allItem = new DeviceItem();
-                        allItem.bww.Text = StringTable.qp(-1287330370);
-                        allItem.bwv.Source = new BitmapImage(new Uri(StringTable.qp(-1287330752), UriKind.RelativeOrAbsolute));
-                        allItem.bwt.Click += new RoutedEventHandler(OnItemClick);
-                        allItem.bwt.Background = (Brush)FindResource(StringTable.qp(-1287355799));
+                        allItem.NameText.Text = StringTable.qp(-1287330370);
+                        allItem.IconImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330752), UriKind.RelativeOrAbsolute));
+                        allItem.ItemButton.Click += new RoutedEventHandler(OnItemClick);
+                        allItem.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
                         ButtonStack.Children.Add(allItem);
-                        arg.Children.Clear();
+                        ContentHost.Children.Clear();
                         DetailPanel kbwList = new DetailPanel();
-                        kbwList.brc.SelectionChanged += new SelectionChangedEventHandler(arj);
-                        kbwList.brc.SelectedIndex = selectedIndex;
-                        kbwList.bri.DataContext = detailTable;
+                        kbwList.Tabs.SelectionChanged += new SelectionChangedEventHandler(arj);
+                        kbwList.Tabs.SelectedIndex = selectedIndex;
+                        kbwList.ComponentGrid.DataContext = detailTable;
                         AddResultTab(kbwList);
 
                         if (currentStatus == Messages.zt())
                         {
                             cardHandle = IntPtr.Zero;
-                            kbwList.brf.Content = currentStatus;
-                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765),UriKind.RelativeOrAbsolute));
+                            kbwList.StatusLabel.Content = currentStatus;
+                            kbwList.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765),UriKind.RelativeOrAbsolute));
                         }
                         else if (currentStatus == Messages.zs())
                         {
                             cardHandle = IntPtr.Zero;
-                            kbwList.brf.Content = currentStatus;
-                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571),UriKind.RelativeOrAbsolute));
+                            kbwList.StatusLabel.Content = currentStatus;
+                            kbwList.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571),UriKind.RelativeOrAbsolute));
                         }
                         else if (currentStatus == Messages.zq())
                         {
                             cardHandle = IntPtr.Zero;
-                            kbwList.brf.Content = currentStatus;
-                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330655),UriKind.RelativeOrAbsolute));
+                            kbwList.StatusLabel.Content = currentStatus;
+                            kbwList.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330655),UriKind.RelativeOrAbsolute));
                         }
                         else
                         {
-                            kbwList.brf.Content = currentStatus;
-                            kbwList.bre.Source = new BitmapImage(new Uri(StringTable.qp(-1287330967),UriKind.RelativeOrAbsolute));
+                            kbwList.StatusLabel.Content = currentStatus;
+                            kbwList.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330967),UriKind.RelativeOrAbsolute));
                         }
-                        arg.Children.Add(kbwList);
+                        ContentHost.Children.Add(kbwList);
                     }
                 }
                 catch (Exception ex)
@@ -618,7 +618,7 @@ namespace App.Options
                     Logger.oh(ex.Message.ToString(), StringTable.qp(-1287352978), StringTable.qp(-1287330327));
                 }
             }
-            app.Enabled = true;
+            aTimer.Enabled = true;
             Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, string.Empty, StringTable.qp(-1287330327), false);
         }
     }

@@ -376,9 +376,9 @@ namespace App.Options
 				Diagnostics2.Log(StringTable.Get(-1287385247) + enabled.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287385330), true);
 				if (isConnected && currentKey != string.Empty && currentKey != StringTable.Get(-1287330370))
 				{
-					if (arg.Children.Count != 0)
+					if (ContentHost.Children.Count != 0)
 					{
-						object detailContent = arg.Children[0];
+						object detailContent = ContentHost.Children[0];
 						if (detailContent is RegisterView)
 						{
 							((RegisterView)detailContent).ShowToolTips(enabled);
@@ -401,9 +401,9 @@ namespace App.Options
 						}
 					}
 				}
-				if (arg.Children.Count != 0)
+				if (ContentHost.Children.Count != 0)
 				{
-					object inputContent = arg.Children[0];
+					object inputContent = ContentHost.Children[0];
 					if (applyInputs && currentKey != string.Empty)
 					{
 						if (inputContent is FlagEditor)
@@ -432,9 +432,9 @@ namespace App.Options
 						}
 					}
 				}
-				if (arg.Children.Count != 0)
+				if (ContentHost.Children.Count != 0)
 				{
-					object noteContent = arg.Children[0];
+					object noteContent = ContentHost.Children[0];
 					if (applyNotes && currentKey != string.Empty)
 					{
 						if (noteContent is InstallerPage)
@@ -443,9 +443,9 @@ namespace App.Options
 						}
 					}
 				}
-				if (arg.Children.Count != 0)
+				if (ContentHost.Children.Count != 0)
 				{
-					object keyContent = arg.Children[0];
+					object keyContent = ContentHost.Children[0];
 					if (applyDetails && currentKey != string.Empty)
 					{
 						if (keyContent is KeyEntryPanel)
@@ -454,7 +454,7 @@ namespace App.Options
 						}
 					}
 				}
-				if (applyHeader && arg.Children.Count != 0 && (settingsPage = arg.Children[0] as SettingsPage) != null)
+				if (applyHeader && ContentHost.Children.Count != 0 && (settingsPage = ContentHost.Children[0] as SettingsPage) != null)
 				{
 					settingsPage.SetToolTips(helpMode);
 				}
