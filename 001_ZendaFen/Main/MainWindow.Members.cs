@@ -55,7 +55,7 @@ namespace App.Options
             }
         }
 
-        private void ars()
+        private void LoadPage()
         {
             HighlightButton(FirstButton);
             DescriptionText.Text = StringTable.qp(-1287352680);
@@ -79,9 +79,9 @@ namespace App.Options
                 DescriptionText.Text = StringTable.qp(-1287352680);
                 ClearContentHost();
                 ButtonStack.Children.Clear();
-                ark(ButtonStack);
+                PopulateKeyEntryList(ButtonStack);
                 ContentHost.Children.Clear();
-                if (caf(currentKey) >= 0)
+                if (FindFileIndex(currentKey) >= 0)
                 {
                     deviceMonitor = new KeyEntryPanel(cardHandle, currentKey);
                     ContentHost.Children.Add(deviceMonitor);
@@ -144,7 +144,7 @@ namespace App.Options
                 ButtonStack.Children.Clear();
                 ContentHost.Children.Clear();
                 DetailPanel detailPanel = new DetailPanel();
-                detailPanel.Tabs.SelectionChanged += arj;
+                detailPanel.Tabs.SelectionChanged += OnTabChanged;
                 detailPanel.Tabs.SelectedIndex = selectedIndex;
                 detailPanel.StatusLabel.Content = lastStatus;
                 detailPanel.DeviceGrid.DataContext = cardRows;
@@ -162,26 +162,26 @@ namespace App.Options
             }
         }
 
-        private void arv()
+        private void UpdateStatusIcon()
         {
             StatusIcon.ShowStatus(lastStatus, lastStatus == Messages.zr());
         }
 
-        private void can(string layout)
+        private void LogLayoutChange(string layout)
         {
             if (layout != pendingLayout)
             {
-                Logger.oh(layout, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.can", false);
+                Logger.oh(layout, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.LogLayoutChange", false);
                 pendingLayout = layout;
             }
         }
 
-        private void cag(string layout)
+        private void ResetFileList(string layout)
         {
             catalog.alg.Clear();
         }
 
-        private void arm()
+        private void ResetRegisterSettings()
         {
             for (int i = 0; i < registerSettings.Length; i++)
             {
@@ -191,12 +191,12 @@ namespace App.Options
             }
         }
 
-        private string arm(string path)
+        private string ResolveAppPath(string path)
         {
             return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), path);
         }
 
-        private void arr()
+        private void RefreshEditState()
         {
             bool found = false;
             foreach (DeviceInfoRecord record in catalog.alg)
@@ -209,12 +209,12 @@ namespace App.Options
             ButtonGrid.Children[1].IsEnabled = found;
         }
 
-        private bool caj(string name)
+        private bool IsKnownModel(string name)
         {
-            return name.Length > 2 && ContainsSetting(arl(name));
+            return name.Length > 2 && ContainsSetting(TrimTrailingMarker(name));
         }
 
-        private string arl(string name)
+        private string TrimTrailingMarker(string name)
         {
             string stem;
             try
@@ -235,17 +235,7 @@ namespace App.Options
             return stem;
         }
 
-        private string ParseItemName(string name)
-        {
-            return arl(name);
-        }
-
-        private string LookupItem(string name)
-        {
-            return arl(name);
-        }
-
-        private byte cai(string stem)
+        private byte GetAccessLevel(string stem)
         {
             return (byte)(ResolveStatusLabel(ReaderValue(stem)) == string.Empty ? 1 : 0);
         }
@@ -265,17 +255,7 @@ namespace App.Options
             return string.Empty;
         }
 
-        private byte GetItemStatus(string stem)
-        {
-            return cai(stem);
-        }
-
-        private byte GetAccessLevel(string stem)
-        {
-            return cai(stem);
-        }
-
-        private int caf(string name)
+        private int FindFileIndex(string name)
         {
             for (int i = 0; i < catalog.alg.Count; i++)
             {
@@ -287,7 +267,7 @@ namespace App.Options
             return -1;
         }
 
-        private void cam(int index)
+        private void CopyHeaderToEntry(int index)
         {
             DeviceInfoRecord record = catalog.alg[index];
             record.ProductName = pendingState.vh;
@@ -301,7 +281,7 @@ namespace App.Options
             record.RawLength = pendingState.RawLength;
         }
 
-        private void cal(int index)
+        private void CopyTemplateToEntry(int index)
         {
             ConfigurationMetadata metadata = catalog.alg[index].Metadata;
             metadata.mn = pendingState.Details.nx;
@@ -319,45 +299,45 @@ namespace App.Options
             metadata.mi = pendingState.Details.ns;
         }
 
-        private bool cad()
+        private bool IsUpdateInProgress()
         {
             return applyNotes && deviceProfile != null && deviceProfile.IsUpdating;
         }
 
-        private void arw()
+        private void ShowCurrentDevice()
         {
             try
             {
-                Logger.oh(StringTable.qp(-1287331818) + currentKey, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.arw", true);
+                Logger.oh(StringTable.qp(-1287331818) + currentKey, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.ShowCurrentDevice", true);
                 ClearContentHost();
-                int index = caf(currentKey);
+                int index = FindFileIndex(currentKey);
                 if (index >= 0)
                 {
                     pendingState.vh = currentKey;
-                    ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(currentKey)), decodeKey);
-                    cam(index);
-                    cal(index);
+                    ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(currentKey)), decodeKey);
+                    CopyHeaderToEntry(index);
+                    CopyTemplateToEntry(index);
                     Image flagImg = new Image();
                     string flagimgLoc = LookupLabel(currentKey.Substring(0, currentKey.Length - 2), 1);
                     if (!string.IsNullOrWhiteSpace(flagimgLoc))
                     {
-                        flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                        flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                     }
-                    arj(catalog.alg[index], flagImg);
+                    DisplayTag(catalog.alg[index], flagImg);
                 }
-                Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.arw", false);
+                Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.ShowCurrentDevice", false);
             }
             catch (Exception ex)
             {
-                Logger.oh(ex.Message, StringTable.qp(-1287352978), "MainWindow.arw");
+                Logger.oh(ex.Message, StringTable.qp(-1287352978), "MainWindow.ShowCurrentDevice");
             }
         }
 
-        private void cak(string name)
+        private void ShowSettingsFor(string name)
         {
             try
             {
-                Logger.oh(StringTable.qp(-1287331818) + name, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.cak", true);
+                Logger.oh(StringTable.qp(-1287331818) + name, string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.ShowSettingsFor", true);
                 ClearContentHost();
                 ContentHost.Children.Clear();
                 if (name.Contains(global::Resources.lg(591282942)))
@@ -378,10 +358,10 @@ namespace App.Options
                     probe.nt = name;
                     ByteCodec.ahm(ref cardHandle, ref probe, decodeKey);
                     byte mode = (byte)((probe.nl & 16u) == 16u || (probe.nl & 512u) == 512u || probe.nm <= 0 ? 1 : 0);
-                    if (caf(name) >= 0)
+                    if (FindFileIndex(name) >= 0)
                     {
                         pendingState.vh = name;
-                        ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(name)), decodeKey);
+                        ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(name)), decodeKey);
                         deviceLink = new ModeSelectorPanel(cardHandle, pendingState, mode);
                         ContentHost.Children.Add(deviceLink);
                         modeFlags = deviceLink.Packet[59];
@@ -411,30 +391,30 @@ namespace App.Options
                 {
                     ReaderDescriptor reader = default(ReaderDescriptor);
                     reader.readerName = name;
-                    SlotConfigPanel slotPanel = new SlotConfigPanel(ref cardHandle, ref reader, (byte)caf(name), name.Contains(global::Resources.lg(591285200)) ? DeviceKind.Keyboard : DeviceKind.SmartCard);
+                    SlotConfigPanel slotPanel = new SlotConfigPanel(ref cardHandle, ref reader, (byte)FindFileIndex(name), name.Contains(global::Resources.lg(591285200)) ? DeviceKind.Keyboard : DeviceKind.SmartCard);
                     ContentHost.Children.Add(slotPanel);
                     slotPanel.SetToolTips(helpMode);
                 }
-                Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.cak", false);
+                Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.ShowSettingsFor", false);
             }
             catch (Exception ex)
             {
-                Logger.oh(ex.Message, StringTable.qp(-1287352978), "MainWindow.cak");
+                Logger.oh(ex.Message, StringTable.qp(-1287352978), "MainWindow.ShowSettingsFor");
             }
         }
 
-        private void ark(StackPanel result)
+        private void PopulateKeyEntryList(StackPanel result)
         {
             for (int j = 0; j < catalog.alg.Count && j < 20; j++)
             {
                 string name = catalog.alg[j].ProductName;
-                if (caj(name) && (name.Contains(StringTable.qp(-1287338484)) || name.Contains(StringTable.qp(-1287329679)) || name.Contains(StringTable.qp(-1287329772))))
+                if (IsKnownModel(name) && (name.Contains(StringTable.qp(-1287338484)) || name.Contains(StringTable.qp(-1287329679)) || name.Contains(StringTable.qp(-1287329772))))
                 {
                     DeviceItem deviceItem = new DeviceItem();
                     string sertyp = LookupIcon(name.Substring(0, name.Length - 2), 0);
                     if (!string.IsNullOrWhiteSpace(sertyp))
                     {
-                        deviceItem.IconImage.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
+                        deviceItem.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(sertyp), UriKind.RelativeOrAbsolute));
                     }
                     deviceItem.NameText.Text = name;
                     deviceItem.ItemButton.Click += OnItemClick;
@@ -448,20 +428,20 @@ namespace App.Options
             }
         }
 
-        private void ark(ImageDetailsPanel panel)
+        private void RefreshPanel(ImageDetailsPanel panel)
         {
-            FillPanel(panel, caf(currentKey));
+            FillPanel(panel, FindFileIndex(currentKey));
         }
 
-        private void arj(object sender, SelectionChangedEventArgs e)
+        private void OnTabChanged(object sender, SelectionChangedEventArgs e)
         {
             selectedIndex = ((TabControl)sender).SelectedIndex;
         }
 
-        private void arj(UIElement panel, uint flags, uint count)
+        private void ShowRecordDetails(UIElement panel, uint flags, uint count)
         {
-            ResetItemCounters(caf(currentKey));
-            arj((object)panel, false);
+            ResetItemCounters(FindFileIndex(currentKey));
+            EnablePanelControls(panel, false);
             TextBox[] boxes = PanelBoxes(panel);
             if (boxes != null)
             {
@@ -469,7 +449,7 @@ namespace App.Options
             }
         }
 
-        private void arj(object panel, uint code, uint mode, int index)
+        private void ShowAntennaInfo(object panel, uint code, uint mode, int index)
         {
             TextBox[] boxes = PanelBoxes(panel);
             if (boxes != null && index >= 0)
@@ -482,7 +462,7 @@ namespace App.Options
             }
         }
 
-        private void arj(object panel, bool enabled)
+        private void EnablePanelControls(object panel, bool enabled)
         {
             TextBox[] boxes = PanelBoxes(panel);
             if (boxes != null)
@@ -494,9 +474,9 @@ namespace App.Options
             }
         }
 
-        private void arj(object panel, string key)
+        private void ShowStatusLabel(object panel, string key)
         {
-            string label = ResolveStatusLabel(ReaderValue(arl(key)));
+            string label = ResolveStatusLabel(ReaderValue(TrimTrailingMarker(key)));
             if (label == string.Empty)
             {
                 return;
@@ -523,13 +503,13 @@ namespace App.Options
             }
         }
 
-        private void arj(DeviceInfoRecord record, Image logo)
+        private void DisplayTag(DeviceInfoRecord record, Image logo)
         {
             string name = record.ProductName;
-            int index = caf(name);
+            int index = FindFileIndex(name);
             try
             {
-                Logger.oh(StringTable.qp(-1287331818) + name, StringTable.qp(-1287354090) + index, string.Empty, StringTable.qp(-1287352632), "MainWindow.arj", true);
+                Logger.oh(StringTable.qp(-1287331818) + name, StringTable.qp(-1287354090) + index, string.Empty, StringTable.qp(-1287352632), "MainWindow.DisplayTag", true);
                 ClearContentHost();
                 ContentHost.Children.Clear();
                 UIElement panel;
@@ -576,17 +556,17 @@ namespace App.Options
                     panel = new CardDetailsPanel(logo.Source);
                 }
                 ContentHost.Children.Add(panel);
-                arj(panel, record.Metadata.me, record.Metadata.mg, index);
+                ShowAntennaInfo(panel, record.Metadata.me, record.Metadata.mg, index);
                 FillPanel(panel, index);
-                arj(panel, (record.Metadata.mb & 34u) == 34u);
+                EnablePanelControls(panel, (record.Metadata.mb & 34u) == 34u);
                 ApplyValues(panel);
-                arj(panel, name);
+                ShowStatusLabel(panel, name);
                 SetControlsEnabled(helpMode);
-                Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.arj", false);
+                Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.DisplayTag", false);
             }
             catch (Exception ex)
             {
-                Logger.oh(ex.Message, StringTable.qp(-1287352978), "MainWindow.arj");
+                Logger.oh(ex.Message, StringTable.qp(-1287352978), "MainWindow.DisplayTag");
             }
         }
 

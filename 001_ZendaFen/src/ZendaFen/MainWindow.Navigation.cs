@@ -201,7 +201,7 @@ namespace App.Options
         {
             try
             {
-                bool returnType = cad();
+                bool returnType = IsUpdateInProgress();
                 if (returnType)
                 {
                     return;
@@ -210,7 +210,7 @@ namespace App.Options
                 keyStateHolder.arr();
                 Logger.oh(StringTable.qp(-1287352798) + sender.ToString(), StringTable.qp(-1287330879) + e.ToString(), string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331225), true);
                 keyState = 0;
-                ars();
+                LoadPage();
                 Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331225), false);
             }
             catch (Exception Exc)
@@ -331,16 +331,16 @@ namespace App.Options
                     tl_list += catalog.alg[j].agp;
                     if (j < 20)
                     {
-                        if (cai(arl(catalog.alg[j].agp)) == 0 || catalog.alg[j].agp.Contains(StringTable.qp(-1287338428)))
+                        if (GetAccessLevel(TrimTrailingMarker(catalog.alg[j].agp)) == 0 || catalog.alg[j].agp.Contains(StringTable.qp(-1287338428)))
                         {
-                            if (caj(catalog.alg[j].agp) && !(catalog.alg[j].agp.Contains(StringTable.qp(-1287331523)) || catalog.alg[j].agp.Contains(StringTable.qp(-1287331129))))
+                            if (IsKnownModel(catalog.alg[j].agp) && !(catalog.alg[j].agp.Contains(StringTable.qp(-1287331523)) || catalog.alg[j].agp.Contains(StringTable.qp(-1287331129))))
                             {
                                 // Create Button
                                 DeviceItem deviceItem = new DeviceItem();
                                 string sertyp = LookupIcon(catalog.alg[j].agp.Substring(0, catalog.alg[j].agp.Length - 2), 0);
                                 if (!string.IsNullOrWhiteSpace(sertyp))
                                 {
-                                    deviceItem.IconImage.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
+                                    deviceItem.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(sertyp), UriKind.RelativeOrAbsolute));
                                 }
                                 deviceItem.NameText.Text = catalog.alg[j].agp;
                                 deviceItem.ItemButton.Click += OnItemClick;
@@ -352,7 +352,7 @@ namespace App.Options
                                 {
                                     deviceItem.ItemButton.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
                                     selectedButton = deviceItem.ItemButton;
-                                    cak(currentKey);
+                                    ShowSettingsFor(currentKey);
 
                                     chck_service = true;
                                 }
@@ -397,7 +397,7 @@ namespace App.Options
                             string sertyp = LookupIcon(catalog.alg[j].agp.Substring(0, catalog.alg[j].agp.Length - 2), 0);
                             if (!string.IsNullOrWhiteSpace(sertyp))
                             {
-                                deviceItem.IconImage.Source = new BitmapImage(new Uri(arm(sertyp), UriKind.RelativeOrAbsolute));
+                                deviceItem.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(sertyp), UriKind.RelativeOrAbsolute));
                             }
                             deviceItem.NameText.Text = catalog.alg[j].agp;
                             deviceItem.ItemButton.Click += OnItemClick;
@@ -433,7 +433,7 @@ namespace App.Options
         {
             try
             {
-                bool returnType = cad();
+                bool returnType = IsUpdateInProgress();
                 if (returnType)
                 {
                     return;
@@ -459,7 +459,7 @@ namespace App.Options
                 currentKey = GetText;
                 if (applyInputs == true)
                 {
-                    cak(GetText);
+                    ShowSettingsFor(GetText);
                 }
                 else if (applyNotes == true)
                 {
@@ -485,7 +485,7 @@ namespace App.Options
                     {
                         ClearContentHost();
                         DetailPanel detailPanel = new DetailPanel();
-                        detailPanel.Tabs.SelectionChanged += arj;
+                        detailPanel.Tabs.SelectionChanged += OnTabChanged;
                         currentStatus = string.Empty;
 
                         ByteCodec.ahm(buffer, decodeKey);
@@ -532,7 +532,7 @@ namespace App.Options
                     }
                     else
                     {
-                        arw();
+                        ShowCurrentDevice();
                     }
                 }
                 Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287337744), false);

@@ -792,7 +792,7 @@ namespace App.Options
                 int index = 0;
                 while (index < this.catalog.Items.Count)
                 {
-                    if (!this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287331523)) && (this.GetItemStatus(this.ParseItemName(this.catalog.Items[index].Name)) == 0 || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287338428))))
+                    if (!this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287331523)) && (this.GetAccessLevel(this.TrimTrailingMarker(this.catalog.Items[index].Name)) == 0 || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287338428))))
                     {
                         found = true;
                     }

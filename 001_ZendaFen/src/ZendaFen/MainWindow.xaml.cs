@@ -35,7 +35,7 @@ namespace App.Options
             aTimer.Enabled = false;
             if (!ByteCodec.bzf(cardHandle))
                 ByteCodec.ahm(ref cardHandle, decodeKey);
-            arv();
+            UpdateStatusIcon();
             int mode = ByteCodec.ahm(decodeKey);
             if (mode == 1)
             {
@@ -129,12 +129,12 @@ namespace App.Options
                         ButtonGrid.Children[3].IsEnabled = true;
                     }
                     ButtonGrid.Children[5].IsEnabled = true;
-                    can(catalog.ali());
+                    LogLayoutChange(catalog.ali());
                     if (catalog.ali() != currentLayout)
                     {
                         bool found = false;
-                        cag(catalog.ali());
-                        arm();
+                        ResetFileList(catalog.ali());
+                        ResetRegisterSettings();
                         currentLayout = catalog.ali();
                         cardRows.Rows.Clear();
                         DeviceItem allItem = null;
@@ -156,7 +156,7 @@ namespace App.Options
                         }
                         RefreshActionState();
                         RefreshExportState();
-                        arr();
+                        RefreshEditState();
                         int j = 0;
                         foreach (DeviceInfoRecord keyboard in catalog.alg)
                         {
@@ -164,7 +164,7 @@ namespace App.Options
                         }
                         for (j = 0; j < catalog.alg.Count; j++)
                         {
-                            if (caj(catalog.alg[j].ProductName))
+                            if (IsKnownModel(catalog.alg[j].ProductName))
                             {
                                 if (j >= 20)
                                 {
@@ -181,7 +181,7 @@ namespace App.Options
                                     string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 0);
                                     if (!string.IsNullOrWhiteSpace(imgLoc))
                                     {
-                                        keyboard.IconImage.Source = new BitmapImage(new Uri(arm(imgLoc), UriKind.RelativeOrAbsolute));
+                                        keyboard.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(imgLoc), UriKind.RelativeOrAbsolute));
                                     }
                                     keyboard.ItemButton.Click += new RoutedEventHandler(OnItemClick);
                                     ButtonStack.Children.Add(keyboard);
@@ -195,9 +195,9 @@ namespace App.Options
                                     if (isConnected)
                                     {
                                         pendingState.vh = catalog.alg[j].ProductName;
-                                        ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(pendingState.vh)), decodeKey);
-                                        cam(j);
-                                        cal(j);
+                                        ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
+                                        CopyHeaderToEntry(j);
+                                        CopyTemplateToEntry(j);
                                         DockPanel controlTemplate = (DockPanel)selectedButton.Content;
                                         TextBlock textBlock = (TextBlock)controlTemplate.Children[1];
                                         Image img = new Image();
@@ -205,16 +205,16 @@ namespace App.Options
                                         string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 1);
                                         if (!string.IsNullOrWhiteSpace(imgLoc))
                                         {
-                                            img.Source = new BitmapImage(new Uri(arm(imgLoc), UriKind.RelativeOrAbsolute));
+                                            img.Source = new BitmapImage(new Uri(ResolveAppPath(imgLoc), UriKind.RelativeOrAbsolute));
                                         }
                                         string flagimgLoc = this.LookupLabel(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 1);
                                         if (!string.IsNullOrWhiteSpace(flagimgLoc))
                                         {
-                                            flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                                            flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                                         }
                                         selectedButton = keyboard.ItemButton;
                                         keyboard.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
-                                        arj(catalog.alg[j], flagImg);
+                                        DisplayTag(catalog.alg[j], flagImg);
                                     }
                                 }
                             }
@@ -241,7 +241,7 @@ namespace App.Options
                             kbwList.DeviceGrid.DataContext = cardRows;
                             allItem.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
                             selectedButton = allItem.ItemButton;
-                            kbwList.Tabs.SelectionChanged += new SelectionChangedEventHandler(arj);
+                            kbwList.Tabs.SelectionChanged += new SelectionChangedEventHandler(OnTabChanged);
                             kbwList.Tabs.SelectedIndex = selectedIndex;
                             kbwList.ComponentGrid.DataContext = detailTable;
                             AddResultTab(kbwList);
@@ -283,7 +283,7 @@ namespace App.Options
                         if (applyDetails == true)
                         {
                             ButtonStack.Children.Clear();
-                            ark(ButtonStack);
+                            PopulateKeyEntryList(ButtonStack);
                         }
                     }
                     else
@@ -299,7 +299,7 @@ namespace App.Options
                                 {
                                     if (ContentHost.Children.Count > 0)
                                     {
-                                        this.arj(ContentHost.Children[0], deviceInfo.nl, (uint)deviceInfo.nm);
+                                        this.ShowRecordDetails(ContentHost.Children[0], deviceInfo.nl, (uint)deviceInfo.nm);
                                     }
                                 }
                                 else
@@ -311,7 +311,7 @@ namespace App.Options
                                         {
                                             reportDescriptor.AppendFormat(StringTable.qp(-1287330691), deviceInfo.nu[j]);
                                         }
-                                        int index = caf(currentKey);
+                                        int index = FindFileIndex(currentKey);
                                         if (index >= 0)
                                         {
                                             StringBuilder editReportDescriptor = new StringBuilder(catalog.alg[index].Metadata.mc * 2);
@@ -323,7 +323,7 @@ namespace App.Options
                                             {
                                                 cardInfo.nt = currentKey;
                                                 ByteCodec.ahm(ref cardHandle, ref cardInfo, decodeKey);
-                                                ByteCodec.ahm(ref cardHandle, ref cardInfo, cai(arl(currentKey)), decodeKey);
+                                                ByteCodec.ahm(ref cardHandle, ref cardInfo, GetAccessLevel(TrimTrailingMarker(currentKey)), decodeKey);
                                                 catalog.alg[index].Metadata.mn = cardInfo.nx;
                                                 catalog.alg[index].Metadata.mk = cardInfo.nu;
                                                 catalog.alg[index].Metadata.mc = cardInfo.nm;
@@ -366,9 +366,9 @@ namespace App.Options
                                                         try
                                                         {
                                                             RegisterView itemRow = (RegisterView)ContentHost.Children[0];
-                                                            this.arj(itemRow, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(itemRow, cardInfo.no, pendingCardInfo.nq, index);
                                                             itemRow.ShowToolTips(helpMode);
-                                                            this.arj(itemRow, true);
+                                                            this.EnablePanelControls(itemRow, true);
                                                             this.ApplyValues(itemRow);
                                                             itemRow.ShowToolTips(helpMode);
                                                         }
@@ -388,21 +388,21 @@ namespace App.Options
                                                         try
                                                         {
                                                             KeyboardPanel keyboardPanel = (KeyboardPanel)ContentHost.Children[0];
-                                                            this.arj(keyboardPanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(keyboardPanel, cardInfo.no, pendingCardInfo.nq, index);
                                                             if (currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141)))
                                                             {
                                                                 cardInfo.nt = currentKey;
                                                                 pendingState.vh = catalog.alg[index].ProductName;
-                                                                ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(pendingState.vh)), decodeKey);
-                                                                cam(index);
-                                                                cal(index);
+                                                                ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
+                                                                CopyHeaderToEntry(index);
+                                                                CopyTemplateToEntry(index);
                                                                 Image flagImg = new Image();
                                                                 string flagimgLoc = LookupLabel(currentKey.Substring(0, currentKey.Length - 2), 1);
                                                                 if (!string.IsNullOrWhiteSpace(flagimgLoc))
                                                                 {
-                                                                    flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                                                                    flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                                                                 }
-                                                                arj(catalog.alg[index], flagImg);
+                                                                DisplayTag(catalog.alg[index], flagImg);
                                                             }
                                                             SummaryView summary = new SummaryView();
                                                             RegisterReportWriter writer = new RegisterReportWriter();
@@ -426,11 +426,11 @@ namespace App.Options
                                                     {
                                                         if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is ImageDetailsPanel imagePanel)
                                                         {
-                                                            this.arj(imagePanel, cardInfo.no, pendingCardInfo.nq, index);
-                                                            ark(imagePanel);
-                                                            this.arj(imagePanel, true);
+                                                            this.ShowAntennaInfo(imagePanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            RefreshPanel(imagePanel);
+                                                            this.EnablePanelControls(imagePanel, true);
                                                             this.ApplyValues(imagePanel);
-                                                            this.arj(imagePanel, currentKey);
+                                                            this.ShowStatusLabel(imagePanel, currentKey);
                                                             imagePanel.ShowToolTips(helpMode);
                                                         }
                                                     }
@@ -452,32 +452,32 @@ namespace App.Options
                                                             readerPanel.bgf.Foreground = Brushes.Black;
                                                             readerPanel.bgd.Foreground = Brushes.Black;
                                                             readerPanel.bfi.Foreground = Brushes.Black;
-                                                            this.arj(readerPanel, true);
+                                                            this.EnablePanelControls(readerPanel, true);
                                                             this.ApplyValues(readerPanel);
                                                             readerPanel.ShowToolTips(helpMode);
-                                                            this.arj(readerPanel, currentKey);
+                                                            this.ShowStatusLabel(readerPanel, currentKey);
                                                             readerPanel.ShowToolTips(helpMode);
 
                                                             cardInfo.nt = currentKey;
                                                             pendingState.vh = catalog.alg[index].ProductName;
-                                                            ByteCodec.ahm(ref cardHandle, ref pendingState, cai(arl(pendingState.vh)), decodeKey);
-                                                            cam(index);
-                                                            cal(index);
+                                                            ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
+                                                            CopyHeaderToEntry(index);
+                                                            CopyTemplateToEntry(index);
 
                                                             Image flagImg = new Image();
                                                             string flagimgLoc = LookupLabel(currentKey.Substring(0, currentKey.Length - 2), 1);
                                                             if (!string.IsNullOrWhiteSpace(flagimgLoc))
                                                             {
-                                                                flagImg.Source = new BitmapImage(new Uri(arm(flagimgLoc), UriKind.RelativeOrAbsolute));
+                                                                flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                                                             }
-                                                            arj(catalog.alg[index], flagImg);
+                                                            DisplayTag(catalog.alg[index], flagImg);
                                                         }
                                                     }
                                                     else
                                                     {
                                                         if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is CardDetailsPanel cardPanel)
                                                         {
-                                                            this.arj(cardPanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(cardPanel, cardInfo.no, pendingCardInfo.nq, index);
 
                                                             cardPanel.DetailsGroup.IsEnabled = true;
                                                             cardPanel.bhm.IsEnabled = true;
@@ -492,10 +492,10 @@ namespace App.Options
                                                             cardPanel.bht.Foreground = Brushes.Black;
                                                             cardPanel.bhv.Foreground = Brushes.Black;
                                                             cardPanel.bhx.Foreground = Brushes.Black;
-                                                            this.arj(cardPanel, true);
+                                                            this.EnablePanelControls(cardPanel, true);
                                                             this.ApplyValues(cardPanel);
                                                             cardPanel.ShowToolTips(helpMode);
-                                                            this.arj(cardPanel, currentKey);
+                                                            this.ShowStatusLabel(cardPanel, currentKey);
                                                             cardPanel.ShowToolTips(helpMode);
                                                         }
                                                     }
@@ -582,7 +582,7 @@ namespace App.Options
                         ButtonStack.Children.Add(allItem);
                         ContentHost.Children.Clear();
                         DetailPanel kbwList = new DetailPanel();
-                        kbwList.Tabs.SelectionChanged += new SelectionChangedEventHandler(arj);
+                        kbwList.Tabs.SelectionChanged += new SelectionChangedEventHandler(OnTabChanged);
                         kbwList.Tabs.SelectedIndex = selectedIndex;
                         kbwList.ComponentGrid.DataContext = detailTable;
                         AddResultTab(kbwList);

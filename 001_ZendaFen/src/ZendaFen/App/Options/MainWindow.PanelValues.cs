@@ -16,7 +16,7 @@ namespace App.Options
 				Diagnostics2.Log(StringTable.Get(-1287354090) + index.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287327318), true);
 				System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(StringTable.Get(-1287323934));
 				float value;
-				if (GetAccessLevel(LookupItem(catalog.Items[index].Name)) == 0)
+				if (GetAccessLevel(TrimTrailingMarker(catalog.Items[index].Name)) == 0)
 				{
 					bool isHexList = catalog.Items[index].Name.Contains(StringTable.Get(-1287329679)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287329772)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287345307)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287329562));
 					bool isTriple = catalog.Items[index].Name.Contains(StringTable.Get(-1287354169)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354201)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354537)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354617)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354570)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354395)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354474)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354811)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354762)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354863)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354121)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287326441));
@@ -119,7 +119,7 @@ namespace App.Options
 				System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(StringTable.Get(-1287323934));
 				Diagnostics2.Log(StringTable.Get(-1287354090) + index.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287327735), true);
 				float value;
-				if (GetAccessLevel(LookupItem(catalog.Items[index].Name)) == 0)
+				if (GetAccessLevel(TrimTrailingMarker(catalog.Items[index].Name)) == 0)
 				{
 					value = (float)catalog.Items[index].SecondaryValue / 100f;
 					if (catalog.Items[index].SecondaryValue % 100u == 0u)
@@ -315,7 +315,7 @@ namespace App.Options
 				Diagnostics2.Log(StringTable.Get(-1287352798) + target.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287385249), true);
 				if (isConnected && currentKey != StringTable.Get(-1287330370) && !string.IsNullOrEmpty(currentKey))
 				{
-					byte access = GetAccessLevel(LookupItem(currentKey));
+					byte access = GetAccessLevel(TrimTrailingMarker(currentKey));
 					if (target is RegisterView)
 					{
 						RegisterView view = (RegisterView)target;
