@@ -178,7 +178,7 @@ namespace App.Options
 
         private void ResetFileList(string layout)
         {
-            catalog.alg.Clear();
+            catalog.Items.Clear();
         }
 
         private void ResetRegisterSettings()
@@ -199,7 +199,7 @@ namespace App.Options
         private void RefreshEditState()
         {
             bool found = false;
-            foreach (DeviceInfoRecord record in catalog.alg)
+            foreach (DeviceInfoRecord record in catalog.Items)
             {
                 if (record.ProductName.Contains(StringTable.qp(-1287338484)) || record.ProductName.Contains(StringTable.qp(-1287329679)) || record.ProductName.Contains(StringTable.qp(-1287329772)))
                 {
@@ -257,9 +257,9 @@ namespace App.Options
 
         private int FindFileIndex(string name)
         {
-            for (int i = 0; i < catalog.alg.Count; i++)
+            for (int i = 0; i < catalog.Items.Count; i++)
             {
-                if (catalog.alg[i].ProductName == name)
+                if (catalog.Items[i].ProductName == name)
                 {
                     return i;
                 }
@@ -269,7 +269,7 @@ namespace App.Options
 
         private void CopyHeaderToEntry(int index)
         {
-            DeviceInfoRecord record = catalog.alg[index];
+            DeviceInfoRecord record = catalog.Items[index];
             record.ProductName = pendingState.vh;
             record.Values = pendingState.Values;
             record.Build = pendingState.Build;
@@ -283,7 +283,7 @@ namespace App.Options
 
         private void CopyTemplateToEntry(int index)
         {
-            ConfigurationMetadata metadata = catalog.alg[index].Metadata;
+            ConfigurationMetadata metadata = catalog.Items[index].Metadata;
             metadata.mn = pendingState.Details.nx;
             metadata.mk = pendingState.Details.nu;
             metadata.mc = pendingState.Details.nm;
@@ -323,7 +323,7 @@ namespace App.Options
                     {
                         flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                     }
-                    DisplayTag(catalog.alg[index], flagImg);
+                    DisplayTag(catalog.Items[index], flagImg);
                 }
                 Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), "MainWindow.ShowCurrentDevice", false);
             }
@@ -405,9 +405,9 @@ namespace App.Options
 
         private void PopulateKeyEntryList(StackPanel result)
         {
-            for (int j = 0; j < catalog.alg.Count && j < 20; j++)
+            for (int j = 0; j < catalog.Items.Count && j < 20; j++)
             {
-                string name = catalog.alg[j].ProductName;
+                string name = catalog.Items[j].ProductName;
                 if (IsKnownModel(name) && (name.Contains(StringTable.qp(-1287338484)) || name.Contains(StringTable.qp(-1287329679)) || name.Contains(StringTable.qp(-1287329772))))
                 {
                     DeviceItem deviceItem = new DeviceItem();
@@ -454,7 +454,7 @@ namespace App.Options
             TextBox[] boxes = PanelBoxes(panel);
             if (boxes != null && index >= 0)
             {
-                string[] texts = BuildDisplayStrings(code, mode, catalog.alg[index].ProductName, catalog.alg[index].Metadata.md);
+                string[] texts = BuildDisplayStrings(code, mode, catalog.Items[index].ProductName, catalog.Items[index].Metadata.md);
                 for (int i = 0; i < 4; i++)
                 {
                     boxes[i].Text = texts[i];
@@ -650,7 +650,7 @@ namespace App.Options
             boxes[7].Text = FormatValue(index);
             boxes[8].Text = FormatDecimal(index);
             boxes[9].Text = GetStatusText(index);
-            boxes[10].Text = catalog.alg[index].ProductName;
+            boxes[10].Text = catalog.Items[index].ProductName;
         }
     }
 }

@@ -3,28 +3,23 @@ using System.Collections.Generic;
 
 public sealed partial class Profile
 {
-    public List<DeviceInfoRecord> alg = new List<DeviceInfoRecord>();
+    public List<DeviceInfoRecord> Items = new List<DeviceInfoRecord>();
 
     private string layout = string.Empty;
 
-    public List<DeviceInfoRecord> Items
-    {
-        get { return alg; }
-    }
-
-    public List<string> ali(ref IntPtr handle, byte key)
+    public List<string> ReadDeviceNames(ref IntPtr handle, byte key)
     {
         List<string> names = ByteCodec.ListDevices(ref handle, key);
         layout = string.Join(Environment.NewLine, names);
         return names;
     }
 
-    public string ali()
+    public string GetDeviceListText()
     {
         return layout;
     }
 
-    public static bool axr(string name)
+    public static bool IsSupportedDevice(string name)
     {
         return name != null && (name.Contains(StringTable.qp(-1287325648)) || name.Contains(StringTable.qp(-1287354169))
             || name.Contains(StringTable.qp(-1287354201)) || name.Contains(StringTable.qp(-1287354537))

@@ -8,7 +8,7 @@ public abstract class SessionInfo
 {
     public SessionMode Mode;
 
-    public abstract void arr();
+    public abstract void MarkActive();
 }
 
 public sealed class SessionTracker : SessionInfo
@@ -18,7 +18,7 @@ public sealed class SessionTracker : SessionInfo
         Mode = mode;
     }
 
-    public override void arr()
+    public override void MarkActive()
     {
         Mode = SessionMode.Active;
     }

@@ -17,8 +17,8 @@ public class MainTests
             ByteCodec.ahm(ref handle, 0);
             Profile profile = new Profile();
 
-            Assert.Equal(new[] { "OK 5427 CK 0", "OK 3111 0" }, profile.ali(ref handle, 0));
-            Assert.Contains("OK 3111 0", profile.ali());
+            Assert.Equal(new[] { "OK 5427 CK 0", "OK 3111 0" }, profile.ReadDeviceNames(ref handle, 0));
+            Assert.Contains("OK 3111 0", profile.GetDeviceListText());
         }
         finally
         {

@@ -50,9 +50,4 @@ public sealed partial class DeviceInfoRecord
     public UInt32 State;
     public byte[] RawData = new byte[0];
     public int RawLength;
-
-    public string Name { get { return ProductName; } set { ProductName = value; } }
-    public string agp { get { return ProductName; } set { ProductName = value; } }
-    public string axc { get { return ProductName; } }
-    public ConfigurationMetadata ahk { get { return Metadata; } }
 }

@@ -15,20 +15,20 @@ namespace App.Options
             try
             {
                 Logger.oh(StringTable.qp(-1287331055) + index, string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331019), true);
-                catalog.alg[index].ahk.mc = 0;
-                catalog.alg[index].ahk.md = 0;
-                catalog.alg[index].ahk.me = 0;
-                catalog.alg[index].ahk.me = 0;
-                catalog.alg[index].ahk.mg = 0;
-                catalog.alg[index].ahk.mm = 0;
-                catalog.alg[index].ahk.mf = 0;
-                for (int j = 0; j < catalog.alg[index].ahk.mk.Length; j++)
+                catalog.Items[index].Metadata.mc = 0;
+                catalog.Items[index].Metadata.md = 0;
+                catalog.Items[index].Metadata.me = 0;
+                catalog.Items[index].Metadata.me = 0;
+                catalog.Items[index].Metadata.mg = 0;
+                catalog.Items[index].Metadata.mm = 0;
+                catalog.Items[index].Metadata.mf = 0;
+                for (int j = 0; j < catalog.Items[index].Metadata.mk.Length; j++)
                 {
-                    catalog.alg[index].ahk.mk[j] = 0;
+                    catalog.Items[index].Metadata.mk[j] = 0;
                 }
-                for (int z = 0; z < catalog.alg[index].ahk.ml.Length; z++)
+                for (int z = 0; z < catalog.Items[index].Metadata.ml.Length; z++)
                 {
-                    catalog.alg[index].ahk.ml[z] = 0;
+                    catalog.Items[index].Metadata.ml[z] = 0;
                 }
             }
             catch (Exception Exc)
@@ -207,7 +207,7 @@ namespace App.Options
                     return;
                 }
 
-                keyStateHolder.arr();
+                keyStateHolder.MarkActive();
                 Logger.oh(StringTable.qp(-1287352798) + sender.ToString(), StringTable.qp(-1287330879) + e.ToString(), string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331225), true);
                 keyState = 0;
                 LoadPage();
@@ -326,29 +326,29 @@ namespace App.Options
             {
                 bool fl_ck_default = true;
                 bool chck_service = false;
-                for (int j = 0; j < catalog.alg.Count; j++)
+                for (int j = 0; j < catalog.Items.Count; j++)
                 {
-                    tl_list += catalog.alg[j].agp;
+                    tl_list += catalog.Items[j].ProductName;
                     if (j < 20)
                     {
-                        if (GetAccessLevel(TrimTrailingMarker(catalog.alg[j].agp)) == 0 || catalog.alg[j].agp.Contains(StringTable.qp(-1287338428)))
+                        if (GetAccessLevel(TrimTrailingMarker(catalog.Items[j].ProductName)) == 0 || catalog.Items[j].ProductName.Contains(StringTable.qp(-1287338428)))
                         {
-                            if (IsKnownModel(catalog.alg[j].agp) && !(catalog.alg[j].agp.Contains(StringTable.qp(-1287331523)) || catalog.alg[j].agp.Contains(StringTable.qp(-1287331129))))
+                            if (IsKnownModel(catalog.Items[j].ProductName) && !(catalog.Items[j].ProductName.Contains(StringTable.qp(-1287331523)) || catalog.Items[j].ProductName.Contains(StringTable.qp(-1287331129))))
                             {
                                 // Create Button
                                 DeviceItem deviceItem = new DeviceItem();
-                                string sertyp = LookupIcon(catalog.alg[j].agp.Substring(0, catalog.alg[j].agp.Length - 2), 0);
+                                string sertyp = LookupIcon(catalog.Items[j].ProductName.Substring(0, catalog.Items[j].ProductName.Length - 2), 0);
                                 if (!string.IsNullOrWhiteSpace(sertyp))
                                 {
                                     deviceItem.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(sertyp), UriKind.RelativeOrAbsolute));
                                 }
-                                deviceItem.NameText.Text = catalog.alg[j].agp;
+                                deviceItem.NameText.Text = catalog.Items[j].ProductName;
                                 deviceItem.ItemButton.Click += OnItemClick;
                                 // Add service to panel
                                 fl_ck_default = false;
                                 Result.Children.Add(deviceItem);
 
-                                if (catalog.alg[j].agp == currentKey)
+                                if (catalog.Items[j].ProductName == currentKey)
                                 {
                                     deviceItem.ItemButton.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
                                     selectedButton = deviceItem.ItemButton;
@@ -357,7 +357,7 @@ namespace App.Options
                                     chck_service = true;
                                 }
 
-                                tl_listoption += catalog.alg[j].agp;
+                                tl_listoption += catalog.Items[j].ProductName;
                             }
                         }
                     }
@@ -385,24 +385,24 @@ namespace App.Options
             string tl_listoption = string.Empty;
             try
             {
-                for (int j = 0; j < catalog.alg.Count; j++)
+                for (int j = 0; j < catalog.Items.Count; j++)
                 {
-                    tl_list += catalog.alg[j].agp;
+                    tl_list += catalog.Items[j].ProductName;
                     if (j < 20)
                     {
-                        if (catalog.alg[j].agp.Contains(StringTable.qp(-1287338484)) || catalog.alg[j].agp.Contains(StringTable.qp(-1287329679)) || catalog.alg[j].agp.Contains(StringTable.qp(-1287329772)))
+                        if (catalog.Items[j].ProductName.Contains(StringTable.qp(-1287338484)) || catalog.Items[j].ProductName.Contains(StringTable.qp(-1287329679)) || catalog.Items[j].ProductName.Contains(StringTable.qp(-1287329772)))
                         {
                             // Create Button
                             DeviceItem deviceItem = new DeviceItem();
-                            string sertyp = LookupIcon(catalog.alg[j].agp.Substring(0, catalog.alg[j].agp.Length - 2), 0);
+                            string sertyp = LookupIcon(catalog.Items[j].ProductName.Substring(0, catalog.Items[j].ProductName.Length - 2), 0);
                             if (!string.IsNullOrWhiteSpace(sertyp))
                             {
                                 deviceItem.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(sertyp), UriKind.RelativeOrAbsolute));
                             }
-                            deviceItem.NameText.Text = catalog.alg[j].agp;
+                            deviceItem.NameText.Text = catalog.Items[j].ProductName;
                             deviceItem.ItemButton.Click += OnItemClick;
 
-                            if (catalog.alg[j].agp == currentKey)
+                            if (catalog.Items[j].ProductName == currentKey)
                             {
                                 deviceItem.ItemButton.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287355799));
                                 selectedButton = deviceItem.ItemButton;
@@ -416,7 +416,7 @@ namespace App.Options
                             }
                             // Add service to panel
                             Result.Children.Add(deviceItem);
-                            tl_listoption += catalog.alg[j].agp;
+                            tl_listoption += catalog.Items[j].ProductName;
                         }
                     }
                 }
@@ -439,7 +439,7 @@ namespace App.Options
                     return;
                 }
 
-                keyStateHolder.arr();
+                keyStateHolder.MarkActive();
                 Logger.oh(StringTable.qp(-1287352798) + sender.ToString(), StringTable.qp(-1287327926) + e.ToString(), string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287337744), true);
                 DockPanel dpl = new DockPanel();
                 TextBlock SerTyp = new TextBlock();

@@ -792,7 +792,7 @@ namespace App.Options
                 int index = 0;
                 while (index < this.catalog.Items.Count)
                 {
-                    if (!this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287331523)) && (this.GetAccessLevel(this.TrimTrailingMarker(this.catalog.Items[index].Name)) == 0 || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287338428))))
+                    if (!this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287331523)) && (this.GetAccessLevel(this.TrimTrailingMarker(this.catalog.Items[index].ProductName)) == 0 || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287338428))))
                     {
                         found = true;
                     }
@@ -825,7 +825,7 @@ namespace App.Options
                     int index = 0;
                     while (index < this.catalog.Items.Count)
                     {
-                        if (this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287325648)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354169)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354201)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354537)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354617)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354570)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354395)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354474)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354811)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354762)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354863)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287354121)) || this.catalog.Items[index].Name.Contains(global::StringTable.Get(-1287345307)))
+                        if (this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287325648)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354169)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354201)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354537)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354617)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354570)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354395)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354474)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354811)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354762)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354863)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287354121)) || this.catalog.Items[index].ProductName.Contains(global::StringTable.Get(-1287345307)))
                         {
                             found = true;
                         }

@@ -123,19 +123,19 @@ namespace App.Options
                 try
                 {
                     lastStatus = currentStatus;
-                    catalog.ali(ref cardHandle, decodeKey);
+                    catalog.ReadDeviceNames(ref cardHandle, decodeKey);
                     if (licenseFlag == 1)
                     {
                         ButtonGrid.Children[3].IsEnabled = true;
                     }
                     ButtonGrid.Children[5].IsEnabled = true;
-                    LogLayoutChange(catalog.ali());
-                    if (catalog.ali() != currentLayout)
+                    LogLayoutChange(catalog.GetDeviceListText());
+                    if (catalog.GetDeviceListText() != currentLayout)
                     {
                         bool found = false;
-                        ResetFileList(catalog.ali());
+                        ResetFileList(catalog.GetDeviceListText());
                         ResetRegisterSettings();
-                        currentLayout = catalog.ali();
+                        currentLayout = catalog.GetDeviceListText();
                         cardRows.Rows.Clear();
                         DeviceItem allItem = null;
                         if (isConnected)
@@ -148,23 +148,23 @@ namespace App.Options
                             allItem.ItemButton.Click += new RoutedEventHandler(OnItemClick);
                             ButtonStack.Children.Add(allItem);
                         }
-                        List<string> keyboardLayouts = catalog.ali(ref cardHandle, decodeKey);
+                        List<string> keyboardLayouts = catalog.ReadDeviceNames(ref cardHandle, decodeKey);
                         for (int i = 0; i < keyboardLayouts.Count && keyboardLayouts[i] != string.Empty; i++)
                         {
                             DeviceInfoRecord keyboardElement = new DeviceInfoRecord { ProductName = keyboardLayouts[i] };
-                            catalog.alg.Add(keyboardElement);
+                            catalog.Items.Add(keyboardElement);
                         }
                         RefreshActionState();
                         RefreshExportState();
                         RefreshEditState();
                         int j = 0;
-                        foreach (DeviceInfoRecord keyboard in catalog.alg)
+                        foreach (DeviceInfoRecord keyboard in catalog.Items)
                         {
                             cardRows.Rows.Add(new object[] { keyboard.ProductName });
                         }
-                        for (j = 0; j < catalog.alg.Count; j++)
+                        for (j = 0; j < catalog.Items.Count; j++)
                         {
-                            if (IsKnownModel(catalog.alg[j].ProductName))
+                            if (IsKnownModel(catalog.Items[j].ProductName))
                             {
                                 if (j >= 20)
                                 {
@@ -172,13 +172,13 @@ namespace App.Options
                                         MessageBoxButton.OK, MessageBoxImage.Exclamation);
                                     break;
                                 }
-                                catalog.alg[j].ProductName = string.Copy(catalog.alg[j].ProductName);
+                                catalog.Items[j].ProductName = string.Copy(catalog.Items[j].ProductName);
                                 DeviceItem keyboard = null;
                                 if (isConnected)
                                 {
                                     keyboard = new DeviceItem();
-                                    keyboard.NameText.Text = catalog.alg[j].ProductName;
-                                    string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 0);
+                                    keyboard.NameText.Text = catalog.Items[j].ProductName;
+                                    string imgLoc = LookupIcon(catalog.Items[j].ProductName.Substring(0, catalog.Items[j].ProductName.Length - 2), 0);
                                     if (!string.IsNullOrWhiteSpace(imgLoc))
                                     {
                                         keyboard.IconImage.Source = new BitmapImage(new Uri(ResolveAppPath(imgLoc), UriKind.RelativeOrAbsolute));
@@ -186,15 +186,15 @@ namespace App.Options
                                     keyboard.ItemButton.Click += new RoutedEventHandler(OnItemClick);
                                     ButtonStack.Children.Add(keyboard);
                                 }
-                                if (currentKey == catalog.alg[j].ProductName)
+                                if (currentKey == catalog.Items[j].ProductName)
                                 {
                                     found = true;
-                                    catalog.alg[j].Metadata.mj = currentKey;
+                                    catalog.Items[j].Metadata.mj = currentKey;
                                     cardInfo.nt = currentKey;
                                     pendingCardInfo.nt = currentKey;
                                     if (isConnected)
                                     {
-                                        pendingState.vh = catalog.alg[j].ProductName;
+                                        pendingState.vh = catalog.Items[j].ProductName;
                                         ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
                                         CopyHeaderToEntry(j);
                                         CopyTemplateToEntry(j);
@@ -202,19 +202,19 @@ namespace App.Options
                                         TextBlock textBlock = (TextBlock)controlTemplate.Children[1];
                                         Image img = new Image();
                                         Image flagImg = new Image();
-                                        string imgLoc = LookupIcon(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 1);
+                                        string imgLoc = LookupIcon(catalog.Items[j].ProductName.Substring(0, catalog.Items[j].ProductName.Length - 2), 1);
                                         if (!string.IsNullOrWhiteSpace(imgLoc))
                                         {
                                             img.Source = new BitmapImage(new Uri(ResolveAppPath(imgLoc), UriKind.RelativeOrAbsolute));
                                         }
-                                        string flagimgLoc = this.LookupLabel(catalog.alg[j].ProductName.Substring(0, catalog.alg[j].ProductName.Length - 2), 1);
+                                        string flagimgLoc = this.LookupLabel(catalog.Items[j].ProductName.Substring(0, catalog.Items[j].ProductName.Length - 2), 1);
                                         if (!string.IsNullOrWhiteSpace(flagimgLoc))
                                         {
                                             flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                                         }
                                         selectedButton = keyboard.ItemButton;
                                         keyboard.ItemButton.Background = (Brush)FindResource(StringTable.qp(-1287355799));
-                                        DisplayTag(catalog.alg[j], flagImg);
+                                        DisplayTag(catalog.Items[j], flagImg);
                                     }
                                 }
                             }
@@ -227,7 +227,7 @@ namespace App.Options
                             }
                         }
 
-                        if (isConnected == true && (catalog.alg.Count == 0 || found == false) && currentKey != StringTable.qp(-1287330370))
+                        if (isConnected == true && (catalog.Items.Count == 0 || found == false) && currentKey != StringTable.qp(-1287330370))
                         {
                             currentKey = string.Empty;
                             ContentHost.Children.Clear();
@@ -314,29 +314,29 @@ namespace App.Options
                                         int index = FindFileIndex(currentKey);
                                         if (index >= 0)
                                         {
-                                            StringBuilder editReportDescriptor = new StringBuilder(catalog.alg[index].Metadata.mc * 2);
-                                            for (int j = 0; j < catalog.alg[index].Metadata.mc; j++)
+                                            StringBuilder editReportDescriptor = new StringBuilder(catalog.Items[index].Metadata.mc * 2);
+                                            for (int j = 0; j < catalog.Items[index].Metadata.mc; j++)
                                             {
-                                                editReportDescriptor.AppendFormat(StringTable.qp(-1287330691), catalog.alg[index].Metadata.mk[j]);
+                                                editReportDescriptor.AppendFormat(StringTable.qp(-1287330691), catalog.Items[index].Metadata.mk[j]);
                                             }
                                             if (editReportDescriptor.ToString().ToUpper() != reportDescriptor.ToString().ToUpper())
                                             {
                                                 cardInfo.nt = currentKey;
                                                 ByteCodec.ahm(ref cardHandle, ref cardInfo, decodeKey);
                                                 ByteCodec.ahm(ref cardHandle, ref cardInfo, GetAccessLevel(TrimTrailingMarker(currentKey)), decodeKey);
-                                                catalog.alg[index].Metadata.mn = cardInfo.nx;
-                                                catalog.alg[index].Metadata.mk = cardInfo.nu;
-                                                catalog.alg[index].Metadata.mc = cardInfo.nm;
-                                                catalog.alg[index].Metadata.me = cardInfo.no;
-                                                catalog.alg[index].Metadata.md = cardInfo.nn;
-                                                catalog.alg[index].Metadata.mj = cardInfo.nt;
-                                                catalog.alg[index].Metadata.mb = cardInfo.nl;
-                                                catalog.alg[index].Metadata.mg = cardInfo.nq;
-                                                catalog.alg[index].Metadata.ml = cardInfo.nv;
-                                                catalog.alg[index].Metadata.mm = cardInfo.nw;
-                                                catalog.alg[index].Metadata.mf = cardInfo.np;
-                                                catalog.alg[index].Metadata.mh = cardInfo.nr;
-                                                catalog.alg[index].Metadata.mi = cardInfo.ns;
+                                                catalog.Items[index].Metadata.mn = cardInfo.nx;
+                                                catalog.Items[index].Metadata.mk = cardInfo.nu;
+                                                catalog.Items[index].Metadata.mc = cardInfo.nm;
+                                                catalog.Items[index].Metadata.me = cardInfo.no;
+                                                catalog.Items[index].Metadata.md = cardInfo.nn;
+                                                catalog.Items[index].Metadata.mj = cardInfo.nt;
+                                                catalog.Items[index].Metadata.mb = cardInfo.nl;
+                                                catalog.Items[index].Metadata.mg = cardInfo.nq;
+                                                catalog.Items[index].Metadata.ml = cardInfo.nv;
+                                                catalog.Items[index].Metadata.mm = cardInfo.nw;
+                                                catalog.Items[index].Metadata.mf = cardInfo.np;
+                                                catalog.Items[index].Metadata.mh = cardInfo.nr;
+                                                catalog.Items[index].Metadata.mi = cardInfo.ns;
                                                 if (
                                                     (currentKey.Contains(StringTable.qp(-1287330701))
                                                     && !currentKey.Contains(StringTable.qp(-1287330812))
@@ -392,7 +392,7 @@ namespace App.Options
                                                             if (currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141)))
                                                             {
                                                                 cardInfo.nt = currentKey;
-                                                                pendingState.vh = catalog.alg[index].ProductName;
+                                                                pendingState.vh = catalog.Items[index].ProductName;
                                                                 ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
                                                                 CopyHeaderToEntry(index);
                                                                 CopyTemplateToEntry(index);
@@ -402,7 +402,7 @@ namespace App.Options
                                                                 {
                                                                     flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                                                                 }
-                                                                DisplayTag(catalog.alg[index], flagImg);
+                                                                DisplayTag(catalog.Items[index], flagImg);
                                                             }
                                                             SummaryView summary = new SummaryView();
                                                             RegisterReportWriter writer = new RegisterReportWriter();
@@ -411,7 +411,7 @@ namespace App.Options
                                                             summary.titleText.Text = string.Empty;
                                                             if (!(currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141))))
                                                             {
-                                                                writer.RenderDump(keyboardPanel, catalog.alg[index].Metadata);
+                                                                writer.RenderDump(keyboardPanel, catalog.Items[index].Metadata);
                                                             }
                                                         }
                                                         catch (Exception ex)
@@ -459,7 +459,7 @@ namespace App.Options
                                                             readerPanel.ShowToolTips(helpMode);
 
                                                             cardInfo.nt = currentKey;
-                                                            pendingState.vh = catalog.alg[index].ProductName;
+                                                            pendingState.vh = catalog.Items[index].ProductName;
                                                             ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
                                                             CopyHeaderToEntry(index);
                                                             CopyTemplateToEntry(index);
@@ -470,7 +470,7 @@ namespace App.Options
                                                             {
                                                                 flagImg.Source = new BitmapImage(new Uri(ResolveAppPath(flagimgLoc), UriKind.RelativeOrAbsolute));
                                                             }
-                                                            DisplayTag(catalog.alg[index], flagImg);
+                                                            DisplayTag(catalog.Items[index], flagImg);
                                                         }
                                                     }
                                                     else

@@ -35,7 +35,7 @@ namespace App.Options
             InitializeComponent();
             RefreshRadioStates();
 
-            UpdateProfileGroup(profile.alg.Select(entry => entry.axc));
+            UpdateProfileGroup(profile.Items.Select(entry => entry.ProductName));
         }
 
         private void UpdateProfileGroup(IEnumerable<string> names)
@@ -73,7 +73,7 @@ namespace App.Options
 
         private static bool HasSupportedDevice(IEnumerable<string> names)
         {
-            return names.Any(axr);
+            return names.Any(Profile.IsSupportedDevice);
         }
 
         private static bool IsWindows7OrLater()

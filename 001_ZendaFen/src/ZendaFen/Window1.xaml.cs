@@ -113,19 +113,19 @@ namespace ZendaFen
                 try
                 {
                     lastCommand = decodedText;
-                    deviceState.lk(ref readerHandle, accessMode);
+                    deviceState.ReadDeviceNames(ref readerHandle, accessMode);
                     if (lastResultCode == 1u)
                     {
                         ToolbarGrid.Children[3].IsEnabled = true;
                     }
                     ToolbarGrid.Children[5].IsEnabled = true;
 
-                    if (deviceState.lk() != currentFolder)
+                    if (deviceState.GetDeviceListText() != currentFolder)
                     {
                         bool selectionFound = false;
-                        ResetFileList(deviceState.lk());
+                        ResetFileList(deviceState.GetDeviceListText());
                         ResetDeviceData();
-                        currentFolder = deviceState.lk();
+                        currentFolder = deviceState.GetDeviceListText();
                         reportTable.Rows.Clear();
 
                         readerButton generalButton = null;
@@ -140,7 +140,7 @@ namespace ZendaFen
                             ReaderListPanel.Children.Add(generalButton);
                         }
 
-                        List<string> fileNames = deviceState.lk(ref readerHandle, accessMode);
+                        List<string> fileNames = deviceState.ReadDeviceNames(ref readerHandle, accessMode);
                         for (int i = 0; i < fileNames.Count && fileNames[i] != string.Empty; i++)
                         {
                             FileEntry newEntry = new FileEntry();

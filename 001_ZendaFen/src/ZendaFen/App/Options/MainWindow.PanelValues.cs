@@ -16,10 +16,10 @@ namespace App.Options
 				Diagnostics2.Log(StringTable.Get(-1287354090) + index.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287327318), true);
 				System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(StringTable.Get(-1287323934));
 				float value;
-				if (GetAccessLevel(TrimTrailingMarker(catalog.Items[index].Name)) == 0)
+				if (GetAccessLevel(TrimTrailingMarker(catalog.Items[index].ProductName)) == 0)
 				{
-					bool isHexList = catalog.Items[index].Name.Contains(StringTable.Get(-1287329679)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287329772)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287345307)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287329562));
-					bool isTriple = catalog.Items[index].Name.Contains(StringTable.Get(-1287354169)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354201)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354537)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354617)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354570)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354395)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354474)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354811)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354762)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354863)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287354121)) || catalog.Items[index].Name.Contains(StringTable.Get(-1287326441));
+					bool isHexList = catalog.Items[index].ProductName.Contains(StringTable.Get(-1287329679)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287329772)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287345307)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287329562));
+					bool isTriple = catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354169)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354201)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354537)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354617)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354570)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354395)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354474)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354811)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354762)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354863)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287354121)) || catalog.Items[index].ProductName.Contains(StringTable.Get(-1287326441));
 					if (isHexList)
 					{
 						string hex = string.Empty;
@@ -119,7 +119,7 @@ namespace App.Options
 				System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(StringTable.Get(-1287323934));
 				Diagnostics2.Log(StringTable.Get(-1287354090) + index.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287327735), true);
 				float value;
-				if (GetAccessLevel(TrimTrailingMarker(catalog.Items[index].Name)) == 0)
+				if (GetAccessLevel(TrimTrailingMarker(catalog.Items[index].ProductName)) == 0)
 				{
 					value = (float)catalog.Items[index].SecondaryValue / 100f;
 					if (catalog.Items[index].SecondaryValue % 100u == 0u)
@@ -161,7 +161,7 @@ namespace App.Options
 			try
 			{
 				Diagnostics2.Log(StringTable.Get(-1287354090) + index.ToString(), string.Empty, string.Empty, StringTable.Get(-1287352632), StringTable.Get(-1287327539), true);
-				bool usesMode = catalog.Items[index].Name.Contains(StringTable.Get(-1287330701)) && !catalog.Items[index].Name.Contains(StringTable.Get(-1287330812));
+				bool usesMode = catalog.Items[index].ProductName.Contains(StringTable.Get(-1287330701)) && !catalog.Items[index].ProductName.Contains(StringTable.Get(-1287330812));
 				if (usesMode)
 				{
 					if (catalog.Items[index].Mode == 0u)
