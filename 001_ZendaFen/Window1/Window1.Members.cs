@@ -189,7 +189,7 @@ namespace ZendaFen
             catch (Exception ex)
             {
                 Logger.od(ex.Message, Res.lg(591266707), "Window1.OnWindowLoaded");
-                amm(ex);
+                HandleFailure(ex);
             }
         }
 
@@ -348,7 +348,7 @@ namespace ZendaFen
                 isReportMode = isContactSettingsPending = false;
                 debugEnabled = true;
                 debugPanel = null;
-                amn(ReaderListPanel);
+                PopulateDebugButtons(ReaderListPanel);
                 if (debugPanel == null)
                 {
                     devicePath = string.Empty;
@@ -410,7 +410,7 @@ namespace ZendaFen
             }
         }
 
-        private void amy()
+        private void UpdateStatusImage()
         {
             try
             {
@@ -449,11 +449,11 @@ namespace ZendaFen
             }
         }
 
-        private void ams() => EnableToolbarChild(2, false, entry => !(GetEntryFlag(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764))));
+        private void RefreshActionState() => EnableToolbarChild(2, false, entry => !(GetReaderCategory(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764))));
 
-        private void amt() => EnableToolbarChild(4, osMode != 1, IsKnownModel);
+        private void RefreshExportState() => EnableToolbarChild(4, osMode != 1, IsKnownModel);
 
-        private void amu() => EnableToolbarChild(1, false, entry => entry.Contains(Res.lg(591279184)) || entry.Contains(Res.lg(591283340)) || entry.Contains(Res.lg(591283367)));
+        private void RefreshFirmwareState() => EnableToolbarChild(1, false, entry => entry.Contains(Res.lg(591279184)) || entry.Contains(Res.lg(591283340)) || entry.Contains(Res.lg(591283367)));
 
         private void EnableToolbarChild(int index, bool found, Func<string, bool> test)
         {
@@ -473,13 +473,11 @@ namespace ZendaFen
             }
         }
 
-        private bool aoh(string name)
+        private bool IsKnownModel(string name)
         {
             string value = ReadXmlValue(TrimTrailingMarker(name));
             return !string.IsNullOrEmpty(value);
         }
-
-        private bool IsKnownModel(string name) => aoh(name);
 
         private byte GetReaderCategory(string name)
         {
@@ -487,19 +485,11 @@ namespace ZendaFen
             return (byte)(model == string.Empty ? 1 : 0);
         }
 
-        private byte GetEntryFlag(string name) => GetReaderCategory(name);
-
-        private byte aog(string name) => GetReaderCategory(name);
-
-        private byte LookupReaderSlot(string name) => GetReaderCategory(name);
-
-        private bool ifNoNeedOfCLProcess(string stem)
+        private bool NeedsNoClProcessing(string stem)
         {
             string value = ReadXmlValue(stem);
             return value != null && value.TrimEnd(' ').ToUpper() == Res.lg(591286766);
         }
-
-        private bool IsListedReader(string stem) => ifNoNeedOfCLProcess(stem);
 
         private string Constant(int no)
         {
@@ -516,7 +506,7 @@ namespace ZendaFen
             return DescribeReaderModel(ReadXmlValue(TrimTrailingMarker(deviceState.li[no].el)) ?? string.Empty);
         }
 
-        private void amm(GeneralContent general)
+        private void AddResultTab(GeneralContent general)
         {
             try
             {
@@ -548,7 +538,7 @@ namespace ZendaFen
             }
         }
 
-        private void amm(Exception error)
+        private void HandleFailure(Exception error)
         {
             try
             {
@@ -578,8 +568,6 @@ namespace ZendaFen
             }
         }
 
-        private void amm(object panel, uint first, uint second, int no) => ShowAntennaInfo(panel, first, second, no);
-
         private void ShowAntennaInfo(object panel, uint first, uint second, int no)
         {
             try
@@ -602,10 +590,6 @@ namespace ZendaFen
             }
         }
 
-        private void amm(object panel, bool enabled) => EnablePanelControls(panel, enabled);
-
-        private void EnableAntennaControls(object panel, bool enabled) => EnablePanelControls(panel, enabled);
-
         private void EnablePanelControls(object panel, bool enabled)
         {
             try
@@ -627,8 +611,6 @@ namespace ZendaFen
                 Logger.od(ex.ToString(), Res.lg(591266707), "Window1.EnablePanelControls");
             }
         }
-
-        private void amm(object panel, string path) => ChangeFR_Type(panel, path);
 
         private void ChangeFR_Type(object panel, string path)
         {
@@ -653,8 +635,6 @@ namespace ZendaFen
             }
         }
 
-        private void amn(object panel) => RefreshPanel(panel);
-
         private void RefreshPanel(object panel)
         {
             try
@@ -675,7 +655,7 @@ namespace ZendaFen
             }
         }
 
-        private void amn(StackPanel panel)
+        private void PopulateDebugButtons(StackPanel panel)
         {
             try
             {

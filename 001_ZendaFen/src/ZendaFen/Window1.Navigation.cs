@@ -270,7 +270,7 @@ namespace ZendaFen
                         continue;
                     }
                     string entry = deviceState.li[index].el;
-                    if (!(GetEntryFlag(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764))))
+                    if (!(GetReaderCategory(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764))))
                     {
                         readerButton bt = new readerButton();
                         string bitmapName = this.ResolveSecondaryPath(entry.Substring(0, entry.Length - 2), 0);

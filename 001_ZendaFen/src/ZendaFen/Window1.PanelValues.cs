@@ -449,7 +449,7 @@ namespace ZendaFen
 								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
 									eInstance.pd.Text = MessageText.notReadyString();
 
-								if ( IsListedReader( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
+								if ( NeedsNoClProcessing( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
 									eInstance.ps.Text = MessageText.emptyString();
 								else
 									eInstance.ps.Text = string.Empty;
@@ -480,7 +480,7 @@ namespace ZendaFen
 							eInstance.acx.Text = MessageText.emptyString();
 							eInstance.acv.Text = MessageText.emptyString();
 							eInstance.acz.Text = MessageText.emptyString();
-							if ( IsListedReader( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
+							if ( NeedsNoClProcessing( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
 								eInstance.aco.Text = MessageText.emptyString();
 							else
 								eInstance.aco.Text = string.Empty;

@@ -133,11 +133,11 @@ namespace ZendaFen
                         if ((r.st_system.rfid_function_enable & 0x22) == 0x22)
                         {
                             this.ShowAntennaInfo(readerView, r.st_system.ioport, r.st_system.eModel, no);
-                            this.EnableAntennaControls(readerView, true);
+                            this.EnablePanelControls(readerView, true);
                         }
                         else
                         {
-                            this.EnableAntennaControls(readerView, false);
+                            this.EnablePanelControls(readerView, false);
                         }
 
                         this.ResetPanelState(readerView);
@@ -312,7 +312,7 @@ namespace ZendaFen
                             if (((r.st_system.rfid_function_enable & 0x22) == 0x22) || stoUID != Resources.GetString(591285341))
                             {
                                 this.ShowAntennaInfo(UcCopy, r.st_system.ioport, r.st_system.eModel, no);
-                                this.EnableAntennaControls(UcCopy, true);
+                                this.EnablePanelControls(UcCopy, true);
                                 RFIDAntenna rfid = new RFIDAntenna();
                                 CardDataBinder UnS = new CardDataBinder();
                                 UcCopy.rfid.Children.Clear();
@@ -325,7 +325,7 @@ namespace ZendaFen
                             }
                             else
                             {
-                                this.EnableAntennaControls(UcCopy, false);
+                                this.EnablePanelControls(UcCopy, false);
                                 if (r.st_system.ic_type[0] == (byte)0x0B)
                                 {
                                     RFIDAntenna rfid = new RFIDAntenna();
@@ -340,7 +340,7 @@ namespace ZendaFen
                             CLreaderContent readerView = new CLreaderContent(logo.Source);
                             readerView.ChangeSize(helpCursorActive);
 
-                            if (!ifNoNeedOfCLProcess(name.Substring(0, name.Length - 2)))
+                            if (!NeedsNoClProcessing(name.Substring(0, name.Length - 2)))
                             {
                                 if (name.Contains(Resources.GetString(591282768)))
                                 {
@@ -400,11 +400,11 @@ namespace ZendaFen
                             if ((r.st_system.rfid_function_enable & 0x22) == 0x22)
                             {
                                 this.ShowAntennaInfo(readerView, r.st_system.ioport, r.st_system.eModel, no);
-                                this.EnableAntennaControls(readerView, true);
+                                this.EnablePanelControls(readerView, true);
                             }
                             else
                             {
-                                this.EnableAntennaControls(readerView, false);
+                                this.EnablePanelControls(readerView, false);
                             }
                             this.ResetPanelState(readerView);
                             this.RefreshPanel(readerView);
@@ -420,7 +420,7 @@ namespace ZendaFen
                     ReaderContentControl readerView = new ReaderContentControl(logo.Source);
                     readerView.ChangeSize(helpCursorActive);
 
-                    if (!ifNoNeedOfCLProcess(devicePath.Substring(0, devicePath.Length - 2)))
+                    if (!NeedsNoClProcessing(devicePath.Substring(0, devicePath.Length - 2)))
                     {
                         readerView.Display_response_speed.Text = Constant(no);
                         readerView.Display_TimerValue_Function.Text = ReaderInfo(no);
@@ -462,7 +462,7 @@ namespace ZendaFen
                     }
                     else
                     {
-                        this.EnableAntennaControls(readerView, false);
+                        this.EnablePanelControls(readerView, false);
                         this.ResetPanelState(readerView);
                     }
                     this.ChangeFR_Type(readerView, devicePath);

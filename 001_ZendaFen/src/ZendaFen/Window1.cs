@@ -130,7 +130,7 @@ namespace ZendaFen {
                         }
                         this.currentTagState.ny = this.devicePath;
                         this.pendingEntry.my = this.devicePath;
-                        ReaderApi.bq(ref this.readerHandle, ref this.pendingEntry, this.LookupReaderSlot(this.TrimTrailingMarker(this.devicePath)), this.accessMode);
+                        ReaderApi.bq(ref this.readerHandle, ref this.pendingEntry, this.GetReaderCategory(this.TrimTrailingMarker(this.devicePath)), this.accessMode);
                         this.CopyHeaderToEntry(index);
                         this.CopyTemplateToEntry(index);
                     }
@@ -143,7 +143,7 @@ namespace ZendaFen {
                     if (readHex.ToString().ToUpper() != storedHex.ToString().ToUpper() || readHex.ToString().Length <= 1) {
                         this.currentTagState.ny = this.devicePath;
                         if (this.deviceState.li[index].ek != 0u && this.deviceState.li[index].fc.cc.Contains(global::Resources.lg(591289508))) {
-                            ReaderApi.bq(ref this.readerHandle, ref this.currentTagState, this.LookupReaderSlot(this.TrimTrailingMarker(this.devicePath)), this.accessMode);
+                            ReaderApi.bq(ref this.readerHandle, ref this.currentTagState, this.GetReaderCategory(this.TrimTrailingMarker(this.devicePath)), this.accessMode);
                             this.deviceState.li[index].fc.cg = this.currentTagState.oc;
                             this.deviceState.li[index].fc.cd = this.currentTagState.nz;
                             this.deviceState.li[index].fc.bw = this.currentTagState.nt;

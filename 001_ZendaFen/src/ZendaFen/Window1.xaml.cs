@@ -28,7 +28,7 @@ namespace ZendaFen
             {
                 ReaderApi.bq(ref readerHandle, accessMode);
             }
-            amy();
+            UpdateStatusImage();
 
             int readerStatus = ReaderApi.bq(accessMode);
             if (readerStatus == 1)
@@ -148,9 +148,9 @@ namespace ZendaFen
                             deviceState.li.Add(newEntry);
                         }
 
-                        ams();
-                        amt();
-                        amu();
+                        RefreshActionState();
+                        RefreshExportState();
+                        RefreshFirmwareState();
 
                         foreach (FileEntry listedEntry in deviceState.li)
                         {
@@ -159,7 +159,7 @@ namespace ZendaFen
 
                         for (int index = 0; index < deviceState.li.Count; index++)
                         {
-                            if (!aoh(deviceState.li[index].el))
+                            if (!IsKnownModel(deviceState.li[index].el))
                             {
                                 continue;
                             }
@@ -195,7 +195,7 @@ namespace ZendaFen
                                 if (isPlainMode)
                                 {
                                     pendingEntry.my = deviceState.li[index].el;
-                                    ReaderApi.bq(ref readerHandle, ref pendingEntry, aog(TrimTrailingMarker(pendingEntry.my)), accessMode);
+                                    ReaderApi.bq(ref readerHandle, ref pendingEntry, GetReaderCategory(TrimTrailingMarker(pendingEntry.my)), accessMode);
                                     CopyHeaderToEntry(index);
                                     CopyTemplateToEntry(index);
 
@@ -234,7 +234,7 @@ namespace ZendaFen
                             general.ux.SelectionChanged += OnTabChanged;
                             general.ux.SelectedIndex = lastSelectedIndex;
                             general.vd.DataContext = settingsTable;
-                            amm(general);
+                            AddResultTab(general);
                             ContentHost.Children.Add(general);
                         }
 
@@ -274,7 +274,7 @@ namespace ZendaFen
                         if (debugEnabled)
                         {
                             ReaderListPanel.Children.Clear();
-                            amn(ReaderListPanel);
+                            PopulateDebugButtons(ReaderListPanel);
                         }
                     }
                     else if (isPlainMode)
@@ -310,7 +310,7 @@ namespace ZendaFen
                                     {
                                         currentTagState.ny = devicePath;
                                         ReaderApi.bq(ref readerHandle, ref currentTagState, accessMode);
-                                        ReaderApi.bq(ref readerHandle, ref currentTagState, aog(TrimTrailingMarker(devicePath)), accessMode);
+                                        ReaderApi.bq(ref readerHandle, ref currentTagState, GetReaderCategory(TrimTrailingMarker(devicePath)), accessMode);
 
                                         deviceState.li[fileIndex].fc.cg = currentTagState.oc;
                                         deviceState.li[fileIndex].fc.cd = currentTagState.nz;
@@ -345,9 +345,9 @@ namespace ZendaFen
                                                 try
                                                 {
                                                     OMNIKEYCardMan5x21_CLContent cardManContent = (OMNIKEYCardMan5x21_CLContent)ContentHost.Children[0];
-                                                    amm(cardManContent, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                    ShowAntennaInfo(cardManContent, currentTagState.nv, previousTagState.nx, fileIndex);
                                                     cardManContent.ya(helpCursorActive);
-                                                    amm(cardManContent, true);
+                                                    EnablePanelControls(cardManContent, true);
                                                     ResetPanelState(cardManContent);
                                                     cardManContent.ya(helpCursorActive);
                                                 }
@@ -366,12 +366,12 @@ namespace ZendaFen
                                                 try
                                                 {
                                                     DalroRen readerControl = (DalroRen)ContentHost.Children[0];
-                                                    amm(readerControl, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                    ShowAntennaInfo(readerControl, currentTagState.nv, previousTagState.nx, fileIndex);
                                                     if (devicePath.Contains(global::Resources.lg(591277881)) || devicePath.Contains(global::Resources.lg(591277764)))
                                                     {
                                                         currentTagState.ny = devicePath;
                                                         pendingEntry.my = deviceState.li[fileIndex].el;
-                                                        ReaderApi.bq(ref readerHandle, ref pendingEntry, aog(TrimTrailingMarker(pendingEntry.my)), accessMode);
+                                                        ReaderApi.bq(ref readerHandle, ref pendingEntry, GetReaderCategory(TrimTrailingMarker(pendingEntry.my)), accessMode);
                                                         CopyHeaderToEntry(fileIndex);
                                                         CopyTemplateToEntry(fileIndex);
                                                         Image tagImage = new Image();
@@ -403,18 +403,18 @@ namespace ZendaFen
                                             else
                                             {
                                                 CLreaderContent clContent = (CLreaderContent)ContentHost.Children[0];
-                                                amm(clContent, currentTagState.nv, previousTagState.nx, fileIndex);
-                                                amn((object)clContent);
-                                                amm(clContent, true);
+                                                ShowAntennaInfo(clContent, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                RefreshPanel(clContent);
+                                                EnablePanelControls(clContent, true);
                                                 ResetPanelState(clContent);
-                                                amm(clContent, devicePath);
+                                                ChangeFR_Type(clContent, devicePath);
                                                 clContent.qi(helpCursorActive);
                                             }
                                         }
                                         else
                                         {
                                             ReaderContentControl contentControl = (ReaderContentControl)ContentHost.Children[0];
-                                            amm(contentControl, currentTagState.nv, previousTagState.nx, fileIndex);
+                                            ShowAntennaInfo(contentControl, currentTagState.nv, previousTagState.nx, fileIndex);
                                             contentControl.acm.IsEnabled = true;
                                             contentControl.acn.IsEnabled = true;
                                             contentControl.acp.IsEnabled = true;
@@ -428,10 +428,10 @@ namespace ZendaFen
                                             contentControl.acu.Foreground = Brushes.Black;
                                             contentControl.acw.Foreground = Brushes.Black;
                                             contentControl.acy.Foreground = Brushes.Black;
-                                            amm(contentControl, true);
+                                            EnablePanelControls(contentControl, true);
                                             ResetPanelState(contentControl);
                                             contentControl.adb(helpCursorActive);
-                                            amm(contentControl, devicePath);
+                                            ChangeFR_Type(contentControl, devicePath);
                                             contentControl.adb(helpCursorActive);
                                         }
                                     }
@@ -471,7 +471,7 @@ namespace ZendaFen
                 catch (Exception ex)
                 {
                     Logger.od(ex.Message, global::Resources.lg(591266707), global::Resources.lg(591283958));
-                    amm(ex);
+                    HandleFailure(ex);
                 }
             }
             else
@@ -508,7 +508,7 @@ namespace ZendaFen
                             general.ux.SelectionChanged += OnTabChanged;
                             general.ux.SelectedIndex = lastSelectedIndex;
                             general.vd.DataContext = settingsTable;
-                            amm(general);
+                            AddResultTab(general);
 
                             if (decodedText == MessageText.ha())
                             {
