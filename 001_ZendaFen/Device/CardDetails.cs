@@ -1,18 +1,16 @@
-global using bj = CardDetails;
-
 public partial struct CardDetails
 {
-    public string nt;
-    public uint nl;
-    public int nm;
-    public byte[] nu;
-    public uint nn;
-    public uint no;
-    public uint np;
-    public uint nq;
-    public uint nr;
-    public uint ns;
-    public byte[] nv;
-    public uint nw;
-    public byte[] nx;
+    public string DeviceName;
+    public uint StatusFlags;
+    public int DescriptorLength;
+    public byte[] Descriptor;
+    public uint Version;
+    public uint Port;
+    public uint Protocol;
+    public uint Model;
+    public uint Speed;
+    public uint Time;
+    public byte[] Info;
+    public uint ScanMode;
+    public byte[] MemoryDump;
 }

@@ -1,16 +1,16 @@
 public partial class ConfigurationMetadata
 {
-    public string mj;
-    public uint mb;
-    public int mc;
-    public byte[] mk = new byte[0];
-    public uint md;
-    public uint me;
-    public uint mf;
-    public uint mg;
-    public uint mh;
-    public uint mi;
-    public byte[] ml = new byte[0];
-    public uint mm;
-    public byte[] mn = new byte[0];
+    public string DeviceName;
+    public uint StatusFlags;
+    public int DescriptorLength;
+    public byte[] Descriptor = new byte[0];
+    public uint Version;
+    public uint Port;
+    public uint Protocol;
+    public uint Model;
+    public uint Speed;
+    public uint Time;
+    public byte[] Info = new byte[0];
+    public uint ScanMode;
+    public byte[] MemoryDump = new byte[0];
 }

@@ -1,6 +1,6 @@
 public partial struct DeviceSession
 {
-    public string vh;
+    public string DeviceName;
     public int[] Values;
     public uint Build;
     public uint PrimaryValue;

@@ -14,16 +14,16 @@ public partial struct ReaderConfig
 
     public ReaderConfig(CardDetails details)
     {
-        ny = details.nt;
-        ns = details.nl;
-        nt = details.nm;
-        nz = details.nu;
-        nu = details.nn;
-        nv = details.no;
-        nw = details.np;
-        nx = details.nq;
-        oa = details.nv;
-        ob = details.nw;
-        oc = details.nx;
+        ny = details.DeviceName;
+        ns = details.StatusFlags;
+        nt = details.DescriptorLength;
+        nz = details.Descriptor;
+        nu = details.Version;
+        nv = details.Port;
+        nw = details.Protocol;
+        nx = details.Model;
+        oa = details.Info;
+        ob = details.ScanMode;
+        oc = details.MemoryDump;
     }
 }

@@ -10,12 +10,12 @@ namespace App.Options
             InitializeComponent();
             titleLabel.Content = deviceName;
             CardDetails details = default(CardDetails);
-            details.nt = deviceName;
+            details.DeviceName = deviceName;
             ByteCodec.ahm(ref handle, ref details, EnvironmentCheck.bqt() ? (byte)1 : (byte)0);
-            readyFlag.IsChecked = (details.nl & 34u) == 34u;
-            notReadyFlag.IsChecked = (details.nl & 16u) == 16u;
-            inUseFlag.IsChecked = (details.nl & 512u) == 512u;
-            flagsBox.Text = details.nl.ToString("X8");
+            readyFlag.IsChecked = (details.StatusFlags & 34u) == 34u;
+            notReadyFlag.IsChecked = (details.StatusFlags & 16u) == 16u;
+            inUseFlag.IsChecked = (details.StatusFlags & 512u) == 512u;
+            flagsBox.Text = details.StatusFlags.ToString("X8");
         }
 
         public void ShowToolTips(bool show)

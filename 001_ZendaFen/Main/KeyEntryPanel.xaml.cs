@@ -10,10 +10,10 @@ namespace App.Options
             InitializeComponent();
             titleLabel.Content = deviceName;
             CardDetails details = default(CardDetails);
-            details.nt = deviceName;
+            details.DeviceName = deviceName;
             ByteCodec.ahm(ref handle, ref details, EnvironmentCheck.bqt() ? (byte)1 : (byte)0);
-            InputBox.IsEnabled = (details.nl & 34u) == 34u && details.nm > 0;
-            StatusBox.Text = InputBox.IsEnabled ? Messages.bza() : ((details.nl & 512u) == 512u ? Messages.xz() : Messages.yj());
+            InputBox.IsEnabled = (details.StatusFlags & 34u) == 34u && details.DescriptorLength > 0;
+            StatusBox.Text = InputBox.IsEnabled ? Messages.bza() : ((details.StatusFlags & 512u) == 512u ? Messages.xz() : Messages.yj());
         }
 
         public void ShowToolTips(bool show)

@@ -270,7 +270,7 @@ namespace App.Options
         private void CopyHeaderToEntry(int index)
         {
             DeviceInfoRecord record = catalog.Items[index];
-            record.ProductName = pendingState.vh;
+            record.ProductName = pendingState.DeviceName;
             record.Values = pendingState.Values;
             record.Build = pendingState.Build;
             record.PrimaryValue = pendingState.PrimaryValue;
@@ -284,19 +284,19 @@ namespace App.Options
         private void CopyTemplateToEntry(int index)
         {
             ConfigurationMetadata metadata = catalog.Items[index].Metadata;
-            metadata.mn = pendingState.Details.nx;
-            metadata.mk = pendingState.Details.nu;
-            metadata.mc = pendingState.Details.nm;
-            metadata.me = pendingState.Details.no;
-            metadata.md = pendingState.Details.nn;
-            metadata.mj = pendingState.Details.nt;
-            metadata.mb = pendingState.Details.nl;
-            metadata.mg = pendingState.Details.nq;
-            metadata.ml = pendingState.Details.nv;
-            metadata.mm = pendingState.Details.nw;
-            metadata.mf = pendingState.Details.np;
-            metadata.mh = pendingState.Details.nr;
-            metadata.mi = pendingState.Details.ns;
+            metadata.MemoryDump = pendingState.Details.MemoryDump;
+            metadata.Descriptor = pendingState.Details.Descriptor;
+            metadata.DescriptorLength = pendingState.Details.DescriptorLength;
+            metadata.Port = pendingState.Details.Port;
+            metadata.Version = pendingState.Details.Version;
+            metadata.DeviceName = pendingState.Details.DeviceName;
+            metadata.StatusFlags = pendingState.Details.StatusFlags;
+            metadata.Model = pendingState.Details.Model;
+            metadata.Info = pendingState.Details.Info;
+            metadata.ScanMode = pendingState.Details.ScanMode;
+            metadata.Protocol = pendingState.Details.Protocol;
+            metadata.Speed = pendingState.Details.Speed;
+            metadata.Time = pendingState.Details.Time;
         }
 
         private bool IsUpdateInProgress()
@@ -313,7 +313,7 @@ namespace App.Options
                 int index = FindFileIndex(currentKey);
                 if (index >= 0)
                 {
-                    pendingState.vh = currentKey;
+                    pendingState.DeviceName = currentKey;
                     ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(currentKey)), decodeKey);
                     CopyHeaderToEntry(index);
                     CopyTemplateToEntry(index);
@@ -355,12 +355,12 @@ namespace App.Options
                 else if (name.Contains(global::Resources.lg(591283340)) || name.Contains(global::Resources.lg(591283367)))
                 {
                     CardDetails probe = default(CardDetails);
-                    probe.nt = name;
+                    probe.DeviceName = name;
                     ByteCodec.ahm(ref cardHandle, ref probe, decodeKey);
-                    byte mode = (byte)((probe.nl & 16u) == 16u || (probe.nl & 512u) == 512u || probe.nm <= 0 ? 1 : 0);
+                    byte mode = (byte)((probe.StatusFlags & 16u) == 16u || (probe.StatusFlags & 512u) == 512u || probe.DescriptorLength <= 0 ? 1 : 0);
                     if (FindFileIndex(name) >= 0)
                     {
-                        pendingState.vh = name;
+                        pendingState.DeviceName = name;
                         ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(name)), decodeKey);
                         deviceLink = new ModeSelectorPanel(cardHandle, pendingState, mode);
                         ContentHost.Children.Add(deviceLink);
@@ -454,7 +454,7 @@ namespace App.Options
             TextBox[] boxes = PanelBoxes(panel);
             if (boxes != null && index >= 0)
             {
-                string[] texts = BuildDisplayStrings(code, mode, catalog.Items[index].ProductName, catalog.Items[index].Metadata.md);
+                string[] texts = BuildDisplayStrings(code, mode, catalog.Items[index].ProductName, catalog.Items[index].Metadata.Version);
                 for (int i = 0; i < 4; i++)
                 {
                     boxes[i].Text = texts[i];
@@ -556,9 +556,9 @@ namespace App.Options
                     panel = new CardDetailsPanel(logo.Source);
                 }
                 ContentHost.Children.Add(panel);
-                ShowAntennaInfo(panel, record.Metadata.me, record.Metadata.mg, index);
+                ShowAntennaInfo(panel, record.Metadata.Port, record.Metadata.Model, index);
                 FillPanel(panel, index);
-                EnablePanelControls(panel, (record.Metadata.mb & 34u) == 34u);
+                EnablePanelControls(panel, (record.Metadata.StatusFlags & 34u) == 34u);
                 ApplyValues(panel);
                 ShowStatusLabel(panel, name);
                 SetControlsEnabled(helpMode);

@@ -2,5 +2,5 @@ global using DeviceRecord = DeviceSession;
 
 public partial struct DeviceSession
 {
-    public string SerialNumber { get => vh; set => vh = value; }
+    public string SerialNumber { get => DeviceName; set => DeviceName = value; }
 }

@@ -1,48 +1,48 @@
 public partial class ConfigurationMetadata
 {
-    public uint bv { get => mb; set => mb = value; }
+    public uint bv { get => StatusFlags; set => StatusFlags = value; }
 
-    public int bw { get => mc; set => mc = value; }
+    public int bw { get => DescriptorLength; set => DescriptorLength = value; }
 
-    public uint bx { get => md; set => md = value; }
+    public uint bx { get => Version; set => Version = value; }
 
-    public uint bz { get => me; set => me = value; }
+    public uint bz { get => Port; set => Port = value; }
 
-    public uint ca { get => mf; set => mf = value; }
+    public uint ca { get => Protocol; set => Protocol = value; }
 
-    public uint cb { get => mg; set => mg = value; }
+    public uint cb { get => Model; set => Model = value; }
 
-    public uint cf { get => mm; set => mm = value; }
+    public uint cf { get => ScanMode; set => ScanMode = value; }
 
-    public string cc { get => mj; set => mj = value; }
+    public string cc { get => DeviceName; set => DeviceName = value; }
 
-    public byte[] cd { get => mk; set => mk = value; }
+    public byte[] cd { get => Descriptor; set => Descriptor = value; }
 
-    public byte[] ce { get => ml; set => ml = value; }
+    public byte[] ce { get => Info; set => Info = value; }
 
-    public byte[] cg { get => mn; set => mn = value; }
+    public byte[] cg { get => MemoryDump; set => MemoryDump = value; }
 
-    public int off { get => mc; set => mc = value; }
+    public int off { get => DescriptorLength; set => DescriptorLength = value; }
 
-    public uint check { get => md; set => md = value; }
+    public uint check { get => Version; set => Version = value; }
 
-    public uint ioport { get => me; set => me = value; }
+    public uint ioport { get => Port; set => Port = value; }
 
-    public uint rfid_function_enable { get => mb; set => mb = value; }
+    public uint rfid_function_enable { get => StatusFlags; set => StatusFlags = value; }
 
-    public uint eModel { get => mg; set => mg = value; }
+    public uint eModel { get => Model; set => Model = value; }
 
-    public uint internaltimer { get => mm; set => mm = value; }
+    public uint internaltimer { get => ScanMode; set => ScanMode = value; }
 
-    public uint total_readerport { get => mf; set => mf = value; }
+    public uint total_readerport { get => Protocol; set => Protocol = value; }
 
-    public byte[] com_readername { get => mk; set => mk = value; }
+    public byte[] com_readername { get => Descriptor; set => Descriptor = value; }
 
-    public byte[] ic_info { get => ml; set => ml = value; }
+    public byte[] ic_info { get => Info; set => Info = value; }
 
-    public string reader_name { get => mj; set => mj = value; }
+    public string reader_name { get => DeviceName; set => DeviceName = value; }
 
-    public byte[] ic_type => mn;
+    public byte[] ic_type => MemoryDump;
 
-    public byte[] antennaTypes => mn;
+    public byte[] antennaTypes => MemoryDump;
 }

@@ -1,6 +1,6 @@
 public partial struct DeviceSession
 {
-    public string my { get => vh; set => vh = value; }
+    public string my { get => DeviceName; set => DeviceName = value; }
 
     public uint mx => State;
 

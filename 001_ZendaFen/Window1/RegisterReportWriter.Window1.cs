@@ -44,7 +44,7 @@ internal sealed partial class RegisterReportWriter
 			{
 				if (child is RFIDAntenna)
 				{
-					((RFIDAntenna)child).st_RFIDInfo.Text = FormatDumpText(metadata.mn);
+					((RFIDAntenna)child).st_RFIDInfo.Text = FormatDumpText(metadata.MemoryDump);
 				}
 			}
 		}

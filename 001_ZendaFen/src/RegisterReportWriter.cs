@@ -378,9 +378,9 @@ internal sealed partial class RegisterReportWriter
 				StringTable.qp(-1287353806)
 			};
 			StringBuilder stringBuilder = new StringBuilder(2);
-			stringBuilder.AppendFormat(StringTable.qp(-1287352693), metadata.mn[35]).ToString();
+			stringBuilder.AppendFormat(StringTable.qp(-1287352693), metadata.MemoryDump[35]).ToString();
 			stringBuilder.Remove(0, 2);
-			stringBuilder.AppendFormat(StringTable.qp(-1287352693), metadata.mn[36]).ToString();
+			stringBuilder.AppendFormat(StringTable.qp(-1287352693), metadata.MemoryDump[36]).ToString();
 			int i = 4;
 			while (i < 452)
 			{
@@ -390,7 +390,7 @@ internal sealed partial class RegisterReportWriter
 				}
 				string text = string.Empty;
 				stringBuilder.Remove(0, 2);
-				text = stringBuilder.AppendFormat(StringTable.qp(-1287352693), metadata.mn[i]).ToString();
+				text = stringBuilder.AppendFormat(StringTable.qp(-1287352693), metadata.MemoryDump[i]).ToString();
 				if ((i - 4 & 15) == 0)
 				{
 					if ((rowIndex & 1) == 0)

@@ -89,11 +89,11 @@ public static class ByteCodec
 
     public static int ahm(ref IntPtr handle, ref DeviceSession session, byte category, byte key)
     {
-        session.Details.nt = session.vh;
+        session.Details.DeviceName = session.DeviceName;
         ReadDetails(handle, ref session.Details, category);
         lock (SimulatedDevices.Sync)
         {
-            SimulatedDevice device = OpenDevice(handle, session.vh);
+            SimulatedDevice device = OpenDevice(handle, session.DeviceName);
             if (device == null)
             {
                 session.Values = new int[0];
@@ -116,7 +116,7 @@ public static class ByteCodec
 
     public static int bq(ref IntPtr handle, ref ReaderConfig config, byte key)
     {
-        CardDetails details = new CardDetails { nt = config.ny };
+        CardDetails details = new CardDetails { DeviceName = config.ny };
         int result = ReadDetails(handle, ref details, -1);
         config = new ReaderConfig(details);
         return result;
@@ -124,7 +124,7 @@ public static class ByteCodec
 
     public static int bq(ref IntPtr handle, ref ReaderConfig config, byte category, byte key)
     {
-        CardDetails details = new CardDetails { nt = config.ny };
+        CardDetails details = new CardDetails { DeviceName = config.ny };
         int result = ReadDetails(handle, ref details, category);
         config = new ReaderConfig(details);
         return result;
@@ -191,7 +191,7 @@ public static class ByteCodec
     {
         lock (SimulatedDevices.Sync)
         {
-            SimulatedDevice device = OpenDevice(handle, session.vh);
+            SimulatedDevice device = OpenDevice(handle, session.DeviceName);
             if (device == null || !device.Has("option"))
             {
                 return 0;
@@ -339,29 +339,29 @@ public static class ByteCodec
     {
         lock (SimulatedDevices.Sync)
         {
-            SimulatedDevice device = OpenDevice(handle, details.nt);
-            details.nl = device == null ? 0u : device.Number("flags");
-            details.nu = device == null || (details.nl & 0x210u) != 0 ? new byte[0] : device.Bytes("descriptor");
-            details.nm = details.nu.Length;
+            SimulatedDevice device = OpenDevice(handle, details.DeviceName);
+            details.StatusFlags = device == null ? 0u : device.Number("flags");
+            details.Descriptor = device == null || (details.StatusFlags & 0x210u) != 0 ? new byte[0] : device.Bytes("descriptor");
+            details.DescriptorLength = details.Descriptor.Length;
             if (device == null)
             {
                 return 0;
             }
-            details.nn = device.Number("version");
-            details.no = device.Number("port");
-            details.np = device.Number("protocol");
-            details.nq = device.Number("model");
-            details.nr = device.Number("speed");
-            details.ns = device.Number("time");
+            details.Version = device.Number("version");
+            details.Port = device.Number("port");
+            details.Protocol = device.Number("protocol");
+            details.Model = device.Number("model");
+            details.Speed = device.Number("speed");
+            details.Time = device.Number("time");
             if (category < 0)
             {
                 return 1;
             }
-            details.nv = device.Bytes("info");
-            details.nw = device.Number("scan");
+            details.Info = device.Bytes("info");
+            details.ScanMode = device.Number("scan");
             byte[] memory = device.Bytes("memory" + category);
-            details.nx = new byte[Math.Max(452, memory.Length)];
-            Array.Copy(memory, details.nx, memory.Length);
+            details.MemoryDump = new byte[Math.Max(452, memory.Length)];
+            Array.Copy(memory, details.MemoryDump, memory.Length);
             return memory.Length != 0 ? 1 : 0;
         }
     }

@@ -27,7 +27,7 @@ namespace App.Options
         InitializeComponent();
 
         _deviceName = deviceName;
-        _session.vh = deviceName;
+        _session.DeviceName = deviceName;
         _context = context;
 
         /// Запрос текущего режима устройства

@@ -15,20 +15,20 @@ namespace App.Options
             try
             {
                 Logger.oh(StringTable.qp(-1287331055) + index, string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287331019), true);
-                catalog.Items[index].Metadata.mc = 0;
-                catalog.Items[index].Metadata.md = 0;
-                catalog.Items[index].Metadata.me = 0;
-                catalog.Items[index].Metadata.me = 0;
-                catalog.Items[index].Metadata.mg = 0;
-                catalog.Items[index].Metadata.mm = 0;
-                catalog.Items[index].Metadata.mf = 0;
-                for (int j = 0; j < catalog.Items[index].Metadata.mk.Length; j++)
+                catalog.Items[index].Metadata.DescriptorLength = 0;
+                catalog.Items[index].Metadata.Version = 0;
+                catalog.Items[index].Metadata.Port = 0;
+                catalog.Items[index].Metadata.Port = 0;
+                catalog.Items[index].Metadata.Model = 0;
+                catalog.Items[index].Metadata.ScanMode = 0;
+                catalog.Items[index].Metadata.Protocol = 0;
+                for (int j = 0; j < catalog.Items[index].Metadata.Descriptor.Length; j++)
                 {
-                    catalog.Items[index].Metadata.mk[j] = 0;
+                    catalog.Items[index].Metadata.Descriptor[j] = 0;
                 }
-                for (int z = 0; z < catalog.Items[index].Metadata.ml.Length; z++)
+                for (int z = 0; z < catalog.Items[index].Metadata.Info.Length; z++)
                 {
-                    catalog.Items[index].Metadata.ml[z] = 0;
+                    catalog.Items[index].Metadata.Info[z] = 0;
                 }
             }
             catch (Exception Exc)

@@ -189,13 +189,13 @@ namespace App.Options
                                 if (currentKey == catalog.Items[j].ProductName)
                                 {
                                     found = true;
-                                    catalog.Items[j].Metadata.mj = currentKey;
-                                    cardInfo.nt = currentKey;
-                                    pendingCardInfo.nt = currentKey;
+                                    catalog.Items[j].Metadata.DeviceName = currentKey;
+                                    cardInfo.DeviceName = currentKey;
+                                    pendingCardInfo.DeviceName = currentKey;
                                     if (isConnected)
                                     {
-                                        pendingState.vh = catalog.Items[j].ProductName;
-                                        ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
+                                        pendingState.DeviceName = catalog.Items[j].ProductName;
+                                        ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.DeviceName)), decodeKey);
                                         CopyHeaderToEntry(j);
                                         CopyTemplateToEntry(j);
                                         DockPanel controlTemplate = (DockPanel)selectedButton.Content;
@@ -292,51 +292,51 @@ namespace App.Options
                         {
                             if (currentKey != StringTable.qp(-1287330370) && currentKey != string.Empty)
                             {
-                                bj deviceInfo = new bj();
-                                deviceInfo.nt = currentKey;
+                                CardDetails deviceInfo = new CardDetails();
+                                deviceInfo.DeviceName = currentKey;
                                 ByteCodec.ahm(ref cardHandle, ref deviceInfo, decodeKey);
-                                if ((deviceInfo.nl & 16u) == 16u || (deviceInfo.nl & 512u) == 512u || !(deviceInfo.nm > 0))
+                                if ((deviceInfo.StatusFlags & 16u) == 16u || (deviceInfo.StatusFlags & 512u) == 512u || !(deviceInfo.DescriptorLength > 0))
                                 {
                                     if (ContentHost.Children.Count > 0)
                                     {
-                                        this.ShowRecordDetails(ContentHost.Children[0], deviceInfo.nl, (uint)deviceInfo.nm);
+                                        this.ShowRecordDetails(ContentHost.Children[0], deviceInfo.StatusFlags, (uint)deviceInfo.DescriptorLength);
                                     }
                                 }
                                 else
                                 {
-                                    if ((deviceInfo.nl & 34u) == 34u)
+                                    if ((deviceInfo.StatusFlags & 34u) == 34u)
                                     {
-                                        StringBuilder reportDescriptor = new StringBuilder(deviceInfo.nm * 2);
-                                        for (int j = 0; j < deviceInfo.nm; j++)
+                                        StringBuilder reportDescriptor = new StringBuilder(deviceInfo.DescriptorLength * 2);
+                                        for (int j = 0; j < deviceInfo.DescriptorLength; j++)
                                         {
-                                            reportDescriptor.AppendFormat(StringTable.qp(-1287330691), deviceInfo.nu[j]);
+                                            reportDescriptor.AppendFormat(StringTable.qp(-1287330691), deviceInfo.Descriptor[j]);
                                         }
                                         int index = FindFileIndex(currentKey);
                                         if (index >= 0)
                                         {
-                                            StringBuilder editReportDescriptor = new StringBuilder(catalog.Items[index].Metadata.mc * 2);
-                                            for (int j = 0; j < catalog.Items[index].Metadata.mc; j++)
+                                            StringBuilder editReportDescriptor = new StringBuilder(catalog.Items[index].Metadata.DescriptorLength * 2);
+                                            for (int j = 0; j < catalog.Items[index].Metadata.DescriptorLength; j++)
                                             {
-                                                editReportDescriptor.AppendFormat(StringTable.qp(-1287330691), catalog.Items[index].Metadata.mk[j]);
+                                                editReportDescriptor.AppendFormat(StringTable.qp(-1287330691), catalog.Items[index].Metadata.Descriptor[j]);
                                             }
                                             if (editReportDescriptor.ToString().ToUpper() != reportDescriptor.ToString().ToUpper())
                                             {
-                                                cardInfo.nt = currentKey;
+                                                cardInfo.DeviceName = currentKey;
                                                 ByteCodec.ahm(ref cardHandle, ref cardInfo, decodeKey);
                                                 ByteCodec.ahm(ref cardHandle, ref cardInfo, GetAccessLevel(TrimTrailingMarker(currentKey)), decodeKey);
-                                                catalog.Items[index].Metadata.mn = cardInfo.nx;
-                                                catalog.Items[index].Metadata.mk = cardInfo.nu;
-                                                catalog.Items[index].Metadata.mc = cardInfo.nm;
-                                                catalog.Items[index].Metadata.me = cardInfo.no;
-                                                catalog.Items[index].Metadata.md = cardInfo.nn;
-                                                catalog.Items[index].Metadata.mj = cardInfo.nt;
-                                                catalog.Items[index].Metadata.mb = cardInfo.nl;
-                                                catalog.Items[index].Metadata.mg = cardInfo.nq;
-                                                catalog.Items[index].Metadata.ml = cardInfo.nv;
-                                                catalog.Items[index].Metadata.mm = cardInfo.nw;
-                                                catalog.Items[index].Metadata.mf = cardInfo.np;
-                                                catalog.Items[index].Metadata.mh = cardInfo.nr;
-                                                catalog.Items[index].Metadata.mi = cardInfo.ns;
+                                                catalog.Items[index].Metadata.MemoryDump = cardInfo.MemoryDump;
+                                                catalog.Items[index].Metadata.Descriptor = cardInfo.Descriptor;
+                                                catalog.Items[index].Metadata.DescriptorLength = cardInfo.DescriptorLength;
+                                                catalog.Items[index].Metadata.Port = cardInfo.Port;
+                                                catalog.Items[index].Metadata.Version = cardInfo.Version;
+                                                catalog.Items[index].Metadata.DeviceName = cardInfo.DeviceName;
+                                                catalog.Items[index].Metadata.StatusFlags = cardInfo.StatusFlags;
+                                                catalog.Items[index].Metadata.Model = cardInfo.Model;
+                                                catalog.Items[index].Metadata.Info = cardInfo.Info;
+                                                catalog.Items[index].Metadata.ScanMode = cardInfo.ScanMode;
+                                                catalog.Items[index].Metadata.Protocol = cardInfo.Protocol;
+                                                catalog.Items[index].Metadata.Speed = cardInfo.Speed;
+                                                catalog.Items[index].Metadata.Time = cardInfo.Time;
                                                 if (
                                                     (currentKey.Contains(StringTable.qp(-1287330701))
                                                     && !currentKey.Contains(StringTable.qp(-1287330812))
@@ -366,7 +366,7 @@ namespace App.Options
                                                         try
                                                         {
                                                             RegisterView itemRow = (RegisterView)ContentHost.Children[0];
-                                                            this.ShowAntennaInfo(itemRow, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(itemRow, cardInfo.Port, pendingCardInfo.Model, index);
                                                             itemRow.ShowToolTips(helpMode);
                                                             this.EnablePanelControls(itemRow, true);
                                                             this.ApplyValues(itemRow);
@@ -388,12 +388,12 @@ namespace App.Options
                                                         try
                                                         {
                                                             KeyboardPanel keyboardPanel = (KeyboardPanel)ContentHost.Children[0];
-                                                            this.ShowAntennaInfo(keyboardPanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(keyboardPanel, cardInfo.Port, pendingCardInfo.Model, index);
                                                             if (currentKey.Contains(StringTable.qp(-1287336784)) || currentKey.Contains(StringTable.qp(-1287337141)))
                                                             {
-                                                                cardInfo.nt = currentKey;
-                                                                pendingState.vh = catalog.Items[index].ProductName;
-                                                                ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
+                                                                cardInfo.DeviceName = currentKey;
+                                                                pendingState.DeviceName = catalog.Items[index].ProductName;
+                                                                ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.DeviceName)), decodeKey);
                                                                 CopyHeaderToEntry(index);
                                                                 CopyTemplateToEntry(index);
                                                                 Image flagImg = new Image();
@@ -426,7 +426,7 @@ namespace App.Options
                                                     {
                                                         if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is ImageDetailsPanel imagePanel)
                                                         {
-                                                            this.ShowAntennaInfo(imagePanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(imagePanel, cardInfo.Port, pendingCardInfo.Model, index);
                                                             RefreshPanel(imagePanel);
                                                             this.EnablePanelControls(imagePanel, true);
                                                             this.ApplyValues(imagePanel);
@@ -458,9 +458,9 @@ namespace App.Options
                                                             this.ShowStatusLabel(readerPanel, currentKey);
                                                             readerPanel.ShowToolTips(helpMode);
 
-                                                            cardInfo.nt = currentKey;
-                                                            pendingState.vh = catalog.Items[index].ProductName;
-                                                            ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.vh)), decodeKey);
+                                                            cardInfo.DeviceName = currentKey;
+                                                            pendingState.DeviceName = catalog.Items[index].ProductName;
+                                                            ByteCodec.ahm(ref cardHandle, ref pendingState, GetAccessLevel(TrimTrailingMarker(pendingState.DeviceName)), decodeKey);
                                                             CopyHeaderToEntry(index);
                                                             CopyTemplateToEntry(index);
 
@@ -477,7 +477,7 @@ namespace App.Options
                                                     {
                                                         if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is CardDetailsPanel cardPanel)
                                                         {
-                                                            this.ShowAntennaInfo(cardPanel, cardInfo.no, pendingCardInfo.nq, index);
+                                                            this.ShowAntennaInfo(cardPanel, cardInfo.Port, pendingCardInfo.Model, index);
 
                                                             cardPanel.DetailsGroup.IsEnabled = true;
                                                             cardPanel.bhm.IsEnabled = true;
@@ -510,20 +510,20 @@ namespace App.Options
                         {
                             if (applyDetails == true)
                             {
-                                bj mcRaw = new bj();
+                                CardDetails mcRaw = new CardDetails();
                                 ByteCodec.ahm(ref cardHandle, ref mcRaw, decodeKey);
                                 if (currentKey != StringTable.qp(-1287330370) && currentKey != string.Empty)
                                 {
-                                    pendingCardInfo.nt = currentKey;
+                                    pendingCardInfo.DeviceName = currentKey;
                                     ByteCodec.ahm(ref cardHandle, ref pendingCardInfo, decodeKey);
-                                    if ((pendingCardInfo.nl & 16u) == 16u || (pendingCardInfo.nl & 512u) == 512u || !(pendingCardInfo.nm > 0))
+                                    if ((pendingCardInfo.StatusFlags & 16u) == 16u || (pendingCardInfo.StatusFlags & 512u) == 512u || !(pendingCardInfo.DescriptorLength > 0))
                                     {
-                                        if ((pendingCardInfo.nl & 16u) == 16u)
+                                        if ((pendingCardInfo.StatusFlags & 16u) == 16u)
                                         {
                                             deviceMonitor.StatusBox.Text = Messages.yj();
                                             deviceMonitor.InputBox.IsEnabled = false;
                                         }
-                                        else if ((pendingCardInfo.nl & 512u) == 512u)
+                                        else if ((pendingCardInfo.StatusFlags & 512u) == 512u)
                                         {
                                             deviceMonitor.StatusBox.Text = Messages.xz();
                                             deviceMonitor.InputBox.IsEnabled = false;
@@ -531,7 +531,7 @@ namespace App.Options
                                     }
                                     else
                                     {
-                                        if ((pendingCardInfo.nl & 34u) == 34u)
+                                        if ((pendingCardInfo.StatusFlags & 34u) == 34u)
                                         {
                                             deviceMonitor.StatusBox.Text = Messages.bza();
                                             deviceMonitor.InputBox.IsEnabled = true;

@@ -42,7 +42,7 @@ namespace App.Options
                 {
                     this.allowChanges = true;
                 }
-                this.DeviceName = deviceSession.vh;
+                this.DeviceName = deviceSession.DeviceName;
                 this.InitializeComponent();
                 byte[] status = new byte[1];
                 this.readerHandle = handle;
