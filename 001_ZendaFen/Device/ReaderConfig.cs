@@ -1,29 +1,29 @@
 public partial struct ReaderConfig
 {
-    public string ny;
-    public uint ns;
-    public int nt;
-    public byte[] nz;
-    public uint nu;
-    public uint nv;
-    public uint nw;
-    public uint nx;
-    public uint ob;
-    public byte[] oa;
-    public byte[] oc;
+    public string DeviceName;
+    public uint StatusFlags;
+    public int DescriptorLength;
+    public byte[] Descriptor;
+    public uint Version;
+    public uint Port;
+    public uint Protocol;
+    public uint Model;
+    public uint ScanMode;
+    public byte[] Info;
+    public byte[] MemoryDump;
 
     public ReaderConfig(CardDetails details)
     {
-        ny = details.DeviceName;
-        ns = details.StatusFlags;
-        nt = details.DescriptorLength;
-        nz = details.Descriptor;
-        nu = details.Version;
-        nv = details.Port;
-        nw = details.Protocol;
-        nx = details.Model;
-        oa = details.Info;
-        ob = details.ScanMode;
-        oc = details.MemoryDump;
+        DeviceName = details.DeviceName;
+        StatusFlags = details.StatusFlags;
+        DescriptorLength = details.DescriptorLength;
+        Descriptor = details.Descriptor;
+        Version = details.Version;
+        Port = details.Port;
+        Protocol = details.Protocol;
+        Model = details.Model;
+        Info = details.Info;
+        ScanMode = details.ScanMode;
+        MemoryDump = details.MemoryDump;
     }
 }

@@ -1,5 +1,5 @@
 public partial struct XmlSearchState
 {
-    public string mu;
-    public string mv;
+    public string Name;
+    public string Description;
 }

@@ -64,7 +64,7 @@ internal sealed partial class RegisterReportWriter
 			{
 				if (child is RFIDAntenna)
 				{
-					((RFIDAntenna)child).st_RFIDInfo.Text = system.reader_name + Environment.NewLine + HexFormatter.rt(system.ic_info);
+					((RFIDAntenna)child).st_RFIDInfo.Text = system.DeviceName + Environment.NewLine + HexFormatter.rt(system.Info);
 				}
 			}
 		}

@@ -460,9 +460,9 @@ namespace ZendaFen
             try
             {
                 Logger.od(string.Empty, string.Empty, string.Empty, Res.lg(591265909), "Window1.EnableToolbarChild", true);
-                foreach (FileEntry entry in deviceState.li)
+                foreach (FileEntry entry in deviceState.Items)
                 {
-                    found = found || test(entry.el);
+                    found = found || test(entry.ProductName);
                 }
                 ToolbarGrid.Children[index].IsEnabled = found;
                 Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.EnableToolbarChild", false);
@@ -493,17 +493,17 @@ namespace ZendaFen
 
         private string Constant(int no)
         {
-            return FormatValue(deviceState.li[no].off, deviceState.li[no].el);
+            return FormatValue(deviceState.Items[no].PrimaryValue, deviceState.Items[no].ProductName);
         }
 
         private string ReaderInfo(int no)
         {
-            return FormatValue(deviceState.li[no].com_advanced, deviceState.li[no].el);
+            return FormatValue(deviceState.Items[no].SecondaryValue, deviceState.Items[no].ProductName);
         }
 
         private string RFKind(int no)
         {
-            return DescribeReaderModel(ReadXmlValue(TrimTrailingMarker(deviceState.li[no].el)) ?? string.Empty);
+            return DescribeReaderModel(ReadXmlValue(TrimTrailingMarker(deviceState.Items[no].ProductName)) ?? string.Empty);
         }
 
         private void AddResultTab(GeneralContent general)
@@ -573,7 +573,7 @@ namespace ZendaFen
             try
             {
                 Logger.od(Res.lg(591265887) + panel.ToString(), Res.lg(591289102) + first.ToString(), Res.lg(591289124) + second.ToString(), Res.lg(591265909), "Window1.ShowAntennaInfo", true);
-                string[] access = DescribeTagAccess(first, second, deviceState.li[no].el, second);
+                string[] access = DescribeTagAccess(first, second, deviceState.Items[no].ProductName, second);
                 TextBox[] fields = panel is TORTENIXCardMan5x21_CLContent tortenix ? new TextBox[] { tortenix.xk, tortenix.xh, tortenix.xm, tortenix.xt }
                     : panel is CLreaderContent cl ? new TextBox[] { cl.pu, cl.ps, cl.pw, cl.qd }
                     : panel is ReaderContentControl reader ? new TextBox[] { reader.acq, reader.act, reader.acx, reader.acv }
@@ -644,7 +644,7 @@ namespace ZendaFen
                 if (no >= 0 && panel is CLreaderContent)
                 {
                     CLreaderContent view = (CLreaderContent)panel;
-                    view.FW_L.Text = deviceState.li[no].off == 0 ? MessageText.NOT_AVAILABLE() : Constant(no);
+                    view.FW_L.Text = deviceState.Items[no].PrimaryValue == 0 ? MessageText.NOT_AVAILABLE() : Constant(no);
                     view.SCANMODE.SelectedIndex = lastSelectedIndex;
                 }
                 Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.RefreshPanel", false);
@@ -660,9 +660,9 @@ namespace ZendaFen
             try
             {
                 Logger.od(Res.lg(591265887) + panel.ToString(), string.Empty, string.Empty, Res.lg(591265909), "Window1.PopulateDebugButtons", true);
-                for (int index = 0; index < deviceState.li.Count && index < 20; index++)
+                for (int index = 0; index < deviceState.Items.Count && index < 20; index++)
                 {
-                    string entry = deviceState.li[index].el;
+                    string entry = deviceState.Items[index].ProductName;
                     if (!IsKnownModel(entry))
                     {
                         continue;

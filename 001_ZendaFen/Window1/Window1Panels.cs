@@ -22,17 +22,17 @@ namespace ZendaFen
         {
             byte mode = (byte)(EnvironmentCheck.bqt() ? 1 : 0);
             ReaderConfig config = default(ReaderConfig);
-            config.ny = readerName;
+            config.DeviceName = readerName;
             ReaderApi.bq(ref handle, ref config, mode);
-            if ((config.ns & 512u) == 512u)
+            if ((config.StatusFlags & 512u) == 512u)
             {
                 return MessageText.inUseString();
             }
-            if ((config.ns & 16u) == 16u || config.nt <= 0)
+            if ((config.StatusFlags & 16u) == 16u || config.DescriptorLength <= 0)
             {
                 return MessageText.notReadyString();
             }
-            return HexFormatter.rt(config.nz[..config.nt]);
+            return HexFormatter.rt(config.Descriptor[..config.DescriptorLength]);
         }
     }
 }

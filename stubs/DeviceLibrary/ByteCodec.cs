@@ -116,7 +116,7 @@ public static class ByteCodec
 
     public static int bq(ref IntPtr handle, ref ReaderConfig config, byte key)
     {
-        CardDetails details = new CardDetails { DeviceName = config.ny };
+        CardDetails details = new CardDetails { DeviceName = config.DeviceName };
         int result = ReadDetails(handle, ref details, -1);
         config = new ReaderConfig(details);
         return result;
@@ -124,7 +124,7 @@ public static class ByteCodec
 
     public static int bq(ref IntPtr handle, ref ReaderConfig config, byte category, byte key)
     {
-        CardDetails details = new CardDetails { DeviceName = config.ny };
+        CardDetails details = new CardDetails { DeviceName = config.DeviceName };
         int result = ReadDetails(handle, ref details, category);
         config = new ReaderConfig(details);
         return result;
@@ -134,9 +134,9 @@ public static class ByteCodec
     {
         lock (SimulatedDevices.Sync)
         {
-            SimulatedDevice device = SimulatedDevices.Find(search.mu);
-            search.mv = device == null ? string.Empty : device.Text("description");
-            return search.mv.Length != 0;
+            SimulatedDevice device = SimulatedDevices.Find(search.Name);
+            search.Description = device == null ? string.Empty : device.Text("description");
+            return search.Description.Length != 0;
         }
     }
 

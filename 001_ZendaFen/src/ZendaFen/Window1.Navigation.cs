@@ -262,14 +262,14 @@ namespace ZendaFen
                 bool noneShown = true;
                 bool selectedShown = false;
 
-                for (int index = 0; index < deviceState.li.Count; index++)
+                for (int index = 0; index < deviceState.Items.Count; index++)
                 {
-                    dsc += deviceState.li[index].el;
+                    dsc += deviceState.Items[index].ProductName;
                     if (index >= 20)
                     {
                         continue;
                     }
-                    string entry = deviceState.li[index].el;
+                    string entry = deviceState.Items[index].ProductName;
                     if (!(GetReaderCategory(TrimTrailingMarker(entry)) != 0 && !entry.Contains(Res.lg(591279256)) || (!IsKnownModel(entry) || entry.Contains(Res.lg(591285143)) || entry.Contains(Res.lg(591285200)) || entry.Contains(Res.lg(591277881))) || entry.Contains(Res.lg(591277764))))
                     {
                         readerButton bt = new readerButton();
@@ -320,15 +320,15 @@ namespace ZendaFen
             string dscName = string.Empty;
             try
             {
-                for (int index = 0; index < deviceState.li.Count; index++)
+                for (int index = 0; index < deviceState.Items.Count; index++)
                 {
-                    dsc += deviceState.li[index].el;
+                    dsc += deviceState.Items[index].ProductName;
 
                     if (index >= 20)
                     {
                         continue;
                     }
-                    string entry = deviceState.li[index].el;
+                    string entry = deviceState.Items[index].ProductName;
                     if (entry.Contains(Res.lg(591279184)) || entry.Contains(Res.lg(591283340)) || entry.Contains(Res.lg(591283367)))
                     {
                         readerButton bt = new readerButton();
@@ -656,13 +656,13 @@ namespace ZendaFen
                     xr.XmlResolver = null;
 
                     XmlSearchState f = new XmlSearchState();
-                    f.mu = key;
+                    f.Name = key;
                     bool bR = ReaderApi.bq(ref f, accessMode);
 
-                    if (f.mv != string.Empty)
+                    if (f.Description != string.Empty)
                     {
-                        Logger.od(Res.lg(591285724) + f.mv, string.Empty, string.Empty, Res.lg(591265909), Res.lg(591284775), false);
-                        return f.mv;
+                        Logger.od(Res.lg(591285724) + f.Description, string.Empty, string.Empty, Res.lg(591265909), Res.lg(591284775), false);
+                        return f.Description;
                     }
 
                     while (xr.Read())
@@ -796,9 +796,9 @@ namespace ZendaFen
             int e = 0;
             Logger.od(Res.lg(591284864) + key, string.Empty, string.Empty, Res.lg(591265909), Res.lg(591285520), true);
 
-            foreach (FileEntry entry in deviceState.li)
+            foreach (FileEntry entry in deviceState.Items)
             {
-                if (entry.el == key)
+                if (entry.ProductName == key)
                 {
                     Logger.od(Res.lg(591285541) + e.ToString(), string.Empty, string.Empty, Res.lg(591265909), Res.lg(591285520), false);
                     return e;
@@ -820,12 +820,12 @@ namespace ZendaFen
             {
                 Logger.od(string.Empty, string.Empty, string.Empty, Res.lg(591265909), Res.lg(591285449), true);
 
-                deviceState.li.Clear();
+                deviceState.Items.Clear();
 
                 if (desc != currentFolder)       //判断同一款式加载第二次不加载
                 {
                     listIsEmpty = true;
-                    deviceState.li.Clear();
+                    deviceState.Items.Clear();
                 }
                 else
                 {

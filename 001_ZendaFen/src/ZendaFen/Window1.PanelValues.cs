@@ -19,10 +19,10 @@ namespace ZendaFen
 			Logger.DeviceDebugging( "Start buildDataDictionary " + readerType.ToString(), string.Empty, string.Empty,
 			 Resources.GetString( 591265909 ), "Window1.buildDataDictionary", true );
 
-			while ( deviceState.rt[readerType].blockContent[e] != 181 )
+			while ( deviceState.Items[readerType].RawData[e] != 181 )
 			{
-				e = e + deviceState.rt[readerType].blockContent[e + 1] + 2; // skip to next block
-				if ( e > deviceState.rt[readerType].blockReceived )
+				e = e + deviceState.Items[readerType].RawData[e + 1] + 2; // skip to next block
+				if ( e > deviceState.Items[readerType].RawLength )
 				{
 					sensorPartNo = MessageText.emptyString();
 					readerVersion = MessageText.emptyString();
@@ -35,7 +35,7 @@ namespace ZendaFen
 			}
 
 			e++;// skip its block content ID
-			if ( deviceState.rt[readerType].blockContent[e] + e > deviceState.rt[readerType].blockReceived )
+			if ( deviceState.Items[readerType].RawData[e] + e > deviceState.Items[readerType].RawLength )
 			{
 				sensorPartNo = MessageText.emptyString();
 				readerVersion = MessageText.emptyString();
@@ -50,11 +50,11 @@ namespace ZendaFen
 			try
 			{
 				string full = String.Empty;
-				int blockLen = ( int )deviceState.rt[readerType].blockContent[e - 1];
+				int blockLen = ( int )deviceState.Items[readerType].RawData[e - 1];
 				for ( int loop = e; loop < blockLen + e; loop++ )
 				{
-					if ( deviceState.rt[readerType].blockContent[loop] != 0 )
-						full = full + Convert.ToChar( deviceState.rt[readerType].blockContent[loop] );
+					if ( deviceState.Items[readerType].RawData[loop] != 0 )
+						full = full + Convert.ToChar( deviceState.Items[readerType].RawData[loop] );
 				}
 				string[] tokens = full.Split( ';' );
 				if ( tokens.Length == 0 || full == string.Empty )
@@ -410,7 +410,7 @@ namespace ZendaFen
 								}
 								EnablePanelControls( eInstance, false );
 
-								if ( deviceState.rt[readerType].sensorInfo.antennaTypes[0] == 11 || deviceState.rt[readerType].antennaMode == 1 )
+								if ( deviceState.Items[readerType].Metadata.MemoryDump[0] == 11 || deviceState.Items[readerType].Metadata.Model == 1 )
 								{
 									RFIDAntenna antenna = new RFIDAntenna();
 									eInstance.afd.Children.Clear();

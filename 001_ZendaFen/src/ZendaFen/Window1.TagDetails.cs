@@ -25,35 +25,35 @@ namespace ZendaFen
                 {
                     if (listIsEmpty)
                     {
-                        deviceState.st[i].st_system.off = 0;
-                        deviceState.st[i].st_system.check = deviceState.st[i].st_system.ioport = deviceState.st[i].st_system.ioport = deviceState.st[i].st_system.rfid_function_enable = deviceState.st[i].st_system.eModel = deviceState.st[i].st_system.internaltimer = deviceState.st[i].st_system.total_readerport = 0;
+                        deviceState.Items[i].Metadata.DescriptorLength = 0;
+                        deviceState.Items[i].Metadata.Version = deviceState.Items[i].Metadata.Port = deviceState.Items[i].Metadata.Port = deviceState.Items[i].Metadata.StatusFlags = deviceState.Items[i].Metadata.Model = deviceState.Items[i].Metadata.ScanMode = deviceState.Items[i].Metadata.Protocol = 0;
 
                         int j = 0;
-                        if (deviceState.st[i].st_system.com_readername != null)
+                        if (deviceState.Items[i].Metadata.Descriptor != null)
                         {
-                            for (j = 0; j < deviceState.st[i].st_system.com_readername.Length; j++)
+                            for (j = 0; j < deviceState.Items[i].Metadata.Descriptor.Length; j++)
                             {
-                                deviceState.st[i].st_system.com_readername[j] = 0;
+                                deviceState.Items[i].Metadata.Descriptor[j] = 0;
                             }
                         }
                         else
                         {
-                            deviceState.st[i].st_system.com_readername = new byte[36];
+                            deviceState.Items[i].Metadata.Descriptor = new byte[36];
                         }
 
-                        if (deviceState.st[i].st_system.ic_info != null)
+                        if (deviceState.Items[i].Metadata.Info != null)
                         {
-                            for (j = 0; j < deviceState.st[i].st_system.ic_info.Length; j++)
+                            for (j = 0; j < deviceState.Items[i].Metadata.Info.Length; j++)
                             {
-                                deviceState.st[i].st_system.ic_info[j] = 0;
+                                deviceState.Items[i].Metadata.Info[j] = 0;
                             }
                         }
                         else
                         {
-                            deviceState.st[i].st_system.ic_info = new byte[16];
+                            deviceState.Items[i].Metadata.Info = new byte[16];
                         }
 
-                        deviceState.st[i].st_system.reader_name = String.Empty;
+                        deviceState.Items[i].Metadata.DeviceName = String.Empty;
                     }
                 }
 
@@ -67,11 +67,11 @@ namespace ZendaFen
 
         private void DisplayTag(FileEntry r, Image logo)
         {
-            string name = r.readername;
-            int no = FindFileIndex(r.readername);
+            string name = r.ProductName;
+            int no = FindFileIndex(r.ProductName);
             try
             {
-                Logger.Record_Log(Logger.Get_Log(r.st_system).ToString(), String.Empty, Resources.GetString(591285501) + no, Resources.GetString(591285404) + logo.Source, String.Empty, Resources.GetString(591265909), Resources.GetString(591285426), true);
+                Logger.Record_Log(Logger.Get_Log(r.Metadata).ToString(), String.Empty, Resources.GetString(591285501) + no, Resources.GetString(591285404) + logo.Source, String.Empty, Resources.GetString(591265909), Resources.GetString(591285426), true);
                 if ((name.Contains(Resources.GetString(591283728)) && !name.Contains(Resources.GetString(591283737))) ||
                    (name.Contains(Resources.GetString(591283340))) || (name.Contains(Resources.GetString(591283367))) ||
                    (name.Contains(Resources.GetString(591283394))) || (name.Contains(Resources.GetString(591283321))) ||
@@ -116,23 +116,23 @@ namespace ZendaFen
                         readerView.FWver.Content = FWver;
                         readerView.READERINFO.Text = ReaderInfo(no);
                         readerView.RFKIND.Text = RFKind(no);
-                        readerView.TIME.Content = r.time;
+                        readerView.TIME.Content = r.Build;
 
-                        uint wSystemSetting = (r.com_speed & 65535);
-                        uint wExpRate = (r.com_speed >> 16) & 65535;
+                        uint wSystemSetting = (r.Mode & 65535);
+                        uint wExpRate = (r.Mode >> 16) & 65535;
                         readerView.SCANSPEED.Text = this.DescribeAccessBits(wSystemSetting, wExpRate);
 
-                        if (r.off == 0)
+                        if (r.PrimaryValue == 0)
                         {
                             readerView.READER.Text = MessageText.NOT_AVAILABLE();
                         }
-                        if (r.com_advanced == 0)
+                        if (r.SecondaryValue == 0)
                         {
                             readerView.READERINFO.Text = MessageText.NOT_AVAILABLE();
                         }
-                        if ((r.st_system.rfid_function_enable & 0x22) == 0x22)
+                        if ((r.Metadata.StatusFlags & 0x22) == 0x22)
                         {
-                            this.ShowAntennaInfo(readerView, r.st_system.ioport, r.st_system.eModel, no);
+                            this.ShowAntennaInfo(readerView, r.Metadata.Port, r.Metadata.Model, no);
                             this.EnablePanelControls(readerView, true);
                         }
                         else
@@ -306,27 +306,27 @@ namespace ZendaFen
                             }
                             UcCopy.IC_M.Text = stoIC_M;
 
-                            uint wSystemSetting = (r.com_speed & 65535);
-                            uint wExpRate = (r.com_speed >> 16) & 65535;
+                            uint wSystemSetting = (r.Mode & 65535);
+                            uint wExpRate = (r.Mode >> 16) & 65535;
                             UcCopy.SCANSPEED.Text = Resources.GetString(591285351);
-                            if (((r.st_system.rfid_function_enable & 0x22) == 0x22) || stoUID != Resources.GetString(591285341))
+                            if (((r.Metadata.StatusFlags & 0x22) == 0x22) || stoUID != Resources.GetString(591285341))
                             {
-                                this.ShowAntennaInfo(UcCopy, r.st_system.ioport, r.st_system.eModel, no);
+                                this.ShowAntennaInfo(UcCopy, r.Metadata.Port, r.Metadata.Model, no);
                                 this.EnablePanelControls(UcCopy, true);
                                 RFIDAntenna rfid = new RFIDAntenna();
                                 CardDataBinder UnS = new CardDataBinder();
                                 UcCopy.rfid.Children.Clear();
                                 UcCopy.rfid.Children.Add(rfid);
                                 rfid.st_RFIDInfo.Text = string.Empty;
-                                if (!(r.st_system.reader_name.Contains(Resources.GetString(591277881)) || r.st_system.reader_name.Contains(Resources.GetString(591277764))))
+                                if (!(r.Metadata.DeviceName.Contains(Resources.GetString(591277881)) || r.Metadata.DeviceName.Contains(Resources.GetString(591277764))))
                                 {
-                                    UnS.st_copy_UConly(UcCopy, r.st_system);
+                                    UnS.st_copy_UConly(UcCopy, r.Metadata);
                                 }
                             }
                             else
                             {
                                 this.EnablePanelControls(UcCopy, false);
-                                if (r.st_system.ic_type[0] == (byte)0x0B)
+                                if (r.Metadata.MemoryDump[0] == (byte)0x0B)
                                 {
                                     RFIDAntenna rfid = new RFIDAntenna();
                                     UcCopy.rfid.Children.Clear();
@@ -362,16 +362,16 @@ namespace ZendaFen
                                     readerView.LC_L.Content = Resources.GetString(591285341);
                                     readerView.FW_H.Text = MessageText.NOT_AVAILABLE();
                                     readerView.FW_L.Text = MessageText.NOT_AVAILABLE();
-                                    string UID = r.com_ver[0].ToString(Resources.GetString(591285361)) + Resources.GetString(591285333) + r.com_ver[1].ToString(Resources.GetString(591285361)) + Resources.GetString(591285333) + r.com_ver[2].ToString(Resources.GetString(591285361));
+                                    string UID = r.Values[0].ToString(Resources.GetString(591285361)) + Resources.GetString(591285333) + r.Values[1].ToString(Resources.GetString(591285361)) + Resources.GetString(591285333) + r.Values[2].ToString(Resources.GetString(591285361));
                                     if (UID != Resources.GetString(591285370))
                                     {
                                         readerView.ID.Text = UID;
-                                        r.off = 123;
+                                        r.PrimaryValue = 123;
                                     }
                                 }
                                 else
                                 {
-                                    readerView.PLATFRM_H.Content = r.time;
+                                    readerView.PLATFRM_H.Content = r.Build;
                                     readerView.ID.Text = Constant(no);
                                     string FWver;
                                     string LCver;
@@ -385,21 +385,21 @@ namespace ZendaFen
                                     readerView.RFKIND.Text = RFKind(no);
                                 }
 
-                                uint wSystemSetting = (r.com_speed & 65535);
-                                uint wExpRate = (r.com_speed >> 16) & 65535;
+                                uint wSystemSetting = (r.Mode & 65535);
+                                uint wExpRate = (r.Mode >> 16) & 65535;
                                 readerView.TIME.Text = DescribeAccessBits(wSystemSetting, wExpRate);
-                                if (deviceState.st[no].off == 0)
+                                if (deviceState.Items[no].PrimaryValue == 0)
                                 {
                                     readerView.ID.Text = MessageText.NOT_AVAILABLE();
                                 }
-                                if (deviceState.st[no].com_advanced == 0)
+                                if (deviceState.Items[no].SecondaryValue == 0)
                                 {
                                     readerView.FW_H.Text = MessageText.NOT_AVAILABLE();
                                 }
                             }
-                            if ((r.st_system.rfid_function_enable & 0x22) == 0x22)
+                            if ((r.Metadata.StatusFlags & 0x22) == 0x22)
                             {
-                                this.ShowAntennaInfo(readerView, r.st_system.ioport, r.st_system.eModel, no);
+                                this.ShowAntennaInfo(readerView, r.Metadata.Port, r.Metadata.Model, no);
                                 this.EnablePanelControls(readerView, true);
                             }
                             else
@@ -424,27 +424,27 @@ namespace ZendaFen
                     {
                         readerView.Display_response_speed.Text = Constant(no);
                         readerView.Display_TimerValue_Function.Text = ReaderInfo(no);
-                        if (deviceState.st[no].off == 0)
+                        if (deviceState.Items[no].PrimaryValue == 0)
                         {
                             readerView.Display_response_speed.Text = MessageText.NOT_AVAILABLE();
                         }
-                        if (deviceState.st[no].com_advanced == 0)
+                        if (deviceState.Items[no].SecondaryValue == 0)
                         {
                             readerView.Display_TimerValue_Function.Text = MessageText.NOT_AVAILABLE();
                         }
-                        readerView.Display_Reader_Name.Content = r.time;
+                        readerView.Display_Reader_Name.Content = r.Build;
                         readerView.Display_rf_kind.Text = RFKind(no);
-                        uint wSystemSetting = (r.com_speed & 65535);
-                        uint wExpRate = (deviceState.st[no].com_speed >> 16) & 65535;
+                        uint wSystemSetting = (r.Mode & 65535);
+                        uint wExpRate = (deviceState.Items[no].Mode >> 16) & 65535;
                         readerView.Display_platform_version.Text = DescribeAccessBits(wSystemSetting, wExpRate);
-                        readerView.st_number.Text = r.st_number;
+                        readerView.st_number.Text = r.SerialNumber;
                     }
 
                     ContentHost.Children.Add(readerView);
 
-                    if ((r.st_system.rfid_function_enable & 0x22) == 0x22)
+                    if ((r.Metadata.StatusFlags & 0x22) == 0x22)
                     {
-                        this.ShowAntennaInfo(readerView, r.st_system.ioport, r.st_system.eModel, no);
+                        this.ShowAntennaInfo(readerView, r.Metadata.Port, r.Metadata.Model, no);
                         readerView.AE_OFF.IsEnabled = true;
                         readerView.AE_RSSI.IsEnabled = true;
                         readerView.AUTO.IsEnabled = true;

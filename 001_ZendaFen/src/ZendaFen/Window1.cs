@@ -49,9 +49,9 @@ namespace ZendaFen {
                     this.pageIndex = 1;
                     byte settingMode = 0;
                     ReaderConfig config = default(ReaderConfig);
-                    config.ny = this.devicePath;
+                    config.DeviceName = this.devicePath;
                     ReaderApi.bq(ref this.readerHandle, ref config, this.accessMode);
-                    if ((config.ns & 16u) == 16u || (config.ns & 512u) == 512u || config.nt <= 0) {
+                    if ((config.StatusFlags & 16u) == 16u || (config.StatusFlags & 512u) == 512u || config.DescriptorLength <= 0) {
                         this.isDfrMode = false;
                         settingMode = 1;
                     } else {
@@ -60,7 +60,7 @@ namespace ZendaFen {
                     }
                     int index = this.FindFileIndex(this.devicePath);
                     if (index >= 0) {
-                        this.pendingEntry.my = this.devicePath;
+                        this.pendingEntry.DeviceName = this.devicePath;
                         this.dfrReaderSettingControl = new DFRReaderSettingControl(this.readerHandle, this.pendingEntry, settingMode);
                         this.ContentHost.Children.Clear();
                         this.ContentHost.Children.Add(this.dfrReaderSettingControl);
@@ -97,64 +97,64 @@ namespace ZendaFen {
                 int index = this.FindFileIndex(this.devicePath);
                 if (index >= 0) {
                     ReaderConfig config = default(ReaderConfig);
-                    config.ny = this.devicePath;
+                    config.DeviceName = this.devicePath;
                     ReaderApi.bq(ref this.readerHandle, ref config, this.accessMode);
-                    System.Text.StringBuilder readHex = new System.Text.StringBuilder(config.nt * 2);
-                    for (int i = 0; i < config.nt; i++) {
-                        readHex.AppendFormat(global::Resources.lg(591283714), config.nz[i]);
+                    System.Text.StringBuilder readHex = new System.Text.StringBuilder(config.DescriptorLength * 2);
+                    for (int i = 0; i < config.DescriptorLength; i++) {
+                        readHex.AppendFormat(global::Resources.lg(591283714), config.Descriptor[i]);
                     }
                     
-                    uint entryKind = this.deviceState.li[index].ek;
-                    string entryName = this.deviceState.li[index].el;
+                    uint entryKind = this.deviceState.Items[index].State;
+                    string entryName = this.deviceState.Items[index].ProductName;
                     bool hasSlot1 = entryName.Contains(global::Resources.lg(591279256));
                     bool hasSlot2 = entryName.Contains(global::Resources.lg(591277881));
                     bool hasSlot3 = entryName.Contains(global::Resources.lg(591285143));
                     bool isCurrent =
                         (entryKind != 0u || hasSlot1 || hasSlot2)
-                        && ((entryKind != 1u && this.lastSlotKind != 0) || !hasSlot1 || config.nt == this.lastCountForSlot1)
-                        && ((entryKind != 1u && this.lastSlotKind != 0) || !hasSlot2 || config.nt == this.lastCountForSlot2)
-                        && ((!hasSlot1 && !hasSlot2) || this.deviceState.li[index].ev != null)
-                        && (!hasSlot3 || config.nt == this.lastCountForSlot3);
+                        && ((entryKind != 1u && this.lastSlotKind != 0) || !hasSlot1 || config.DescriptorLength == this.lastCountForSlot1)
+                        && ((entryKind != 1u && this.lastSlotKind != 0) || !hasSlot2 || config.DescriptorLength == this.lastCountForSlot2)
+                        && ((!hasSlot1 && !hasSlot2) || this.deviceState.Items[index].RawData != null)
+                        && (!hasSlot3 || config.DescriptorLength == this.lastCountForSlot3);
                     
                     if (!isCurrent) {
                         if (hasSlot1) {
-                            this.lastCountForSlot1 = config.nt;
+                            this.lastCountForSlot1 = config.DescriptorLength;
                             this.lastSlotKind = 1;
                         }
                         if (hasSlot2 || entryName.Contains(global::Resources.lg(591277764))) {
-                            this.lastCountForSlot2 = config.nt;
+                            this.lastCountForSlot2 = config.DescriptorLength;
                             this.lastSlotKind = 2;
                         }
                         if (hasSlot3) {
-                            this.lastCountForSlot3 = config.nt;
+                            this.lastCountForSlot3 = config.DescriptorLength;
                         }
-                        this.currentTagState.ny = this.devicePath;
-                        this.pendingEntry.my = this.devicePath;
+                        this.currentTagState.DeviceName = this.devicePath;
+                        this.pendingEntry.DeviceName = this.devicePath;
                         ReaderApi.bq(ref this.readerHandle, ref this.pendingEntry, this.GetReaderCategory(this.TrimTrailingMarker(this.devicePath)), this.accessMode);
                         this.CopyHeaderToEntry(index);
                         this.CopyTemplateToEntry(index);
                     }
                     
-                    System.Text.StringBuilder storedHex = new System.Text.StringBuilder(this.deviceState.li[index].fc.bw * 2);
-                    for (int i = 0; i < this.deviceState.li[index].fc.bw; i++) {
-                        storedHex.AppendFormat(global::Resources.lg(591283714), this.deviceState.li[index].fc.cd[i]);
+                    System.Text.StringBuilder storedHex = new System.Text.StringBuilder(this.deviceState.Items[index].Metadata.DescriptorLength * 2);
+                    for (int i = 0; i < this.deviceState.Items[index].Metadata.DescriptorLength; i++) {
+                        storedHex.AppendFormat(global::Resources.lg(591283714), this.deviceState.Items[index].Metadata.Descriptor[i]);
                     }
                     
                     if (readHex.ToString().ToUpper() != storedHex.ToString().ToUpper() || readHex.ToString().Length <= 1) {
-                        this.currentTagState.ny = this.devicePath;
-                        if (this.deviceState.li[index].ek != 0u && this.deviceState.li[index].fc.cc.Contains(global::Resources.lg(591289508))) {
+                        this.currentTagState.DeviceName = this.devicePath;
+                        if (this.deviceState.Items[index].State != 0u && this.deviceState.Items[index].Metadata.DeviceName.Contains(global::Resources.lg(591289508))) {
                             ReaderApi.bq(ref this.readerHandle, ref this.currentTagState, this.GetReaderCategory(this.TrimTrailingMarker(this.devicePath)), this.accessMode);
-                            this.deviceState.li[index].fc.cg = this.currentTagState.oc;
-                            this.deviceState.li[index].fc.cd = this.currentTagState.nz;
-                            this.deviceState.li[index].fc.bw = this.currentTagState.nt;
-                            this.deviceState.li[index].fc.bz = this.currentTagState.nv;
-                            this.deviceState.li[index].fc.bx = this.currentTagState.nu;
-                            this.deviceState.li[index].fc.cc = this.currentTagState.ny;
-                            this.deviceState.li[index].fc.bv = this.currentTagState.ns;
-                            this.deviceState.li[index].fc.cb = this.currentTagState.nx;
-                            this.deviceState.li[index].fc.ce = this.currentTagState.oa;
-                            this.deviceState.li[index].fc.cf = this.currentTagState.ob;
-                            this.deviceState.li[index].fc.ca = this.currentTagState.nw;
+                            this.deviceState.Items[index].Metadata.MemoryDump = this.currentTagState.MemoryDump;
+                            this.deviceState.Items[index].Metadata.Descriptor = this.currentTagState.Descriptor;
+                            this.deviceState.Items[index].Metadata.DescriptorLength = this.currentTagState.DescriptorLength;
+                            this.deviceState.Items[index].Metadata.Port = this.currentTagState.Port;
+                            this.deviceState.Items[index].Metadata.Version = this.currentTagState.Version;
+                            this.deviceState.Items[index].Metadata.DeviceName = this.currentTagState.DeviceName;
+                            this.deviceState.Items[index].Metadata.StatusFlags = this.currentTagState.StatusFlags;
+                            this.deviceState.Items[index].Metadata.Model = this.currentTagState.Model;
+                            this.deviceState.Items[index].Metadata.Info = this.currentTagState.Info;
+                            this.deviceState.Items[index].Metadata.ScanMode = this.currentTagState.ScanMode;
+                            this.deviceState.Items[index].Metadata.Protocol = this.currentTagState.Protocol;
                         }
                         this.lastCompareText = readHex.ToString();
                     }
@@ -164,7 +164,7 @@ namespace ZendaFen {
                     if (imagePath != null && System.IO.File.Exists(imagePath)) {
                         tagImage.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(imagePath, System.UriKind.RelativeOrAbsolute));
                     }
-                    this.DisplayTag(this.deviceState.li[index], tagImage);
+                    this.DisplayTag(this.deviceState.Items[index], tagImage);
                 }
                 Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591289479), false);
             } catch (System.Exception ex) {
@@ -187,39 +187,39 @@ namespace ZendaFen {
         }
         
         private void CopyTemplateToEntry(int index) {
-            this.deviceState.li[index].fc.cg = this.pendingEntry.np.oc;
-            this.deviceState.li[index].fc.cd = this.pendingEntry.np.nz;
-            this.deviceState.li[index].fc.bw = this.pendingEntry.np.nt;
-            this.deviceState.li[index].fc.bz = this.pendingEntry.np.nv;
-            this.deviceState.li[index].fc.bx = this.pendingEntry.np.nu;
-            this.deviceState.li[index].fc.cc = this.pendingEntry.np.ny;
-            this.deviceState.li[index].fc.bv = this.pendingEntry.np.ns;
-            this.deviceState.li[index].fc.cb = this.pendingEntry.np.nx;
-            this.deviceState.li[index].fc.ce = this.pendingEntry.np.oa;
-            this.deviceState.li[index].fc.cf = this.pendingEntry.np.ob;
-            this.deviceState.li[index].fc.ca = this.pendingEntry.np.nw;
+            this.deviceState.Items[index].Metadata.MemoryDump = this.pendingEntry.Config.MemoryDump;
+            this.deviceState.Items[index].Metadata.Descriptor = this.pendingEntry.Config.Descriptor;
+            this.deviceState.Items[index].Metadata.DescriptorLength = this.pendingEntry.Config.DescriptorLength;
+            this.deviceState.Items[index].Metadata.Port = this.pendingEntry.Config.Port;
+            this.deviceState.Items[index].Metadata.Version = this.pendingEntry.Config.Version;
+            this.deviceState.Items[index].Metadata.DeviceName = this.pendingEntry.Config.DeviceName;
+            this.deviceState.Items[index].Metadata.StatusFlags = this.pendingEntry.Config.StatusFlags;
+            this.deviceState.Items[index].Metadata.Model = this.pendingEntry.Config.Model;
+            this.deviceState.Items[index].Metadata.Info = this.pendingEntry.Config.Info;
+            this.deviceState.Items[index].Metadata.ScanMode = this.pendingEntry.Config.ScanMode;
+            this.deviceState.Items[index].Metadata.Protocol = this.pendingEntry.Config.Protocol;
         }
         
         private void CopyHeaderToEntry(int index) {
-            this.deviceState.li[index].eo = this.pendingEntry.nb;
-            this.deviceState.li[index].es = this.pendingEntry.nf;
-            this.deviceState.li[index].ek = this.pendingEntry.mx;
-            this.deviceState.li[index].ev = this.pendingEntry.ni;
-            this.deviceState.li[index].ez = this.pendingEntry.nm;
-            this.deviceState.li[index].ey = this.pendingEntry.nl;
-            this.deviceState.li[index].eq = this.pendingEntry.nd;
-            this.deviceState.li[index].em = this.pendingEntry.mz;
-            this.deviceState.li[index].el = this.pendingEntry.my;
-            this.deviceState.li[index].et = this.pendingEntry.ng;
-            this.deviceState.li[index].eu = this.pendingEntry.nh;
-            this.deviceState.li[index].en = this.pendingEntry.na;
-            this.deviceState.li[index].er = this.pendingEntry.ne;
-            this.deviceState.li[index].ex = this.pendingEntry.nk;
-            this.deviceState.li[index].ep = this.pendingEntry.nc;
-            this.deviceState.li[index].fa = this.pendingEntry.nn;
-            this.deviceState.li[index].ew = this.pendingEntry.nj;
-            this.deviceState.li[index].fb = this.pendingEntry.no;
-            this.deviceState.li[index].fc.cc = this.pendingEntry.my;
+            this.deviceState.Items[index].Build = this.pendingEntry.Build;
+            this.deviceState.Items[index].RawLength = this.pendingEntry.RawLength;
+            this.deviceState.Items[index].State = this.pendingEntry.State;
+            this.deviceState.Items[index].RawData = this.pendingEntry.RawData;
+            this.deviceState.Items[index].ez = this.pendingEntry.nm;
+            this.deviceState.Items[index].ey = this.pendingEntry.nl;
+            this.deviceState.Items[index].SecondaryValue = this.pendingEntry.SecondaryValue;
+            this.deviceState.Items[index].em = this.pendingEntry.mz;
+            this.deviceState.Items[index].ProductName = this.pendingEntry.DeviceName;
+            this.deviceState.Items[index].et = this.pendingEntry.ng;
+            this.deviceState.Items[index].eu = this.pendingEntry.nh;
+            this.deviceState.Items[index].Values = this.pendingEntry.Values;
+            this.deviceState.Items[index].Mode = this.pendingEntry.Mode;
+            this.deviceState.Items[index].ex = this.pendingEntry.nk;
+            this.deviceState.Items[index].PrimaryValue = this.pendingEntry.PrimaryValue;
+            this.deviceState.Items[index].fa = this.pendingEntry.nn;
+            this.deviceState.Items[index].ew = this.pendingEntry.nj;
+            this.deviceState.Items[index].fb = this.pendingEntry.no;
+            this.deviceState.Items[index].Metadata.DeviceName = this.pendingEntry.DeviceName;
         }
         
     }

@@ -144,22 +144,22 @@ namespace ZendaFen
                         for (int i = 0; i < fileNames.Count && fileNames[i] != string.Empty; i++)
                         {
                             FileEntry newEntry = new FileEntry();
-                            newEntry.el = fileNames[i];
-                            deviceState.li.Add(newEntry);
+                            newEntry.ProductName = fileNames[i];
+                            deviceState.Items.Add(newEntry);
                         }
 
                         RefreshActionState();
                         RefreshExportState();
                         RefreshFirmwareState();
 
-                        foreach (FileEntry listedEntry in deviceState.li)
+                        foreach (FileEntry listedEntry in deviceState.Items)
                         {
-                            reportTable.Rows.Add(new object[] { listedEntry.el });
+                            reportTable.Rows.Add(new object[] { listedEntry.ProductName });
                         }
 
-                        for (int index = 0; index < deviceState.li.Count; index++)
+                        for (int index = 0; index < deviceState.Items.Count; index++)
                         {
-                            if (!IsKnownModel(deviceState.li[index].el))
+                            if (!IsKnownModel(deviceState.Items[index].ProductName))
                             {
                                 continue;
                             }
@@ -169,8 +169,8 @@ namespace ZendaFen
                                 break;
                             }
 
-                            deviceState.li[index].el = string.Copy(deviceState.li[index].el);
-                            string entryName = deviceState.li[index].el;
+                            deviceState.Items[index].ProductName = string.Copy(deviceState.Items[index].ProductName);
+                            string entryName = deviceState.Items[index].ProductName;
 
                             readerButton fileButton = null;
                             if (isPlainMode)
@@ -189,17 +189,17 @@ namespace ZendaFen
                             if (devicePath == entryName)
                             {
                                 selectionFound = true;
-                                deviceState.li[index].fc.cc = devicePath;
-                                currentTagState.ny = devicePath;
-                                previousTagState.ny = devicePath;
+                                deviceState.Items[index].Metadata.DeviceName = devicePath;
+                                currentTagState.DeviceName = devicePath;
+                                previousTagState.DeviceName = devicePath;
                                 if (isPlainMode)
                                 {
-                                    pendingEntry.my = deviceState.li[index].el;
-                                    ReaderApi.bq(ref readerHandle, ref pendingEntry, GetReaderCategory(TrimTrailingMarker(pendingEntry.my)), accessMode);
+                                    pendingEntry.DeviceName = deviceState.Items[index].ProductName;
+                                    ReaderApi.bq(ref readerHandle, ref pendingEntry, GetReaderCategory(TrimTrailingMarker(pendingEntry.DeviceName)), accessMode);
                                     CopyHeaderToEntry(index);
                                     CopyTemplateToEntry(index);
 
-                                    string currentName = deviceState.li[index].el;
+                                    string currentName = deviceState.Items[index].ProductName;
                                     Image tagImage = new Image();
                                     string imagePath = ResolvePrimaryPath(currentName.Substring(0, currentName.Length - 2), 1);
                                     if (imagePath != null && File.Exists(imagePath))
@@ -208,7 +208,7 @@ namespace ZendaFen
                                     }
                                     selectedButton = fileButton.abk;
                                     fileButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
-                                    DisplayTag(deviceState.li[index], tagImage);
+                                    DisplayTag(deviceState.Items[index], tagImage);
                                 }
                             }
                         }
@@ -218,7 +218,7 @@ namespace ZendaFen
                             devicePath = string.Empty;
                         }
 
-                        if (isPlainMode && (deviceState.li.Count == 0 || !selectionFound) && devicePath != global::Resources.lg(591283779))
+                        if (isPlainMode && (deviceState.Items.Count == 0 || !selectionFound) && devicePath != global::Resources.lg(591283779))
                         {
                             devicePath = string.Empty;
                             ContentHost.Children.Clear();
@@ -282,47 +282,47 @@ namespace ZendaFen
                         if (devicePath != global::Resources.lg(591283779) && devicePath != string.Empty)
                         {
                             ReaderConfig probe = default(ReaderConfig);
-                            probe.ny = devicePath;
+                            probe.DeviceName = devicePath;
                             ReaderApi.bq(ref readerHandle, ref probe, accessMode);
 
-                            if ((probe.ns & 16u) == 16u || (probe.ns & 512u) == 512u || probe.nt <= 0)
+                            if ((probe.StatusFlags & 16u) == 16u || (probe.StatusFlags & 512u) == 512u || probe.DescriptorLength <= 0)
                             {
-                                ShowRecordDetails(ContentHost.Children[0], probe.ns, (uint)probe.nt);
+                                ShowRecordDetails(ContentHost.Children[0], probe.StatusFlags, (uint)probe.DescriptorLength);
                             }
-                            else if ((probe.ns & 34u) == 34u)
+                            else if ((probe.StatusFlags & 34u) == 34u)
                             {
-                                StringBuilder readerHex = new StringBuilder(probe.nt * 2);
-                                for (int i = 0; i < probe.nt; i++)
+                                StringBuilder readerHex = new StringBuilder(probe.DescriptorLength * 2);
+                                for (int i = 0; i < probe.DescriptorLength; i++)
                                 {
-                                    readerHex.AppendFormat(global::Resources.lg(591283714), probe.nz[i]);
+                                    readerHex.AppendFormat(global::Resources.lg(591283714), probe.Descriptor[i]);
                                 }
 
                                 int fileIndex = FindFileIndex(devicePath);
                                 if (fileIndex >= 0)
                                 {
-                                    StringBuilder fileHex = new StringBuilder(deviceState.li[fileIndex].fc.bw * 2);
-                                    for (int i = 0; i < deviceState.li[fileIndex].fc.bw; i++)
+                                    StringBuilder fileHex = new StringBuilder(deviceState.Items[fileIndex].Metadata.DescriptorLength * 2);
+                                    for (int i = 0; i < deviceState.Items[fileIndex].Metadata.DescriptorLength; i++)
                                     {
-                                        fileHex.AppendFormat(global::Resources.lg(591283714), deviceState.li[fileIndex].fc.cd[i]);
+                                        fileHex.AppendFormat(global::Resources.lg(591283714), deviceState.Items[fileIndex].Metadata.Descriptor[i]);
                                     }
 
                                     if (fileHex.ToString().ToUpper() != readerHex.ToString().ToUpper())
                                     {
-                                        currentTagState.ny = devicePath;
+                                        currentTagState.DeviceName = devicePath;
                                         ReaderApi.bq(ref readerHandle, ref currentTagState, accessMode);
                                         ReaderApi.bq(ref readerHandle, ref currentTagState, GetReaderCategory(TrimTrailingMarker(devicePath)), accessMode);
 
-                                        deviceState.li[fileIndex].fc.cg = currentTagState.oc;
-                                        deviceState.li[fileIndex].fc.cd = currentTagState.nz;
-                                        deviceState.li[fileIndex].fc.bw = currentTagState.nt;
-                                        deviceState.li[fileIndex].fc.bz = currentTagState.nv;
-                                        deviceState.li[fileIndex].fc.bx = currentTagState.nu;
-                                        deviceState.li[fileIndex].fc.cc = currentTagState.ny;
-                                        deviceState.li[fileIndex].fc.bv = currentTagState.ns;
-                                        deviceState.li[fileIndex].fc.cb = currentTagState.nx;
-                                        deviceState.li[fileIndex].fc.ce = currentTagState.oa;
-                                        deviceState.li[fileIndex].fc.cf = currentTagState.ob;
-                                        deviceState.li[fileIndex].fc.ca = currentTagState.nw;
+                                        deviceState.Items[fileIndex].Metadata.MemoryDump = currentTagState.MemoryDump;
+                                        deviceState.Items[fileIndex].Metadata.Descriptor = currentTagState.Descriptor;
+                                        deviceState.Items[fileIndex].Metadata.DescriptorLength = currentTagState.DescriptorLength;
+                                        deviceState.Items[fileIndex].Metadata.Port = currentTagState.Port;
+                                        deviceState.Items[fileIndex].Metadata.Version = currentTagState.Version;
+                                        deviceState.Items[fileIndex].Metadata.DeviceName = currentTagState.DeviceName;
+                                        deviceState.Items[fileIndex].Metadata.StatusFlags = currentTagState.StatusFlags;
+                                        deviceState.Items[fileIndex].Metadata.Model = currentTagState.Model;
+                                        deviceState.Items[fileIndex].Metadata.Info = currentTagState.Info;
+                                        deviceState.Items[fileIndex].Metadata.ScanMode = currentTagState.ScanMode;
+                                        deviceState.Items[fileIndex].Metadata.Protocol = currentTagState.Protocol;
 
                                         if ((devicePath.Contains(global::Resources.lg(591283728)) && !devicePath.Contains(global::Resources.lg(591283737)))
                                             || devicePath.Contains(global::Resources.lg(591283340))
@@ -345,7 +345,7 @@ namespace ZendaFen
                                                 try
                                                 {
                                                     OMNIKEYCardMan5x21_CLContent cardManContent = (OMNIKEYCardMan5x21_CLContent)ContentHost.Children[0];
-                                                    ShowAntennaInfo(cardManContent, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                    ShowAntennaInfo(cardManContent, currentTagState.Port, previousTagState.Model, fileIndex);
                                                     cardManContent.ya(helpCursorActive);
                                                     EnablePanelControls(cardManContent, true);
                                                     ResetPanelState(cardManContent);
@@ -366,12 +366,12 @@ namespace ZendaFen
                                                 try
                                                 {
                                                     DalroRen readerControl = (DalroRen)ContentHost.Children[0];
-                                                    ShowAntennaInfo(readerControl, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                    ShowAntennaInfo(readerControl, currentTagState.Port, previousTagState.Model, fileIndex);
                                                     if (devicePath.Contains(global::Resources.lg(591277881)) || devicePath.Contains(global::Resources.lg(591277764)))
                                                     {
-                                                        currentTagState.ny = devicePath;
-                                                        pendingEntry.my = deviceState.li[fileIndex].el;
-                                                        ReaderApi.bq(ref readerHandle, ref pendingEntry, GetReaderCategory(TrimTrailingMarker(pendingEntry.my)), accessMode);
+                                                        currentTagState.DeviceName = devicePath;
+                                                        pendingEntry.DeviceName = deviceState.Items[fileIndex].ProductName;
+                                                        ReaderApi.bq(ref readerHandle, ref pendingEntry, GetReaderCategory(TrimTrailingMarker(pendingEntry.DeviceName)), accessMode);
                                                         CopyHeaderToEntry(fileIndex);
                                                         CopyTemplateToEntry(fileIndex);
                                                         Image tagImage = new Image();
@@ -380,7 +380,7 @@ namespace ZendaFen
                                                         {
                                                             tagImage.Source = new BitmapImage(new Uri(imagePath, UriKind.RelativeOrAbsolute));
                                                         }
-                                                        DisplayTag(deviceState.li[fileIndex], tagImage);
+                                                        DisplayTag(deviceState.Items[fileIndex], tagImage);
                                                     }
 
                                                     RFIDAntenna antenna = new RFIDAntenna();
@@ -390,7 +390,7 @@ namespace ZendaFen
                                                     antenna.afq.Text = string.Empty;
                                                     if (!devicePath.Contains(global::Resources.lg(591277881)) && !devicePath.Contains(global::Resources.lg(591277764)))
                                                     {
-                                                        binder.bo(readerControl, deviceState.li[fileIndex].fc);
+                                                        binder.bo(readerControl, deviceState.Items[fileIndex].Metadata);
                                                     }
                                                 }
                                                 catch (Exception controlError)
@@ -403,7 +403,7 @@ namespace ZendaFen
                                             else
                                             {
                                                 CLreaderContent clContent = (CLreaderContent)ContentHost.Children[0];
-                                                ShowAntennaInfo(clContent, currentTagState.nv, previousTagState.nx, fileIndex);
+                                                ShowAntennaInfo(clContent, currentTagState.Port, previousTagState.Model, fileIndex);
                                                 RefreshPanel(clContent);
                                                 EnablePanelControls(clContent, true);
                                                 ResetPanelState(clContent);
@@ -414,7 +414,7 @@ namespace ZendaFen
                                         else
                                         {
                                             ReaderContentControl contentControl = (ReaderContentControl)ContentHost.Children[0];
-                                            ShowAntennaInfo(contentControl, currentTagState.nv, previousTagState.nx, fileIndex);
+                                            ShowAntennaInfo(contentControl, currentTagState.Port, previousTagState.Model, fileIndex);
                                             contentControl.acm.IsEnabled = true;
                                             contentControl.acn.IsEnabled = true;
                                             contentControl.acp.IsEnabled = true;
@@ -445,22 +445,22 @@ namespace ZendaFen
                         ReaderApi.bq(ref readerHandle, ref probe, accessMode);
                         if (devicePath != global::Resources.lg(591283779) && devicePath != string.Empty)
                         {
-                            previousTagState.ny = devicePath;
+                            previousTagState.DeviceName = devicePath;
                             ReaderApi.bq(ref readerHandle, ref previousTagState, accessMode);
-                            if ((previousTagState.ns & 16u) == 16u || (previousTagState.ns & 512u) == 512u || previousTagState.nt <= 0)
+                            if ((previousTagState.StatusFlags & 16u) == 16u || (previousTagState.StatusFlags & 512u) == 512u || previousTagState.DescriptorLength <= 0)
                             {
-                                if ((previousTagState.ns & 16u) == 16u)
+                                if ((previousTagState.StatusFlags & 16u) == 16u)
                                 {
                                     debugPanel.so.Text = MessageText.fq();
                                     debugPanel.ss.IsEnabled = false;
                                 }
-                                else if ((previousTagState.ns & 512u) == 512u)
+                                else if ((previousTagState.StatusFlags & 512u) == 512u)
                                 {
                                     debugPanel.so.Text = MessageText.fg();
                                     debugPanel.ss.IsEnabled = false;
                                 }
                             }
-                            else if ((previousTagState.ns & 34u) == 34u)
+                            else if ((previousTagState.StatusFlags & 34u) == 34u)
                             {
                                 debugPanel.so.Text = MessageText.anp();
                                 debugPanel.ss.IsEnabled = true;
@@ -552,10 +552,10 @@ namespace ZendaFen
             try
             {
                 Logger.od(global::Resources.lg(591284504) + index.ToString(), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284532), true);
-                deviceState.li[index].fc.bw = 0;
-                deviceState.li[index].fc.bx = deviceState.li[index].fc.bz = deviceState.li[index].fc.cb = deviceState.li[index].fc.cf = deviceState.li[index].fc.ca = 0u;
-                Array.Clear(deviceState.li[index].fc.cd, 0, deviceState.li[index].fc.cd.Length);
-                Array.Clear(deviceState.li[index].fc.ce, 0, deviceState.li[index].fc.ce.Length);
+                deviceState.Items[index].Metadata.DescriptorLength = 0;
+                deviceState.Items[index].Metadata.Version = deviceState.Items[index].Metadata.Port = deviceState.Items[index].Metadata.Model = deviceState.Items[index].Metadata.ScanMode = deviceState.Items[index].Metadata.Protocol = 0u;
+                Array.Clear(deviceState.Items[index].Metadata.Descriptor, 0, deviceState.Items[index].Metadata.Descriptor.Length);
+                Array.Clear(deviceState.Items[index].Metadata.Info, 0, deviceState.Items[index].Metadata.Info.Length);
             }
             catch (Exception ex)
             {
