@@ -20,7 +20,7 @@ public static class MessageText
         return "Not supported";
     }
 
-    public static string anp()
+    public static string DeviceReady()
     {
         return "Device ready";
     }
@@ -35,42 +35,32 @@ public static class MessageText
         return string.Empty;
     }
 
-    public static string fg()
-    {
-        return "Device in use";
-    }
-
-    public static string fo()
+    public static string TooManyDevices()
     {
         return "More than 20 devices are connected. Only the first 20 are listed.";
     }
 
-    public static string fq()
-    {
-        return "Device not ready";
-    }
-
-    public static string gu()
+    public static string Caption()
     {
         return "ZendaFen";
     }
 
-    public static string gx()
+    public static string DriverNotInstalled()
     {
         return "Device driver not installed";
     }
 
-    public static string gy()
+    public static string DeviceConnected()
     {
         return "Device connected";
     }
 
-    public static string gz()
+    public static string DeviceInUseByOtherApplication()
     {
         return "Device in use by another application";
     }
 
-    public static string ha()
+    public static string NoDeviceConnected()
     {
         return "No device connected";
     }
@@ -80,12 +70,12 @@ public static class MessageText
         return "Device in use";
     }
 
-    public static string jc()
+    public static string CollapseMenu()
     {
         return "Collapse the menu";
     }
 
-    public static string jd()
+    public static string ExpandMenu()
     {
         return "Expand the menu";
     }

@@ -50,57 +50,57 @@ public static class Messages
         return "Firmware update finished";
     }
 
-    public static string acm()
+    public static string CollapseMenu()
     {
         return "Collapse the menu";
     }
 
-    public static string acn()
+    public static string ExpandMenu()
     {
         return "Expand the menu";
     }
 
-    public static string bza()
+    public static string DeviceReady()
     {
         return "Device ready";
     }
 
-    public static string xz()
+    public static string DeviceInUse()
     {
         return "Device in use";
     }
 
-    public static string yh()
+    public static string TooManyDevices()
     {
         return "More than 20 devices are connected. Only the first 20 are listed.";
     }
 
-    public static string yj()
+    public static string DeviceNotReady()
     {
         return "Device not ready";
     }
 
-    public static string zn()
+    public static string Caption()
     {
         return "ZendaFen";
     }
 
-    public static string zq()
+    public static string DriverNotInstalled()
     {
         return "Device driver not installed";
     }
 
-    public static string zr()
+    public static string DeviceConnected()
     {
         return "Device connected";
     }
 
-    public static string zs()
+    public static string DeviceInUseByOtherApplication()
     {
         return "Device in use by another application";
     }
 
-    public static string zt()
+    public static string NoDeviceConnected()
     {
         return "No device connected";
     }

@@ -13,7 +13,7 @@ namespace App.Options
             details.DeviceName = deviceName;
             ByteCodec.ahm(ref handle, ref details, EnvironmentCheck.bqt() ? (byte)1 : (byte)0);
             InputBox.IsEnabled = (details.StatusFlags & 34u) == 34u && details.DescriptorLength > 0;
-            StatusBox.Text = InputBox.IsEnabled ? Messages.bza() : ((details.StatusFlags & 512u) == 512u ? Messages.xz() : Messages.yj());
+            StatusBox.Text = InputBox.IsEnabled ? Messages.DeviceReady() : ((details.StatusFlags & 512u) == 512u ? Messages.DeviceInUse() : Messages.DeviceNotReady());
         }
 
         public void ShowToolTips(bool show)

@@ -164,7 +164,7 @@ namespace App.Options
 
         private void UpdateStatusIcon()
         {
-            StatusIcon.ShowStatus(lastStatus, lastStatus == Messages.zr());
+            StatusIcon.ShowStatus(lastStatus, lastStatus == Messages.DeviceConnected());
         }
 
         private void LogLayoutChange(string layout)
@@ -445,7 +445,7 @@ namespace App.Options
             TextBox[] boxes = PanelBoxes(panel);
             if (boxes != null)
             {
-                boxes[0].Text = (flags & 16u) == 16u ? Messages.yj() : ((flags & 512u) == 512u ? Messages.xz() : TooltipText.Unavailable());
+                boxes[0].Text = (flags & 16u) == 16u ? Messages.DeviceNotReady() : ((flags & 512u) == 512u ? Messages.DeviceInUse() : TooltipText.Unavailable());
             }
         }
 

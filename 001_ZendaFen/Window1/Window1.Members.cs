@@ -94,7 +94,7 @@ namespace ZendaFen
             sidebarCollapsed = sidebarExpanded = true;
             expandedWidth = 216d;
             SidebarBorder.Width = expandedWidth;
-            MenuToggle.ToolTip = MessageText.jd();
+            MenuToggle.ToolTip = MessageText.ExpandMenu();
             devicePath = Res.lg(591283779);
             pendingEntry = default(DeviceSession);
             currentTagState = default(ReaderConfig);
@@ -423,19 +423,19 @@ namespace ZendaFen
                     statusText += Convert.ToChar(status[i]).ToString();
                 }
                 int imageId = 591284576;
-                if (statusText == MessageText.gy())
+                if (statusText == MessageText.DeviceConnected())
                 {
                     imageId = 591285017;
                 }
-                else if (statusText == MessageText.ha())
+                else if (statusText == MessageText.NoDeviceConnected())
                 {
                     imageId = 591283770;
                 }
-                else if (statusText == MessageText.gz())
+                else if (statusText == MessageText.DeviceInUseByOtherApplication())
                 {
                     imageId = 591284724;
                 }
-                else if (statusText == MessageText.gx())
+                else if (statusText == MessageText.DriverNotInstalled())
                 {
                     imageId = 591284648;
                 }

@@ -44,7 +44,7 @@ namespace App.Options
                 Logger.oh(StringTable.qp(-1287352798) + sender.ToString(), StringTable.qp(-1287330879) + e.ToString(), string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287330842), true);
                 VersionLabel.RenderTransform = new RotateTransform(108, 13, 9);
                 isCollapsing = false;
-                menuToggle.ToolTip = Messages.acn();
+                menuToggle.ToolTip = Messages.ExpandMenu();
                 menuToggle.Background = Brushes.Transparent;
                 StatusIndicator.ThemeApplied = false;
                 Logger.oh(StringTable.qp(-1287352972), string.Empty, string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287330842), false);
@@ -61,7 +61,7 @@ namespace App.Options
                 Logger.oh(StringTable.qp(-1287352798) + sender.ToString(), StringTable.qp(-1287330879) + e.ToString(), string.Empty, StringTable.qp(-1287352632), StringTable.qp(-1287330931), true);
                 VersionLabel.RenderTransform = new RotateTransform(16, 29, 0);
                 isCollapsing = true;
-                menuToggle.ToolTip = Messages.acm();
+                menuToggle.ToolTip = Messages.CollapseMenu();
                 menuToggle.Background = Brushes.Transparent;
                 StatusIndicator.Visibility = Visibility.Hidden;
                 if (StatusIndicator.Visibility == System.Windows.Visibility.Hidden)
@@ -121,7 +121,7 @@ namespace App.Options
                         ButtonGrid.Visibility = Visibility.Visible;
                         FooterBorder.Visibility = Visibility.Visible;
                         isExpanded = true;
-                        menuToggle.ToolTip = Messages.acn();
+                        menuToggle.ToolTip = Messages.ExpandMenu();
                         ContentScroller.Margin = new Thickness(24, 0, 0, 0);
                         SidePanelDock.Margin = new Thickness(24, 0, 0, 0);
                         ContentDock.Margin = new Thickness(24, 0, 0, 0);
@@ -494,25 +494,25 @@ namespace App.Options
                         {
                             currentStatus += Convert.ToChar(buffer[i]).ToString();
                         }
-                        if (currentStatus == Messages.zr())
+                        if (currentStatus == Messages.DeviceConnected())
                         {
                             detailPanel.StatusLabel.Content = currentStatus;
                             detailPanel.ComponentGrid.DataContext = detailTable;
                             detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287331393), UriKind.RelativeOrAbsolute));
                         }
-                        else if (currentStatus == Messages.zt())
+                        else if (currentStatus == Messages.NoDeviceConnected())
                         {
                             detailPanel.StatusLabel.Content = currentStatus;
                             detailPanel.ComponentGrid.DataContext = detailTable;
                             detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765), UriKind.RelativeOrAbsolute));
                         }
-                        else if (currentStatus == Messages.zs())
+                        else if (currentStatus == Messages.DeviceInUseByOtherApplication())
                         {
                             detailPanel.StatusLabel.Content = currentStatus;
                             detailPanel.ComponentGrid.DataContext = detailTable;
                             detailPanel.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571), UriKind.RelativeOrAbsolute));
                         }
-                        else if (currentStatus == Messages.zq())
+                        else if (currentStatus == Messages.DriverNotInstalled())
                         {
                             detailPanel.StatusLabel.Content = currentStatus;
                             detailPanel.ComponentGrid.DataContext = detailTable;

@@ -95,7 +95,7 @@ namespace App.Options
                 ButtonGrid.Visibility = Visibility.Visible;
                 FooterBorder.Visibility = Visibility.Visible;
                 isExpanded = true;
-                menuToggle.ToolTip = Messages.acn();
+                menuToggle.ToolTip = Messages.ExpandMenu();
                 ContentScroller.Margin = new Thickness(24, 0, 0, 0);
                 SidePanelDock.Margin = new Thickness(24, 0, 0, 0);
                 ContentDock.Margin = new Thickness(24, 0, 0, 0);
@@ -118,7 +118,7 @@ namespace App.Options
             {
                 currentStatus += Convert.ToChar(buffer[i]).ToString();
             }
-            if (currentStatus == Messages.zr())
+            if (currentStatus == Messages.DeviceConnected())
             {
                 try
                 {
@@ -168,7 +168,7 @@ namespace App.Options
                             {
                                 if (j >= 20)
                                 {
-                                    MessageBox.Show(Messages.yh(), Messages.zn(),
+                                    MessageBox.Show(Messages.TooManyDevices(), Messages.Caption(),
                                         MessageBoxButton.OK, MessageBoxImage.Exclamation);
                                     break;
                                 }
@@ -520,12 +520,12 @@ namespace App.Options
                                     {
                                         if ((pendingCardInfo.StatusFlags & 16u) == 16u)
                                         {
-                                            deviceMonitor.StatusBox.Text = Messages.yj();
+                                            deviceMonitor.StatusBox.Text = Messages.DeviceNotReady();
                                             deviceMonitor.InputBox.IsEnabled = false;
                                         }
                                         else if ((pendingCardInfo.StatusFlags & 512u) == 512u)
                                         {
-                                            deviceMonitor.StatusBox.Text = Messages.xz();
+                                            deviceMonitor.StatusBox.Text = Messages.DeviceInUse();
                                             deviceMonitor.InputBox.IsEnabled = false;
                                         }
                                     }
@@ -533,7 +533,7 @@ namespace App.Options
                                     {
                                         if ((pendingCardInfo.StatusFlags & 34u) == 34u)
                                         {
-                                            deviceMonitor.StatusBox.Text = Messages.bza();
+                                            deviceMonitor.StatusBox.Text = Messages.DeviceReady();
                                             deviceMonitor.InputBox.IsEnabled = true;
                                         }
                                     }
@@ -587,19 +587,19 @@ namespace App.Options
                         kbwList.ComponentGrid.DataContext = detailTable;
                         AddResultTab(kbwList);
 
-                        if (currentStatus == Messages.zt())
+                        if (currentStatus == Messages.NoDeviceConnected())
                         {
                             cardHandle = IntPtr.Zero;
                             kbwList.StatusLabel.Content = currentStatus;
                             kbwList.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330765),UriKind.RelativeOrAbsolute));
                         }
-                        else if (currentStatus == Messages.zs())
+                        else if (currentStatus == Messages.DeviceInUseByOtherApplication())
                         {
                             cardHandle = IntPtr.Zero;
                             kbwList.StatusLabel.Content = currentStatus;
                             kbwList.StatusImage.Source = new BitmapImage(new Uri(StringTable.qp(-1287330571),UriKind.RelativeOrAbsolute));
                         }
-                        else if (currentStatus == Messages.zq())
+                        else if (currentStatus == Messages.DriverNotInstalled())
                         {
                             cardHandle = IntPtr.Zero;
                             kbwList.StatusLabel.Content = currentStatus;

@@ -56,7 +56,7 @@ namespace ZendaFen
                     ToolbarGrid.Visibility = Visibility.Visible;
                     FooterBorder.Visibility = Visibility.Visible;
                     sidebarExpanded = true;
-                    MenuToggle.ToolTip = MessageText.jd();
+                    MenuToggle.ToolTip = MessageText.ExpandMenu();
 
                     //Margin面板距离左侧24px
                     SidebarScroll.Margin = new Thickness(24, 0, 0, 0);                
@@ -428,25 +428,25 @@ namespace ZendaFen
                         decodedText += System.Convert.ToChar(commandBuffer[index]).ToString();
                     }
 
-                    if (decodedText == MessageText.gy())
+                    if (decodedText == MessageText.DeviceConnected())
                     {
                         general.va.Content = decodedText;
                         general.vd.DataContext = settingsTable;
                         general.uz.Source = new BitmapImage(new Uri(Res.lg(591285017), UriKind.RelativeOrAbsolute));
                     }
-                    else if (decodedText == MessageText.ha())
+                    else if (decodedText == MessageText.NoDeviceConnected())
                     {
                         general.va.Content = decodedText;
                         general.vd.DataContext = settingsTable;
                         general.uz.Source = new BitmapImage(new Uri(Res.lg(591283770), UriKind.RelativeOrAbsolute));
                     }
-                    else if (decodedText == MessageText.gz())
+                    else if (decodedText == MessageText.DeviceInUseByOtherApplication())
                     {
                         general.va.Content = decodedText;
                         general.vd.DataContext = settingsTable;
                         general.uz.Source = new BitmapImage(new Uri(Res.lg(591284724), UriKind.RelativeOrAbsolute));
                     }
-                    else if (decodedText == MessageText.gx())
+                    else if (decodedText == MessageText.DriverNotInstalled())
                     {
                         general.va.Content = decodedText;
                         general.vd.DataContext = settingsTable;

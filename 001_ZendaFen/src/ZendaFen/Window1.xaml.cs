@@ -91,7 +91,7 @@ namespace ZendaFen
                 ToolbarGrid.Visibility = Visibility.Visible;
                 FooterBorder.Visibility = Visibility.Visible;
                 sidebarExpanded = true;
-                MenuToggle.ToolTip = MessageText.jd();
+                MenuToggle.ToolTip = MessageText.ExpandMenu();
                 foreach (FrameworkElement element in shiftedElements)
                 {
                     element.Margin = new Thickness(24d, 0d, 0d, 0d);
@@ -108,7 +108,7 @@ namespace ZendaFen
                 decodedText += Convert.ToChar(commandBuffer[i]).ToString();
             }
 
-            if (decodedText == MessageText.gy())
+            if (decodedText == MessageText.DeviceConnected())
             {
                 try
                 {
@@ -165,7 +165,7 @@ namespace ZendaFen
                             }
                             if (index >= 20)
                             {
-                                MessageBox.Show(MessageText.fo(), MessageText.gu(), MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                MessageBox.Show(MessageText.TooManyDevices(), MessageText.Caption(), MessageBoxButton.OK, MessageBoxImage.Exclamation);
                                 break;
                             }
 
@@ -451,18 +451,18 @@ namespace ZendaFen
                             {
                                 if ((previousTagState.StatusFlags & 16u) == 16u)
                                 {
-                                    debugPanel.so.Text = MessageText.fq();
+                                    debugPanel.so.Text = MessageText.notReadyString();
                                     debugPanel.ss.IsEnabled = false;
                                 }
                                 else if ((previousTagState.StatusFlags & 512u) == 512u)
                                 {
-                                    debugPanel.so.Text = MessageText.fg();
+                                    debugPanel.so.Text = MessageText.inUseString();
                                     debugPanel.ss.IsEnabled = false;
                                 }
                             }
                             else if ((previousTagState.StatusFlags & 34u) == 34u)
                             {
-                                debugPanel.so.Text = MessageText.anp();
+                                debugPanel.so.Text = MessageText.DeviceReady();
                                 debugPanel.ss.IsEnabled = true;
                             }
                         }
@@ -510,19 +510,19 @@ namespace ZendaFen
                             general.vd.DataContext = settingsTable;
                             AddResultTab(general);
 
-                            if (decodedText == MessageText.ha())
+                            if (decodedText == MessageText.NoDeviceConnected())
                             {
                                 readerHandle = IntPtr.Zero;
                                 general.va.Content = decodedText;
                                 general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591283770), UriKind.RelativeOrAbsolute));
                             }
-                            else if (decodedText == MessageText.gz())
+                            else if (decodedText == MessageText.DeviceInUseByOtherApplication())
                             {
                                 readerHandle = IntPtr.Zero;
                                 general.va.Content = decodedText;
                                 general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284724), UriKind.RelativeOrAbsolute));
                             }
-                            else if (decodedText == MessageText.gx())
+                            else if (decodedText == MessageText.DriverNotInstalled())
                             {
                                 readerHandle = IntPtr.Zero;
                                 general.va.Content = decodedText;
@@ -571,7 +571,7 @@ namespace ZendaFen
                 Logger.od(global::Resources.lg(591265887) + sender.ToString(), global::Resources.lg(591284424) + e.ToString(), string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284453), true);
                 MenuIcon.RenderTransform = new RotateTransform(108d, 13d, 9d);
                 animationLocked = false;
-                MenuToggle.ToolTip = MessageText.jd();
+                MenuToggle.ToolTip = MessageText.ExpandMenu();
                 MenuToggle.Background = Brushes.Transparent;
                 sidebar.wb = false;
                 Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284453), false);
@@ -589,7 +589,7 @@ namespace ZendaFen
                 Logger.od(global::Resources.lg(591265887) + sender.ToString(), global::Resources.lg(591284424) + e.ToString(), string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284476), true);
                 MenuIcon.RenderTransform = new RotateTransform(16d, 29d, 0d);
                 animationLocked = true;
-                MenuToggle.ToolTip = MessageText.jc();
+                MenuToggle.ToolTip = MessageText.CollapseMenu();
                 MenuToggle.Background = Brushes.Transparent;
                 sidebar.Visibility = Visibility.Hidden;
 
