@@ -9,13 +9,13 @@ public static class ConfigReader
         get { return Path.Combine(AppContext.BaseDirectory, "ZendaFen.ini"); }
     }
 
-    public static void te(string message, string caption)
+    public static void ShowWarning(string message, string caption)
     {
         WriteLog(caption, message);
         MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Warning);
     }
 
-    public static bool byh(string key, string expected)
+    public static bool SettingEquals(string key, string expected)
     {
         if (!File.Exists(ConfigPath))
         {

@@ -21,7 +21,7 @@ namespace App.Options
         {
             InitializeComponent();
             handle = deviceHandle;
-            key = EnvironmentCheck.bqt() ? (byte)1 : (byte)0;
+            key = EnvironmentCheck.IsKioskOperationMode() ? (byte)1 : (byte)0;
             statusLabel.Content = StringTable.qp(-1287331446);
             status = statusLabel.Content.ToString();
             writeTimer.Interval = TimeSpan.FromMilliseconds(50);

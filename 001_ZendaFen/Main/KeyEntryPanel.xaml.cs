@@ -11,7 +11,7 @@ namespace App.Options
             titleLabel.Content = deviceName;
             CardDetails details = default(CardDetails);
             details.DeviceName = deviceName;
-            ByteCodec.ahm(ref handle, ref details, EnvironmentCheck.bqt() ? (byte)1 : (byte)0);
+            ByteCodec.ahm(ref handle, ref details, EnvironmentCheck.IsKioskOperationMode() ? (byte)1 : (byte)0);
             InputBox.IsEnabled = (details.StatusFlags & 34u) == 34u && details.DescriptorLength > 0;
             StatusBox.Text = InputBox.IsEnabled ? Messages.DeviceReady() : ((details.StatusFlags & 512u) == 512u ? Messages.DeviceInUse() : Messages.DeviceNotReady());
         }

@@ -545,7 +545,7 @@ namespace App.Options
                         panel = new ImageDetailsPanel(logo.Source);
                     }
                 }
-                else if (ReaderConnector.afy(name, default(ReaderConnector.du)))
+                else if (ReaderConnector.IsConnected(name))
                 {
                     ReaderDetailsPanel readerPanel = new ReaderDetailsPanel(name);
                     readerPanel.SetImage(logo.Source);

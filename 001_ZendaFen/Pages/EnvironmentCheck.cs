@@ -2,8 +2,6 @@ public static class EnvironmentCheck
 {
     public static bool IsKioskOperationMode()
     {
-        return ConfigReader.byh("KioskMode", "1");
+        return ConfigReader.SettingEquals("KioskMode", "1");
     }
-
-    public static bool bqt() => IsKioskOperationMode();
 }

@@ -6,18 +6,6 @@ public abstract class ConfigurableItem
 {
     protected string enableMode;
 
-    protected string iu
-    {
-        get
-        {
-            return enableMode;
-        }
-        set
-        {
-            enableMode = value;
-        }
-    }
-
     public bool Enabled { get; set; }
 
     public virtual string EnableMode
@@ -47,7 +35,7 @@ public abstract class ConfigurableItem
         return Enabled;
     }
 
-    protected void __nd6dc9a50e51460dc6cf87cf1(bool enabled)
+    protected void SetEnabled(bool enabled)
     {
         Enabled = enabled;
     }

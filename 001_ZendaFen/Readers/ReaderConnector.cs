@@ -3,18 +3,9 @@ using HidGlobal.OK.Readers;
 
 public static class ReaderConnector
 {
-    public enum du
-    {
-    }
-
     public static bool IsConnected(string readerName)
     {
         return !string.IsNullOrEmpty(readerName) && ContextHandler.Instance.ListReaders().Any(name => name.Contains(readerName));
-    }
-
-    public static bool afy(string readerName, du kind)
-    {
-        return IsConnected(readerName);
     }
 
     public static ISmartCardReader Connect(IContextHandler contextHandler, string readerName)

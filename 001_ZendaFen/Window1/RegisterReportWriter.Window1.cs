@@ -35,11 +35,11 @@ internal sealed partial class RegisterReportWriter
 		Logger.oh(StringTable.qp(-1287352972), "", "", StringTable.qp(-1287352632), "CardDataBinder.st_copy_View", false);
 	}
 
-	internal void bo(ReaderControl_ELBETO_5127_CK_CL view, ConfigurationMetadata metadata)
+	internal void RenderAntennaDump(ReaderControl_ELBETO_5127_CK_CL view, ConfigurationMetadata metadata)
 	{
 		try
 		{
-			Logger.oh(StringTable.qp(-1287352798) + view.ToString(), "", "", StringTable.qp(-1287352632), "CardDataBinder.bo", true);
+			Logger.oh(StringTable.qp(-1287352798) + view.ToString(), "", "", StringTable.qp(-1287352632), "CardDataBinder.RenderAntennaDump", true);
 			foreach (UIElement child in view.rfid.Children)
 			{
 				if (child is RFIDAntenna)
@@ -50,9 +50,9 @@ internal sealed partial class RegisterReportWriter
 		}
 		catch (Exception ex)
 		{
-			Logger.oh(ex.ToString(), StringTable.qp(-1287352978), "CardDataBinder.bo");
+			Logger.oh(ex.ToString(), StringTable.qp(-1287352978), "CardDataBinder.RenderAntennaDump");
 		}
-		Logger.oh(StringTable.qp(-1287352972), "", "", StringTable.qp(-1287352632), "CardDataBinder.bo", false);
+		Logger.oh(StringTable.qp(-1287352972), "", "", StringTable.qp(-1287352632), "CardDataBinder.RenderAntennaDump", false);
 	}
 
 	internal void st_copy_UConly(ReaderControl_ELBETO_5127_CK_CL view, ConfigurationMetadata system)

@@ -84,7 +84,7 @@ namespace ZendaFen
 
         private void InitializeSettings()
         {
-            if (EnvironmentCheck.bqt())
+            if (EnvironmentCheck.IsKioskOperationMode())
             {
                 accessMode = 1;
             }

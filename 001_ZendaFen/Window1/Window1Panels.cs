@@ -20,7 +20,7 @@ namespace ZendaFen
 
         internal static string ReadCard(ref IntPtr handle, string readerName)
         {
-            byte mode = (byte)(EnvironmentCheck.bqt() ? 1 : 0);
+            byte mode = (byte)(EnvironmentCheck.IsKioskOperationMode() ? 1 : 0);
             ReaderConfig config = default(ReaderConfig);
             config.DeviceName = readerName;
             ReaderApi.bq(ref handle, ref config, mode);

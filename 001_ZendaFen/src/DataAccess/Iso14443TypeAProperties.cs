@@ -22,11 +22,11 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetRxTxBaudRateText(string @as)
+    /// <param name="value">The value to set</param>
+    public void SetRxTxBaudRateText(string value)
     {
-        this.rxTxBaudRateText = @as;
-        SetRxTxBaudRate(this.configuration.RxTxBaudRate.TranslateGetResponse(@as));
+        this.rxTxBaudRateText = value;
+        SetRxTxBaudRate(this.configuration.RxTxBaudRate.TranslateGetResponse(value));
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -43,10 +43,10 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetRxTxBaudRate(BaudRate @as)
+    /// <param name="value">The value to set</param>
+    public void SetRxTxBaudRate(BaudRate value)
     {
-        this.rxTxBaudRate = @as;
+        this.rxTxBaudRate = value;
     }
 
 
@@ -55,17 +55,17 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// </summary>
     public override string GetEnableText()
     {
-        return this.iu;
+        return this.enableMode;
     }
 
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public override void SetEnableText(string @as)
+    /// <param name="value">The value to set</param>
+    public override void SetEnableText(string value)
     {
-        this.iu = @as;
-        __nd6dc9a50e51460dc6cf87cf1(this.configuration.Enable.TranslateGetResponse(@as));
+        this.enableMode = value;
+        SetEnabled(this.configuration.Enable.TranslateGetResponse(value));
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -82,11 +82,11 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetMifareKeyCacheText(string @as)
+    /// <param name="value">The value to set</param>
+    public void SetMifareKeyCacheText(string value)
     {
-        this.mifareKeyCacheText = @as;
-        SetMifareKeyCacheFlag(this.configuration.MifareKeyCache.TranslateGetResponse(@as));
+        this.mifareKeyCacheText = value;
+        SetMifareKeyCacheFlag(this.configuration.MifareKeyCache.TranslateGetResponse(value));
 
         string flag = GetMifareKeyCacheFlag();
         if (flag == cd.qp(-1287354962))
@@ -110,10 +110,10 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetMifareKeyCache(bool @as)
+    /// <param name="value">The value to set</param>
+    public void SetMifareKeyCache(bool value)
     {
-        this.mifareKeyCache = @as;
+        this.mifareKeyCache = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -130,10 +130,10 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetMifareKeyCacheFlag(string @as)
+    /// <param name="value">The value to set</param>
+    public void SetMifareKeyCacheFlag(string value)
     {
-        this.mifareKeyCacheFlag = @as;
+        this.mifareKeyCacheFlag = value;
     }
 
     /// <summary>
@@ -147,11 +147,11 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetMifarePreferredText(string @as)
+    /// <param name="value">The value to set</param>
+    public void SetMifarePreferredText(string value)
     {
-        this.mifarePreferredText = @as;
-        SetMifarePreferredFlag(this.configuration.MifarePreferred.TranslateGetResponse(@as));
+        this.mifarePreferredText = value;
+        SetMifarePreferredFlag(this.configuration.MifarePreferred.TranslateGetResponse(value));
 
         string flag = GetMifarePreferredFlag();
         if (flag == cd.qp(-1287354962))
@@ -175,10 +175,10 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetMifarePreferred(bool @as)
+    /// <param name="value">The value to set</param>
+    public void SetMifarePreferred(bool value)
     {
-        this.mifarePreferred = @as;
+        this.mifarePreferred = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -195,10 +195,10 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
     /// <summary>
     /// Method to set the value.
     /// </summary>
-    /// <param name="as">The value to set</param>
-    public void SetMifarePreferredFlag(string @as)
+    /// <param name="value">The value to set</param>
+    public void SetMifarePreferredFlag(string value)
     {
-        this.mifarePreferredFlag = @as;
+        this.mifarePreferredFlag = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

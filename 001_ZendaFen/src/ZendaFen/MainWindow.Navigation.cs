@@ -270,7 +270,7 @@ namespace App.Options
                 SeventhButton.Background = (System.Windows.Media.Brush)FindResource(StringTable.qp(-1287331305));
                 DescriptionText.Text = StringTable.qp(-1287331083);
                 ClearContentHost();
-                bool checkAlpha = ConfigReader.byh(StringTable.qp(-1287331200), StringTable.qp(-1287333697));
+                bool checkAlpha = ConfigReader.SettingEquals(StringTable.qp(-1287331200), StringTable.qp(-1287333697));
                 if (checkAlpha)
                 {
                     KbwToCcidSwitchApi.KBWCCIDEnabler.DisableApolloKeyboards();

@@ -26,7 +26,7 @@ namespace App.Options
                 {
                     failureCount++;
                     if (failureCount >= 10)
-                        ConfigReader.te(StringTable.qp(-1287330498)+ex.Message, StringTable.qp(-1287330355));
+                        ConfigReader.ShowWarning(StringTable.qp(-1287330498)+ex.Message, StringTable.qp(-1287330355));
                 }
             }
             Logger.oh("", "", "", StringTable.qp(-1287352632), StringTable.qp(-1287330327), true);
@@ -437,7 +437,7 @@ namespace App.Options
                                                 }
                                                 else
                                                 {
-                                                    if (ReaderConnector.afy(currentKey, default(ReaderConnector.du)))
+                                                    if (ReaderConnector.IsConnected(currentKey))
                                                     {
                                                         if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is ReaderDetailsPanel readerPanel)
                                                         {

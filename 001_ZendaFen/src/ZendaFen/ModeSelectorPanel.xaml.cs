@@ -28,7 +28,7 @@ namespace App.Options
             try
             {
                 Diagnostics2.oh(StringTable.qp(-1287356252) + handle.ToString(), StringTable.qp(-1287356239) + mode.ToString(), string.Empty, StringTable.qp(-1287348388), StringTable.qp(-1287348358), true);
-                if (EnvironmentCheck.bqt())
+                if (EnvironmentCheck.IsKioskOperationMode())
                 {
                     this.environmentFlag = 1;
                 }

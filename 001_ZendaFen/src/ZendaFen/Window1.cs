@@ -64,7 +64,7 @@ namespace ZendaFen {
                         this.dfrReaderSettingControl = new DFRReaderSettingControl(this.readerHandle, this.pendingEntry, settingMode);
                         this.ContentHost.Children.Clear();
                         this.ContentHost.Children.Add(this.dfrReaderSettingControl);
-                        this.dfrStatusCode = this.dfrReaderSettingControl.tg[59];
+                        this.dfrStatusCode = this.dfrReaderSettingControl.Packet[59];
                     }
                 } else if (readerName.Contains(global::Resources.lg(591283728))
                         && !readerName.Contains(global::Resources.lg(591277881))

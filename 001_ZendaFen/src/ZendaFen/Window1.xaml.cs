@@ -390,7 +390,7 @@ namespace ZendaFen
                                                     antenna.afq.Text = string.Empty;
                                                     if (!devicePath.Contains(global::Resources.lg(591277881)) && !devicePath.Contains(global::Resources.lg(591277764)))
                                                     {
-                                                        binder.bo(readerControl, deviceState.Items[fileIndex].Metadata);
+                                                        binder.RenderAntennaDump(readerControl, deviceState.Items[fileIndex].Metadata);
                                                     }
                                                 }
                                                 catch (Exception controlError)

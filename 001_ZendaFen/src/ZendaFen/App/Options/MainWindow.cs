@@ -227,7 +227,7 @@ namespace App.Options {
 		public void InitializeSettings()
 		{
 
-			if (EnvironmentCheck.bqt()) { decodeKey = (byte)(1); }
+			if (EnvironmentCheck.IsKioskOperationMode()) { decodeKey = (byte)(1); }
 
 			Diagnostics2.oh(string.Empty, 
 				string.Empty, 
