@@ -165,292 +165,267 @@ public static class TooltipText
         return "Not available";
     }
 
-    public static string aac()
+    public static string SaveReaderMode()
     {
         return "Save the reader mode";
     }
 
-    public static string aaf()
+    public static string WritePowerSetting()
     {
         return "Write the power setting";
     }
 
-    public static string aah()
+    public static string StartOption()
     {
         return "Start the selected option";
     }
 
-    public static string aak()
+    public static string Width()
     {
         return "Width";
     }
 
-    public static string aao()
+    public static string ExtraInformation()
     {
         return "Extra information";
     }
 
-    public static string aap()
+    public static string OptionOne()
     {
         return "Option one";
     }
 
-    public static string aat()
+    public static string Value()
     {
         return "Value";
     }
 
-    public static string aaz()
+    public static string FirmwareVersion()
     {
         return "Firmware version";
     }
 
-    public static string aba()
+    public static string KeepReaderPowered()
     {
         return "Keep the reader powered in the working state";
     }
 
-    public static string abe()
+    public static string LetReaderIdle()
     {
         return "Let the reader idle in the working state";
     }
 
-    public static string abf()
+    public static string Protocol()
     {
         return "Protocol";
     }
 
-    public static string abh()
+    public static string Vendor()
     {
         return "Vendor";
     }
 
-    public static string abp()
+    public static string Created()
     {
         return "Created";
     }
 
-    public static string abq()
+    public static string Subtitle()
     {
         return "Subtitle";
     }
 
-    public static string abr()
+    public static string Value6()
     {
         return "Value 6";
     }
 
-    public static string abs()
+    public static string ShowHelp()
     {
         return "Show help for the controls";
     }
 
-    public static string abt()
+    public static string OptionTwo()
     {
         return "Option two";
     }
 
-    public static string abu()
-    {
-        return "Option one";
-    }
-
-    public static string abv()
+    public static string Value5()
     {
         return "Value 5";
     }
 
-    public static string abx()
+    public static string Description()
     {
         return "Description";
     }
 
-    public static string abz()
-    {
-        return "Option two";
-    }
-
-    public static string aca()
+    public static string OptionThree()
     {
         return "Option three";
     }
 
-    public static string acb()
-    {
-        return "Description";
-    }
-
-    public static string acc()
+    public static string Code()
     {
         return "Code";
     }
 
-    public static string acd()
+    public static string ApplyStartupSetting()
     {
         return "Apply the startup setting";
     }
 
-    public static string ace()
+    public static string UseDefaultStartupSetting()
     {
         return "Use the default startup setting";
     }
 
-    public static string acf()
+    public static string DoNotStartWithWindows()
     {
         return "Do not start with Windows";
     }
 
-    public static string acg()
+    public static string StartWithWindows()
     {
         return "Start with Windows";
     }
 
-    public static string ach()
+    public static string RereadStartupSetting()
     {
         return "Re-read the startup setting";
     }
 
-    public static string aci()
+    public static string AutomaticMode()
     {
         return "Automatic mode";
     }
 
-    public static string acj()
+    public static string Path()
     {
         return "Path";
     }
 
-    public static string ack()
+    public static string ManualMode()
     {
         return "Manual mode";
     }
 
-    public static string acl()
+    public static string Modified()
     {
         return "Modified";
     }
 
-    public static string acm()
+    public static string CollapseMenu()
     {
         return "Collapse the menu";
     }
 
-    public static string aco()
+    public static string SerialNumber()
     {
         return "Serial number";
     }
 
-    public static string acp()
+    public static string Note()
     {
         return "Note";
     }
 
-    public static string acy()
+    public static string ProductName()
     {
         return "Product name";
     }
 
-    public static string ada()
+    public static string Owner()
     {
         return "Owner";
     }
 
-    public static string adb()
+    public static string Size()
     {
         return "Size";
     }
 
-    public static string adp()
+    public static string RereadPowerSetting()
     {
         return "Re-read the power setting";
     }
 
-    public static string adr()
+    public static string StopOption()
     {
         return "Stop the running option";
     }
 
-    public static string adu()
+    public static string ResetReaderMode()
     {
         return "Reset the reader mode";
     }
 
-    public static string adv()
-    {
-        return "Value";
-    }
-
-    public static string adx()
+    public static string Value4()
     {
         return "Value 4";
     }
 
-    public static string aea()
+    public static string Title()
     {
         return "Title";
     }
 
-    public static string aeb()
+    public static string Value2()
     {
         return "Value 2";
     }
 
-    public static string aec()
+    public static string Value3()
     {
         return "Value 3";
     }
 
-    public static string aed()
-    {
-        return "Title";
-    }
-
-    public static string aei()
+    public static string CardData()
     {
         return "Card data";
     }
 
-    public static string aeq()
+    public static string Height()
     {
         return "Height";
     }
 
-    public static string aes()
+    public static string ReaderName()
     {
         return "Reader name";
     }
 
-    public static string aet()
+    public static string DriverVersion()
     {
         return "Driver version";
     }
 
-    public static string aeu()
+    public static string CaptionText()
     {
         return "Caption";
     }
 
-    public static string aev()
+    public static string CardDetails()
     {
         return "Card details";
     }
 
-    public static string yb()
+    public static string ReaderLocked()
     {
         return "The reader is locked: options cannot be changed.";
     }
 
-    public static string yi()
+    public static string NoReaderConnected()
     {
         return "No reader is connected.";
     }
 
-    public static string zn()
+    public static string Caption()
     {
         return "ZendaFen";
     }
 
-    public static string zo()
+    public static string StartupSettingSaved()
     {
         return "The startup setting was saved.";
     }

@@ -13,17 +13,17 @@ namespace App.Options
 
         public void ShowToolTips(bool show)
         {
-            TitleBox.ToolTip = show ? TooltipText.aed() : null;
-            SubtitleBox.ToolTip = show ? TooltipText.abq() : null;
-            CodeBox.ToolTip = show ? TooltipText.acc() : null;
-            DescriptionBox.ToolTip = show ? TooltipText.acb() : null;
-            NoteBox.ToolTip = show ? TooltipText.acp() : null;
-            ValueBox.ToolTip = show ? TooltipText.aat() : null;
-            ExtraBox.ToolTip = show ? TooltipText.aao() : null;
-            WidthBox.ToolTip = show ? TooltipText.aak() : null;
-            HeightBox.ToolTip = show ? TooltipText.aeq() : null;
-            PathBox.ToolTip = show ? TooltipText.acj() : null;
-            ModifiedBox.ToolTip = show ? TooltipText.acl() : null;
+            TitleBox.ToolTip = show ? TooltipText.Title() : null;
+            SubtitleBox.ToolTip = show ? TooltipText.Subtitle() : null;
+            CodeBox.ToolTip = show ? TooltipText.Code() : null;
+            DescriptionBox.ToolTip = show ? TooltipText.Description() : null;
+            NoteBox.ToolTip = show ? TooltipText.Note() : null;
+            ValueBox.ToolTip = show ? TooltipText.Value() : null;
+            ExtraBox.ToolTip = show ? TooltipText.ExtraInformation() : null;
+            WidthBox.ToolTip = show ? TooltipText.Width() : null;
+            HeightBox.ToolTip = show ? TooltipText.Height() : null;
+            PathBox.ToolTip = show ? TooltipText.Path() : null;
+            ModifiedBox.ToolTip = show ? TooltipText.Modified() : null;
         }
     }
 }

@@ -39,23 +39,23 @@ namespace App.Options
         {
             if (visible)
             {
-                this.ValueTextBox2.ToolTip = TooltipText.aeb();
-                this.ValueTextBox1.ToolTip = TooltipText.abq();
-                this.ValueTextBox4.ToolTip = TooltipText.adx();
-                this.ValueTextBox5.ToolTip = TooltipText.abv();
-                this.DetailTextBox1.ToolTip = TooltipText.acp();
-                this.ValueTextBox6.ToolTip = TooltipText.abr();
-                this.DetailTextBox4.ToolTip = TooltipText.aeq();
-                this.DetailTextBox3.ToolTip = TooltipText.aak();
-                this.ListTextBox5.ToolTip = TooltipText.acj();
-                this.ListTextBox1.ToolTip = TooltipText.ada();
-                this.ListTextBox4.ToolTip = TooltipText.adb();
-                this.ListTextBox3.ToolTip = TooltipText.abp();
-                this.ListTextBox2.ToolTip = TooltipText.acl();
-                this.DetailLabel3.ToolTip = TooltipText.aea();
-                this.CaptionLabel1.ToolTip = TooltipText.aeu();
-                this.DetailTextBox2.ToolTip = TooltipText.aao();
-                this.ValueTextBox3.ToolTip = TooltipText.aec();
+                this.ValueTextBox2.ToolTip = TooltipText.Value2();
+                this.ValueTextBox1.ToolTip = TooltipText.Subtitle();
+                this.ValueTextBox4.ToolTip = TooltipText.Value4();
+                this.ValueTextBox5.ToolTip = TooltipText.Value5();
+                this.DetailTextBox1.ToolTip = TooltipText.Note();
+                this.ValueTextBox6.ToolTip = TooltipText.Value6();
+                this.DetailTextBox4.ToolTip = TooltipText.Height();
+                this.DetailTextBox3.ToolTip = TooltipText.Width();
+                this.ListTextBox5.ToolTip = TooltipText.Path();
+                this.ListTextBox1.ToolTip = TooltipText.Owner();
+                this.ListTextBox4.ToolTip = TooltipText.Size();
+                this.ListTextBox3.ToolTip = TooltipText.Created();
+                this.ListTextBox2.ToolTip = TooltipText.Modified();
+                this.DetailLabel3.ToolTip = TooltipText.Title();
+                this.CaptionLabel1.ToolTip = TooltipText.CaptionText();
+                this.DetailTextBox2.ToolTip = TooltipText.ExtraInformation();
+                this.ValueTextBox3.ToolTip = TooltipText.Value3();
             }
             else
             {

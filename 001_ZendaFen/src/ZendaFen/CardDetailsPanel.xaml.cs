@@ -39,22 +39,22 @@ namespace App.Options
       /// В случае если значение true, то tooltip'ы отображаются, иначе - не отображаются
       if (value)
       {
-        InfoBox1.ToolTip = TooltipText.aed();
-        InfoBox2.ToolTip = TooltipText.abq();
-        InfoBox4.ToolTip = TooltipText.acc();
-        InfoBox3.ToolTip = TooltipText.acb();
-        InfoBox5.ToolTip = TooltipText.acp();
-        InfoBox6.ToolTip = TooltipText.aat();
-        DetailBox1.ToolTip = TooltipText.aao();
-        DetailBox2.ToolTip = TooltipText.aak();
-        DetailBox6.ToolTip = TooltipText.aev();
-        DetailBox3.ToolTip = TooltipText.ada();
-        DetailBox4.ToolTip = TooltipText.aei();
-        DetailBox5.ToolTip = TooltipText.abp();
-        StateLabel3.ToolTip = TooltipText.abx();
-        StateLabel5.ToolTip = TooltipText.adv();
-        StateLabel1.ToolTip = TooltipText.aea();
-        StateLabel8.ToolTip = TooltipText.aeu();
+        InfoBox1.ToolTip = TooltipText.Title();
+        InfoBox2.ToolTip = TooltipText.Subtitle();
+        InfoBox4.ToolTip = TooltipText.Code();
+        InfoBox3.ToolTip = TooltipText.Description();
+        InfoBox5.ToolTip = TooltipText.Note();
+        InfoBox6.ToolTip = TooltipText.Value();
+        DetailBox1.ToolTip = TooltipText.ExtraInformation();
+        DetailBox2.ToolTip = TooltipText.Width();
+        DetailBox6.ToolTip = TooltipText.CardDetails();
+        DetailBox3.ToolTip = TooltipText.Owner();
+        DetailBox4.ToolTip = TooltipText.CardData();
+        DetailBox5.ToolTip = TooltipText.Created();
+        StateLabel3.ToolTip = TooltipText.Description();
+        StateLabel5.ToolTip = TooltipText.Value();
+        StateLabel1.ToolTip = TooltipText.Title();
+        StateLabel8.ToolTip = TooltipText.CaptionText();
       }
       else
       {

@@ -104,12 +104,12 @@ namespace App.Options
         /// В случае если значение true, то tooltip'ы отображаются, иначе - не отображаются
         if (value)
         {
-          FirstOptionRadio.ToolTip = TooltipText.aap();
-          SecondOptionRadio.ToolTip = TooltipText.abz();
-          AutomaticRadio.ToolTip = TooltipText.aci();
-          ManualRadio.ToolTip = TooltipText.ack();
-          SaveButton.ToolTip = TooltipText.aac();
-          CancelButton.ToolTip = TooltipText.adu();
+          FirstOptionRadio.ToolTip = TooltipText.OptionOne();
+          SecondOptionRadio.ToolTip = TooltipText.OptionTwo();
+          AutomaticRadio.ToolTip = TooltipText.AutomaticMode();
+          ManualRadio.ToolTip = TooltipText.ManualMode();
+          SaveButton.ToolTip = TooltipText.SaveReaderMode();
+          CancelButton.ToolTip = TooltipText.ResetReaderMode();
         }
         else
         {

@@ -441,16 +441,16 @@ namespace App.Options
                                                     {
                                                         if (ContentHost.Children.Count != 0 && ContentHost.Children[0] is ReaderDetailsPanel readerPanel)
                                                         {
-                                                            readerPanel.bfx.IsEnabled = true;
-                                                            readerPanel.bfz.IsEnabled = true;
-                                                            readerPanel.bgb.IsEnabled = true;
-                                                            readerPanel.bgf.IsEnabled = true;
-                                                            readerPanel.bgd.IsEnabled = true;
-                                                            readerPanel.bfx.Foreground = Brushes.Black;
-                                                            readerPanel.bfz.Foreground = Brushes.Black;
-                                                            readerPanel.bgb.Foreground = Brushes.Black;
-                                                            readerPanel.bgf.Foreground = Brushes.Black;
-                                                            readerPanel.bgd.Foreground = Brushes.Black;
+                                                            readerPanel.DetailLabel1.IsEnabled = true;
+                                                            readerPanel.DetailLabel2.IsEnabled = true;
+                                                            readerPanel.DetailLabel3.IsEnabled = true;
+                                                            readerPanel.DetailLabel5.IsEnabled = true;
+                                                            readerPanel.DetailLabel4.IsEnabled = true;
+                                                            readerPanel.DetailLabel1.Foreground = Brushes.Black;
+                                                            readerPanel.DetailLabel2.Foreground = Brushes.Black;
+                                                            readerPanel.DetailLabel3.Foreground = Brushes.Black;
+                                                            readerPanel.DetailLabel5.Foreground = Brushes.Black;
+                                                            readerPanel.DetailLabel4.Foreground = Brushes.Black;
                                                             readerPanel.bfi.Foreground = Brushes.Black;
                                                             this.EnablePanelControls(readerPanel, true);
                                                             this.ApplyValues(readerPanel);
@@ -480,18 +480,18 @@ namespace App.Options
                                                             this.ShowAntennaInfo(cardPanel, cardInfo.Port, pendingCardInfo.Model, index);
 
                                                             cardPanel.DetailsGroup.IsEnabled = true;
-                                                            cardPanel.bhm.IsEnabled = true;
-                                                            cardPanel.bho.IsEnabled = true;
-                                                            cardPanel.bhq.IsEnabled = true;
-                                                            cardPanel.bht.IsEnabled = true;
-                                                            cardPanel.bhv.IsEnabled = true;
-                                                            cardPanel.bhx.IsEnabled = true;
-                                                            cardPanel.bhm.Foreground = Brushes.Black;
-                                                            cardPanel.bho.Foreground = Brushes.Black;
-                                                            cardPanel.bhq.Foreground = Brushes.Black;
-                                                            cardPanel.bht.Foreground = Brushes.Black;
-                                                            cardPanel.bhv.Foreground = Brushes.Black;
-                                                            cardPanel.bhx.Foreground = Brushes.Black;
+                                                            cardPanel.DetailLabel1.IsEnabled = true;
+                                                            cardPanel.DetailLabel2.IsEnabled = true;
+                                                            cardPanel.DetailLabel3.IsEnabled = true;
+                                                            cardPanel.DetailLabel4.IsEnabled = true;
+                                                            cardPanel.DetailLabel5.IsEnabled = true;
+                                                            cardPanel.DetailLabel6.IsEnabled = true;
+                                                            cardPanel.DetailLabel1.Foreground = Brushes.Black;
+                                                            cardPanel.DetailLabel2.Foreground = Brushes.Black;
+                                                            cardPanel.DetailLabel3.Foreground = Brushes.Black;
+                                                            cardPanel.DetailLabel4.Foreground = Brushes.Black;
+                                                            cardPanel.DetailLabel5.Foreground = Brushes.Black;
+                                                            cardPanel.DetailLabel6.Foreground = Brushes.Black;
                                                             this.EnablePanelControls(cardPanel, true);
                                                             this.ApplyValues(cardPanel);
                                                             cardPanel.ShowToolTips(helpMode);

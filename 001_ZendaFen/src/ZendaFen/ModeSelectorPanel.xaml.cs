@@ -76,7 +76,7 @@ namespace App.Options
                         this.OptionThree.IsEnabled = false;
                         this.OptionOne.IsEnabled = false;
                         this.StopButton.IsEnabled = false;
-                        this.StatusText.Text = TooltipText.yb();
+                        this.StatusText.Text = TooltipText.ReaderLocked();
                     }
                     else if (this.allowChanges)
                     {
@@ -281,11 +281,11 @@ namespace App.Options
             {
                 if (enabled)
                 {
-                    this.OptionOne.ToolTip = TooltipText.abu();
-                    this.OptionTwo.ToolTip = TooltipText.abt();
-                    this.OptionThree.ToolTip = TooltipText.aca();
-                    this.StartButton.ToolTip = TooltipText.aah();
-                    this.StopButton.ToolTip = TooltipText.adr();
+                    this.OptionOne.ToolTip = TooltipText.OptionOne();
+                    this.OptionTwo.ToolTip = TooltipText.OptionTwo();
+                    this.OptionThree.ToolTip = TooltipText.OptionThree();
+                    this.StartButton.ToolTip = TooltipText.StartOption();
+                    this.StopButton.ToolTip = TooltipText.StopOption();
                 }
                 else
                 {

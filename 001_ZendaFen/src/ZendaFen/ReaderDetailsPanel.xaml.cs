@@ -65,21 +65,21 @@ namespace App.Options
       /// В случае если значение true, то tooltip'ы отображаются, иначе - не отображаются
       if (value)
       {
-        InfoBox9.ToolTip = TooltipText.abq();
-        InfoBox7.ToolTip = TooltipText.acp();
-        DetailBox1.ToolTip = TooltipText.aao();
-        DetailBox2.ToolTip = TooltipText.aak();
-        DetailBox4.ToolTip = TooltipText.ada();
-        InfoBox1.ToolTip = TooltipText.aes();
-        InfoBox2.ToolTip = TooltipText.acy();
-        InfoBox3.ToolTip = TooltipText.aco();
-        InfoBox5.ToolTip = TooltipText.aet();
-        InfoBox6.ToolTip = TooltipText.aaz();
-        InfoBox8.ToolTip = TooltipText.aea();
-        InfoBox10.ToolTip = TooltipText.abr();
-        DetailBox3.ToolTip = TooltipText.acc();
-        DetailBox5.ToolTip = TooltipText.abf();
-        InfoBox4.ToolTip = TooltipText.abh();
+        InfoBox9.ToolTip = TooltipText.Subtitle();
+        InfoBox7.ToolTip = TooltipText.Note();
+        DetailBox1.ToolTip = TooltipText.ExtraInformation();
+        DetailBox2.ToolTip = TooltipText.Width();
+        DetailBox4.ToolTip = TooltipText.Owner();
+        InfoBox1.ToolTip = TooltipText.ReaderName();
+        InfoBox2.ToolTip = TooltipText.ProductName();
+        InfoBox3.ToolTip = TooltipText.SerialNumber();
+        InfoBox5.ToolTip = TooltipText.DriverVersion();
+        InfoBox6.ToolTip = TooltipText.FirmwareVersion();
+        InfoBox8.ToolTip = TooltipText.Title();
+        InfoBox10.ToolTip = TooltipText.Value6();
+        DetailBox3.ToolTip = TooltipText.Code();
+        DetailBox5.ToolTip = TooltipText.Protocol();
+        InfoBox4.ToolTip = TooltipText.Vendor();
       }
       else
       {

@@ -190,7 +190,7 @@ namespace App.Options
             }
             else
             {
-                System.Windows.MessageBox.Show(TooltipText.yi(), TooltipText.zn(),
+                System.Windows.MessageBox.Show(TooltipText.NoReaderConnected(), TooltipText.Caption(),
                     System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
             }
         }
@@ -207,12 +207,12 @@ namespace App.Options
 
             if (!result)
             {
-                System.Windows.MessageBox.Show(StringTable.qp(-1287346358), TooltipText.zn(),
+                System.Windows.MessageBox.Show(StringTable.qp(-1287346358), TooltipText.Caption(),
                     System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
             }
             else
             {
-                System.Windows.MessageBox.Show(TooltipText.zo(), TooltipText.zn(),
+                System.Windows.MessageBox.Show(TooltipText.StartupSettingSaved(), TooltipText.Caption(),
                     System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
             }
 
@@ -223,15 +223,15 @@ namespace App.Options
         {
             if (show)
             {
-                DisableRadio.ToolTip = TooltipText.acf();
-                EnableRadio.ToolTip = TooltipText.acg();
-                DefaultRadio.ToolTip = TooltipText.ace();
-                ApplyButton.ToolTip = TooltipText.acd();
-                HelpButton.ToolTip = TooltipText.ach();
-                ProfileOnRadio.ToolTip = TooltipText.aba();
-                ProfileOffRadio.ToolTip = TooltipText.abe();
-                RestoreButton.ToolTip = TooltipText.aaf();
-                ProfileApplyButton.ToolTip = TooltipText.adp();
+                DisableRadio.ToolTip = TooltipText.DoNotStartWithWindows();
+                EnableRadio.ToolTip = TooltipText.StartWithWindows();
+                DefaultRadio.ToolTip = TooltipText.UseDefaultStartupSetting();
+                ApplyButton.ToolTip = TooltipText.ApplyStartupSetting();
+                HelpButton.ToolTip = TooltipText.RereadStartupSetting();
+                ProfileOnRadio.ToolTip = TooltipText.KeepReaderPowered();
+                ProfileOffRadio.ToolTip = TooltipText.LetReaderIdle();
+                RestoreButton.ToolTip = TooltipText.WritePowerSetting();
+                ProfileApplyButton.ToolTip = TooltipText.RereadPowerSetting();
             }
             else
             {
@@ -268,7 +268,7 @@ namespace App.Options
             }
             else
             {
-                System.Windows.MessageBox.Show(TooltipText.yi(), TooltipText.zn(),
+                System.Windows.MessageBox.Show(TooltipText.NoReaderConnected(), TooltipText.Caption(),
                     System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
             }
         }
@@ -467,7 +467,7 @@ namespace App.Options
             }
             else
             {
-                System.Windows.MessageBox.Show(TooltipText.yi(), TooltipText.zn(),
+                System.Windows.MessageBox.Show(TooltipText.NoReaderConnected(), TooltipText.Caption(),
                     System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
             }
         }

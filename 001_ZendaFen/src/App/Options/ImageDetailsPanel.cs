@@ -40,24 +40,24 @@ namespace App.Options
 			bool by = show;
 			if (by)
 			{
-				this.TitleBox.ToolTip = TooltipText.aed();
-				this.SubtitleBox.ToolTip = TooltipText.abq();
-				this.CodeBox.ToolTip = TooltipText.acc();
-				this.DescriptionBox.ToolTip = TooltipText.acb();
-				this.NoteBox.ToolTip = TooltipText.acp();
-				this.ValueBox.ToolTip = TooltipText.aat();
-				this.ExtraBox.ToolTip = TooltipText.aao();
-				this.WidthBox.ToolTip = TooltipText.aak();
-				this.HeightBox.ToolTip = TooltipText.aeq();
-				this.OwnerBox.ToolTip = TooltipText.ada();
-				this.SizeBox.ToolTip = TooltipText.adb();
-				this.PathBox.ToolTip = TooltipText.acj();
-				this.ModifiedBox.ToolTip = TooltipText.acl();
-				this.CreatedBox.ToolTip = TooltipText.abp();
-				this.DescriptionLabel.ToolTip = TooltipText.abx();
-				this.ValueLabel.ToolTip = TooltipText.adv();
-				this.TitleLabel.ToolTip = TooltipText.aea();
-				this.DetailLabel.ToolTip = TooltipText.aeu();
+				this.TitleBox.ToolTip = TooltipText.Title();
+				this.SubtitleBox.ToolTip = TooltipText.Subtitle();
+				this.CodeBox.ToolTip = TooltipText.Code();
+				this.DescriptionBox.ToolTip = TooltipText.Description();
+				this.NoteBox.ToolTip = TooltipText.Note();
+				this.ValueBox.ToolTip = TooltipText.Value();
+				this.ExtraBox.ToolTip = TooltipText.ExtraInformation();
+				this.WidthBox.ToolTip = TooltipText.Width();
+				this.HeightBox.ToolTip = TooltipText.Height();
+				this.OwnerBox.ToolTip = TooltipText.Owner();
+				this.SizeBox.ToolTip = TooltipText.Size();
+				this.PathBox.ToolTip = TooltipText.Path();
+				this.ModifiedBox.ToolTip = TooltipText.Modified();
+				this.CreatedBox.ToolTip = TooltipText.Created();
+				this.DescriptionLabel.ToolTip = TooltipText.Description();
+				this.ValueLabel.ToolTip = TooltipText.Value();
+				this.TitleLabel.ToolTip = TooltipText.Title();
+				this.DetailLabel.ToolTip = TooltipText.CaptionText();
 			}
 			else
 			{

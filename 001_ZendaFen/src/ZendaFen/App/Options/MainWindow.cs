@@ -243,7 +243,7 @@ namespace App.Options {
 			this.panelWidth = 240;
 			sidebarBorder.Width = this.panelWidth;
 			//
-			menuToggle.ToolTip = TooltipText.acm();
+			menuToggle.ToolTip = TooltipText.CollapseMenu();
 			//
 			pendingCardInfo = default(CardDetails);
 			//
@@ -258,7 +258,7 @@ namespace App.Options {
 			//
 			pendingLayout = currentLayout = currentKey = string.Empty;
 			//
-			HelpButton.ToolTip = TooltipText.abs();
+			HelpButton.ToolTip = TooltipText.ShowHelp();
 			//
 			selectedIndex = 0;
 			pendingState = default(DeviceSession);
