@@ -4,10 +4,6 @@ namespace App.Options
 {
     public sealed partial class KeyEntryPanel
     {
-        public TextBox so => StatusBox;
-
-        public TextBox ss => InputBox;
-
         public void HF_EnableSetting(bool show) => ShowToolTips(show);
     }
 }

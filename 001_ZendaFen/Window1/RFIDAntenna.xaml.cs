@@ -8,7 +8,5 @@ namespace ZendaFen
         {
             InitializeComponent();
         }
-
-        public TextBlock afq => st_RFIDInfo;
     }
 }

@@ -27,9 +27,5 @@ namespace ZendaFen
         {
             Window1Panels.ShowToolTips(this, showTooltip);
         }
-
-        public void aht(bool showTooltip) => HF_EnableSettingS(showTooltip);
-
-        public Button zp => agz;
     }
 }

@@ -18,8 +18,5 @@ namespace ZendaFen
         {
             Window1Panels.ShowToolTips(this, showTooltip);
         }
-
-
-        public Panel afd => rfid;
     }
 }

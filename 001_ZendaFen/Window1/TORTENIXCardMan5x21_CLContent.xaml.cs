@@ -17,9 +17,5 @@ namespace ZendaFen
         {
             Window1Panels.ShowToolTips(this, showTooltip);
         }
-
-        public void ChangeSize(bool showTooltip) => HF_EnableSetting(showTooltip);
-
-        public void ya(bool showTooltip) => HF_EnableSetting(showTooltip);
     }
 }

@@ -512,7 +512,7 @@ namespace ZendaFen
             {
                 Logger.od(Res.lg(591265887) + general.ToString(), string.Empty, string.Empty, Res.lg(591265909), "Window1.AddResultTab", true);
                 FillSettingsTable();
-                general.vd.DataContext = settingsTable;
+                general.ComponentGrid.DataContext = settingsTable;
                 Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), "Window1.AddResultTab", false);
             }
             catch (Exception ex)
@@ -671,14 +671,14 @@ namespace ZendaFen
                     string bitmapName = ResolveSecondaryPath(entry.Substring(0, entry.Length - 2), 0);
                     if (bitmapName != null && File.Exists(bitmapName))
                     {
-                        button.abm.Source = new BitmapImage(new Uri(bitmapName, UriKind.RelativeOrAbsolute));
+                        button.IconImage.Source = new BitmapImage(new Uri(bitmapName, UriKind.RelativeOrAbsolute));
                     }
-                    button.abn.Text = entry;
-                    button.abk.Click += new RoutedEventHandler(OnFileButtonClick);
+                    button.NameText.Text = entry;
+                    button.ItemButton.Click += new RoutedEventHandler(OnFileButtonClick);
                     if (entry == devicePath)
                     {
-                        button.abk.Background = this.FindResource(Res.lg(591267874)) as Brush;
-                        selectedButton = button.abk;
+                        button.ItemButton.Background = this.FindResource(Res.lg(591267874)) as Brush;
+                        selectedButton = button.ItemButton;
                         ContentHost.Children.Clear();
                         debugPanel = new DebugControl(readerHandle, devicePath);
                         ContentHost.Children.Add(debugPanel);

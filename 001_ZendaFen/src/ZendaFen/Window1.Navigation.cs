@@ -36,7 +36,7 @@ namespace ZendaFen
                 Logger.od(Res.lg(591265887) + sender.ToString(), Res.lg(591284373) + e.ToString(), string.Empty, Res.lg(591265909), Res.lg(591284402), true);
 
                 int activateIndex = GetActiveWindow();      //获得句柄
-                if (sidebarExpanded == false && animationLocked == false && SidebarBorder.Width == 24 && sidebar.wc == true && activateIndex != 0)     //收起且未打开下载界面
+                if (sidebarExpanded == false && animationLocked == false && SidebarBorder.Width == 24 && sidebar.IsPointerOverButton == true && activateIndex != 0)     //收起且未打开下载界面
                 {
                     this.RegisterName(SidebarBorder.Name, SidebarBorder);
                     DoubleAnimation leftDiy = new DoubleAnimation();
@@ -70,9 +70,9 @@ namespace ZendaFen
                     ToolbarButton5.Margin = new Thickness(24, 0, 0, 0);
                     ToolbarButton6.Margin = new Thickness(24, 0, 0, 0);
                     FooterBorder.Margin = new Thickness(24, 0, 0, 0);
-                    sidebar.wh.Background = this.FindResource(Res.lg(591267874)) as Brush;  //FindResource查找资源
-                    sidebar.wh.Foreground = Brushes.Black;
-                    sidebar.wg.BorderBrush = this.FindResource(Res.lg(591267874)) as Brush;
+                    sidebar.TriggerButton.Background = this.FindResource(Res.lg(591267874)) as Brush;  //FindResource查找资源
+                    sidebar.TriggerButton.Foreground = Brushes.Black;
+                    sidebar.FrameBorder.BorderBrush = this.FindResource(Res.lg(591267874)) as Brush;
                 }
                 sidebarCollapsed = false;
                 Logger.od(Res.lg(591266729), string.Empty, string.Empty, Res.lg(591265909), Res.lg(591284402), false);
@@ -93,13 +93,13 @@ namespace ZendaFen
                 Logger.od(Res.lg(591265887) + sender.ToString(), Res.lg(591284373) + e.ToString(), string.Empty, Res.lg(591265909), Res.lg(591284300), true);
 
                 int activateIndex = GetActiveWindow();      //获得句柄
-                if (sidebarExpanded == true && animationLocked == false && sidebar.wb == false && SidebarBorder.Width >= 30 && sidebar.wc == false && activateIndex != 0)   //展开未打开下载界面
+                if (sidebarExpanded == true && animationLocked == false && sidebar.ThemeApplied == false && SidebarBorder.Width >= 30 && sidebar.IsPointerOverButton == false && activateIndex != 0)   //展开未打开下载界面
                 {
                     SidebarBorder.Width = SidebarBorder.MinWidth;
                     sidebarExpanded = false;
-                    sidebar.wh.Background = Brushes.Transparent;
-                    sidebar.wg.BorderBrush = Brushes.Transparent;
-                    sidebar.wh.Foreground = Brushes.White;
+                    sidebar.TriggerButton.Background = Brushes.Transparent;
+                    sidebar.FrameBorder.BorderBrush = Brushes.Transparent;
+                    sidebar.TriggerButton.Foreground = Brushes.White;
 
                     //收起
                     this.RegisterName(SidebarBorder.Name, SidebarBorder);
@@ -128,7 +128,7 @@ namespace ZendaFen
                     FooterBorder.Margin = new Thickness(24, 0, 0, 0);
 
                 }
-                if (sidebarExpanded == true && animationLocked == false && sidebar.wb == true && SidebarBorder.Width >= 216) //展开的时候打开其他界面
+                if (sidebarExpanded == true && animationLocked == false && sidebar.ThemeApplied == true && SidebarBorder.Width >= 216) //展开的时候打开其他界面
                 {
                     SidebarBorder.BeginAnimation(Border.WidthProperty, null);
                     SidebarBorder.Width = expandedWidth;
@@ -276,15 +276,15 @@ namespace ZendaFen
                         string bitmapName = this.ResolveSecondaryPath(entry.Substring(0, entry.Length - 2), 0);
                         if (bitmapName != null && System.IO.File.Exists(bitmapName))
                         {
-                            bt.abm.Source = new BitmapImage(new Uri(bitmapName, UriKind.RelativeOrAbsolute));
+                            bt.IconImage.Source = new BitmapImage(new Uri(bitmapName, UriKind.RelativeOrAbsolute));
                         }
-                        bt.abn.Text = entry;
-                        bt.abk.Click += new RoutedEventHandler(OnFileButtonClick);
+                        bt.NameText.Text = entry;
+                        bt.ItemButton.Click += new RoutedEventHandler(OnFileButtonClick);
                         noneShown = false;
                         if (entry == devicePath)     //show color
                         {
-                            bt.abk.Background = this.FindResource(Res.lg(591267874)) as Brush;
-                            selectedButton = bt.abk;
+                            bt.ItemButton.Background = this.FindResource(Res.lg(591267874)) as Brush;
+                            selectedButton = bt.ItemButton;
                             this.ShowSettingsFor(devicePath);
                             selectedShown = true;
                         }
@@ -335,20 +335,20 @@ namespace ZendaFen
                         string bitmapName = this.ResolveSecondaryPath(entry.Substring(0, entry.Length - 2), 0);
                         if (bitmapName != null && System.IO.File.Exists(bitmapName))
                         {
-                            bt.abm.Source = new BitmapImage(new Uri(bitmapName, UriKind.RelativeOrAbsolute));
+                            bt.IconImage.Source = new BitmapImage(new Uri(bitmapName, UriKind.RelativeOrAbsolute));
                         }
-                        bt.abn.Text = entry;
-                        bt.abk.Click += new RoutedEventHandler(OnFileButtonClick);
+                        bt.NameText.Text = entry;
+                        bt.ItemButton.Click += new RoutedEventHandler(OnFileButtonClick);
                         if (entry == devicePath)    //选中
                         {
-                            bt.abk.Background = this.FindResource(Res.lg(591267874)) as Brush;     //显示背景颜色
-                            selectedButton = bt.abk;
-                            firmware.ur.Content = devicePath;
+                            bt.ItemButton.Background = this.FindResource(Res.lg(591267874)) as Brush;     //显示背景颜色
+                            selectedButton = bt.ItemButton;
+                            firmware.titleLabel.Content = devicePath;
                             firmware.IsEnabled = true;
-                            firmware.un.IsEnabled = true;
-                            firmware.uo.IsEnabled = false;
-                            firmware.um.Text = string.Empty;
-                            firmware.us.Content = Res.lg(591285100);
+                            firmware.browseButton.IsEnabled = true;
+                            firmware.startButton.IsEnabled = false;
+                            firmware.pathBox.Text = string.Empty;
+                            firmware.statusLabel.Content = Res.lg(591285100);
                         }
                         e.Children.Add(bt);
 
@@ -399,15 +399,15 @@ namespace ZendaFen
                 }
                 else if (firmwareEnabled)
                 {
-                    firmwarePanel.ur.Content = devicePath;
+                    firmwarePanel.titleLabel.Content = devicePath;
                     firmwarePanel.IsEnabled = true;
-                    firmwarePanel.un.IsEnabled = true;
-                    firmwarePanel.uo.IsEnabled = false;
-                    firmwarePanel.um.Text = string.Empty;
-                    firmwarePanel.uq.Document.Blocks.Clear();
-                    firmwarePanel.up.Value = 0;
-                    firmwarePanel.us.Content = Res.lg(591285100);
-                    ToolTipService.SetShowOnDisabled(firmwarePanel.uo, true);
+                    firmwarePanel.browseButton.IsEnabled = true;
+                    firmwarePanel.startButton.IsEnabled = false;
+                    firmwarePanel.pathBox.Text = string.Empty;
+                    firmwarePanel.logBox.Document.Blocks.Clear();
+                    firmwarePanel.progressBar.Value = 0;
+                    firmwarePanel.statusLabel.Content = Res.lg(591285100);
+                    ToolTipService.SetShowOnDisabled(firmwarePanel.startButton, true);
                 }
                 else if (debugEnabled)
                 {
@@ -419,7 +419,7 @@ namespace ZendaFen
                 {
                     ClearDisplay();
                     general = new GeneralContent();
-                    general.ux.SelectionChanged += new SelectionChangedEventHandler(this.OnTabChanged);
+                    general.Tabs.SelectionChanged += new SelectionChangedEventHandler(this.OnTabChanged);
 
                     decodedText = string.Empty;
                     ReaderApi.bq(commandBuffer, accessMode);
@@ -430,37 +430,37 @@ namespace ZendaFen
 
                     if (decodedText == MessageText.DeviceConnected())
                     {
-                        general.va.Content = decodedText;
-                        general.vd.DataContext = settingsTable;
-                        general.uz.Source = new BitmapImage(new Uri(Res.lg(591285017), UriKind.RelativeOrAbsolute));
+                        general.StatusLabel.Content = decodedText;
+                        general.ComponentGrid.DataContext = settingsTable;
+                        general.StatusImage.Source = new BitmapImage(new Uri(Res.lg(591285017), UriKind.RelativeOrAbsolute));
                     }
                     else if (decodedText == MessageText.NoDeviceConnected())
                     {
-                        general.va.Content = decodedText;
-                        general.vd.DataContext = settingsTable;
-                        general.uz.Source = new BitmapImage(new Uri(Res.lg(591283770), UriKind.RelativeOrAbsolute));
+                        general.StatusLabel.Content = decodedText;
+                        general.ComponentGrid.DataContext = settingsTable;
+                        general.StatusImage.Source = new BitmapImage(new Uri(Res.lg(591283770), UriKind.RelativeOrAbsolute));
                     }
                     else if (decodedText == MessageText.DeviceInUseByOtherApplication())
                     {
-                        general.va.Content = decodedText;
-                        general.vd.DataContext = settingsTable;
-                        general.uz.Source = new BitmapImage(new Uri(Res.lg(591284724), UriKind.RelativeOrAbsolute));
+                        general.StatusLabel.Content = decodedText;
+                        general.ComponentGrid.DataContext = settingsTable;
+                        general.StatusImage.Source = new BitmapImage(new Uri(Res.lg(591284724), UriKind.RelativeOrAbsolute));
                     }
                     else if (decodedText == MessageText.DriverNotInstalled())
                     {
-                        general.va.Content = decodedText;
-                        general.vd.DataContext = settingsTable;
-                        general.uz.Source = new BitmapImage(new Uri(Res.lg(591284648), UriKind.RelativeOrAbsolute));
+                        general.StatusLabel.Content = decodedText;
+                        general.ComponentGrid.DataContext = settingsTable;
+                        general.StatusImage.Source = new BitmapImage(new Uri(Res.lg(591284648), UriKind.RelativeOrAbsolute));
                     }
                     else
                     {
-                        general.va.Content = decodedText;
-                        general.vd.DataContext = settingsTable;
-                        general.uz.Source = new BitmapImage(new Uri(Res.lg(591284576), UriKind.RelativeOrAbsolute));
+                        general.StatusLabel.Content = decodedText;
+                        general.ComponentGrid.DataContext = settingsTable;
+                        general.StatusImage.Source = new BitmapImage(new Uri(Res.lg(591284576), UriKind.RelativeOrAbsolute));
                     }
 
-                    general.vb.Items.Refresh();
-                    general.vb.DataContext = reportTable;
+                    general.DeviceGrid.Items.Refresh();
+                    general.DeviceGrid.DataContext = reportTable;
 
                     this.ResetPanelState(general);
                     ContentHost.Children.Add(general);

@@ -413,9 +413,9 @@ namespace ZendaFen
 								if ( deviceState.Items[readerType].Metadata.MemoryDump[0] == 11 || deviceState.Items[readerType].Metadata.Model == 1 )
 								{
 									RFIDAntenna antenna = new RFIDAntenna();
-									eInstance.afd.Children.Clear();
-									eInstance.afd.Children.Add( antenna );
-									antenna.afq.Text = MessageText.antennaString();
+									eInstance.rfid.Children.Clear();
+									eInstance.rfid.Children.Add( antenna );
+									antenna.st_RFIDInfo.Text = MessageText.antennaString();
 								}
 							}
 							else if ( pathContains( 591282942 ) || pathContains( 591272928 ) )

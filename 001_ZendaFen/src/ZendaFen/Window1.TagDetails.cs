@@ -84,7 +84,7 @@ namespace ZendaFen
                        (name.Contains(Resources.GetString(591283747))) || (name.Contains(Resources.GetString(591267588))))
                     {
                         TORTENIXCardMan5x21_CLContent readerView = new TORTENIXCardMan5x21_CLContent(logo.Source);
-                        readerView.ChangeSize(helpCursorActive);
+                        readerView.HF_EnableSetting(helpCursorActive);
                         CardDataBinder UnS = new CardDataBinder();
 
                         IntPtr SerialPtr;
@@ -144,7 +144,7 @@ namespace ZendaFen
                         readerView.SCANMODE.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(OnTabChanged);
                         readerView.SCANMODE.SelectedIndex = lastSelectedIndex;
                         ContentHost.Children.Add(readerView);
-                        readerView.ChangeSize(helpCursorActive);
+                        readerView.HF_EnableSetting(helpCursorActive);
 
                         this.ResetPanelState(readerView);
                     }
@@ -338,7 +338,7 @@ namespace ZendaFen
                         else
                         {
                             CLreaderContent readerView = new CLreaderContent(logo.Source);
-                            readerView.ChangeSize(helpCursorActive);
+                            readerView.HF_EnableSetting(helpCursorActive);
 
                             if (!NeedsNoClProcessing(name.Substring(0, name.Length - 2)))
                             {
@@ -411,14 +411,14 @@ namespace ZendaFen
                             this.ChangeFR_Type(readerView, devicePath);
                             readerView.SCANMODE.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(OnTabChanged);
                             ContentHost.Children.Add(readerView);
-                            readerView.ChangeSize(helpCursorActive);
+                            readerView.HF_EnableSetting(helpCursorActive);
                         }
                     }
                 }
                 else
                 {
                     ReaderContentControl readerView = new ReaderContentControl(logo.Source);
-                    readerView.ChangeSize(helpCursorActive);
+                    readerView.HF_EnableSetting(helpCursorActive);
 
                     if (!NeedsNoClProcessing(devicePath.Substring(0, devicePath.Length - 2)))
                     {
@@ -458,7 +458,7 @@ namespace ZendaFen
                         readerView.MANUAL_1.Foreground = System.Windows.Media.Brushes.Black;
                         readerView.MANUAL_2.Foreground = System.Windows.Media.Brushes.Black;
                         readerView.MANUAL_3.Foreground = System.Windows.Media.Brushes.Black;
-                        readerView.ChangeSize(helpCursorActive);
+                        readerView.HF_EnableSetting(helpCursorActive);
                     }
                     else
                     {

@@ -37,9 +37,9 @@ namespace ZendaFen {
                 if (readerName.Contains(global::Resources.lg(591282942))) {
                     ProxCardSettingContent proxSettings = new ProxCardSettingContent(readerName, ref this.readerHandle);
                     this.ContentHost.Children.Add(proxSettings);
-                    proxSettings.zp.Focus();
-                    if (proxSettings.zp.Focus()) {
-                        proxSettings.zp.Background = (System.Windows.Media.Brush)this.FindResource(global::Resources.lg(591267874));
+                    proxSettings.ReadButton.Focus();
+                    if (proxSettings.ReadButton.Focus()) {
+                        proxSettings.ReadButton.Background = (System.Windows.Media.Brush)this.FindResource(global::Resources.lg(591267874));
                     }
                 } else if (readerName.Contains(global::Resources.lg(591272928))) {
                     ReaderSettingsControl readerSettings = new ReaderSettingsControl(readerName, ref this.readerHandle);
@@ -74,12 +74,12 @@ namespace ZendaFen {
                         && !readerName.Contains(global::Resources.lg(591283737))) {
                     RFIDSettingControl rfidSettings = new RFIDSettingControl(readerName, ref this.readerHandle);
                     this.ContentHost.Children.Add(rfidSettings);
-                    rfidSettings.agz.Focus();
-                    rfidSettings.agz.Focus();
-                    if (rfidSettings.agz.Focus() || rfidSettings.agz.Focus()) {
-                        rfidSettings.agz.Background = (System.Windows.Media.Brush)this.FindResource(global::Resources.lg(591267874));
+                    rfidSettings.ReadButton.Focus();
+                    rfidSettings.ReadButton.Focus();
+                    if (rfidSettings.ReadButton.Focus() || rfidSettings.ReadButton.Focus()) {
+                        rfidSettings.ReadButton.Background = (System.Windows.Media.Brush)this.FindResource(global::Resources.lg(591267874));
                     }
-                    rfidSettings.aht(this.helpCursorActive);
+                    rfidSettings.HF_EnableSettingS(this.helpCursorActive);
                 } else {
                     ContactSettingControl contactSettings = new ContactSettingControl();
                     this.ContentHost.Children.Add(contactSettings);

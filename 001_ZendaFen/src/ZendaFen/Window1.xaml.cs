@@ -49,7 +49,7 @@ namespace ZendaFen
                 FooterBorder
             };
 
-            if (sidebarCollapsed && SidebarBorder.Width >= 216d && !animationLocked && !sidebar.wb && !sidebar.wc && activeWindow != 0)
+            if (sidebarCollapsed && SidebarBorder.Width >= 216d && !animationLocked && !sidebar.ThemeApplied && !sidebar.IsPointerOverButton && activeWindow != 0)
             {
                 RegisterName(SidebarBorder.Name, SidebarBorder);
                 DoubleAnimation widthAnimation = new DoubleAnimation();
@@ -67,12 +67,12 @@ namespace ZendaFen
                 {
                     element.Margin = new Thickness(24d, 0d, 0d, 0d);
                 }
-                sidebar.wh.Background = Brushes.Transparent;
-                sidebar.wg.BorderBrush = Brushes.Transparent;
-                sidebar.wh.Foreground = Brushes.White;
+                sidebar.TriggerButton.Background = Brushes.Transparent;
+                sidebar.FrameBorder.BorderBrush = Brushes.Transparent;
+                sidebar.TriggerButton.Foreground = Brushes.White;
                 sidebarExpanded = false;
             }
-            else if (!sidebarCollapsed && SidebarBorder.Width == 24d && sidebar.wc && activeWindow != 0)
+            else if (!sidebarCollapsed && SidebarBorder.Width == 24d && sidebar.IsPointerOverButton && activeWindow != 0)
             {
                 RegisterName(SidebarBorder.Name, SidebarBorder);
                 DoubleAnimation widthAnimation = new DoubleAnimation();
@@ -96,9 +96,9 @@ namespace ZendaFen
                 {
                     element.Margin = new Thickness(24d, 0d, 0d, 0d);
                 }
-                sidebar.wh.Background = (Brush)FindResource(global::Resources.lg(591267874));
-                sidebar.wh.Foreground = Brushes.Black;
-                sidebar.wg.BorderBrush = (Brush)FindResource(global::Resources.lg(591267874));
+                sidebar.TriggerButton.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                sidebar.TriggerButton.Foreground = Brushes.Black;
+                sidebar.FrameBorder.BorderBrush = (Brush)FindResource(global::Resources.lg(591267874));
             }
 
             decodedText = string.Empty;
@@ -134,9 +134,9 @@ namespace ZendaFen
                             ReaderListPanel.Children.Clear();
                             ContentHost.Children.Clear();
                             generalButton = new readerButton();
-                            generalButton.abn.Text = global::Resources.lg(591283779);
-                            generalButton.abm.Source = new BitmapImage(new Uri(global::Resources.lg(591283805), UriKind.RelativeOrAbsolute));
-                            generalButton.abk.Click += OnFileButtonClick;
+                            generalButton.NameText.Text = global::Resources.lg(591283779);
+                            generalButton.IconImage.Source = new BitmapImage(new Uri(global::Resources.lg(591283805), UriKind.RelativeOrAbsolute));
+                            generalButton.ItemButton.Click += OnFileButtonClick;
                             ReaderListPanel.Children.Add(generalButton);
                         }
 
@@ -176,13 +176,13 @@ namespace ZendaFen
                             if (isPlainMode)
                             {
                                 fileButton = new readerButton();
-                                fileButton.abn.Text = entryName;
+                                fileButton.NameText.Text = entryName;
                                 string iconPath = ResolveSecondaryPath(entryName.Substring(0, entryName.Length - 2), 0);
                                 if (iconPath != null && File.Exists(iconPath))
                                 {
-                                    fileButton.abm.Source = new BitmapImage(new Uri(iconPath, UriKind.RelativeOrAbsolute));
+                                    fileButton.IconImage.Source = new BitmapImage(new Uri(iconPath, UriKind.RelativeOrAbsolute));
                                 }
-                                fileButton.abk.Click += OnFileButtonClick;
+                                fileButton.ItemButton.Click += OnFileButtonClick;
                                 ReaderListPanel.Children.Add(fileButton);
                             }
 
@@ -206,8 +206,8 @@ namespace ZendaFen
                                     {
                                         tagImage.Source = new BitmapImage(new Uri(imagePath, UriKind.RelativeOrAbsolute));
                                     }
-                                    selectedButton = fileButton.abk;
-                                    fileButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                                    selectedButton = fileButton.ItemButton;
+                                    fileButton.ItemButton.Background = (Brush)FindResource(global::Resources.lg(591267874));
                                     DisplayTag(deviceState.Items[index], tagImage);
                                 }
                             }
@@ -228,12 +228,12 @@ namespace ZendaFen
                         if (devicePath == global::Resources.lg(591283779) && isPlainMode)
                         {
                             GeneralContent general = new GeneralContent();
-                            general.vb.DataContext = reportTable;
-                            generalButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
-                            selectedButton = generalButton.abk;
-                            general.ux.SelectionChanged += OnTabChanged;
-                            general.ux.SelectedIndex = lastSelectedIndex;
-                            general.vd.DataContext = settingsTable;
+                            general.DeviceGrid.DataContext = reportTable;
+                            generalButton.ItemButton.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                            selectedButton = generalButton.ItemButton;
+                            general.Tabs.SelectionChanged += OnTabChanged;
+                            general.Tabs.SelectedIndex = lastSelectedIndex;
+                            general.ComponentGrid.DataContext = settingsTable;
                             AddResultTab(general);
                             ContentHost.Children.Add(general);
                         }
@@ -262,12 +262,12 @@ namespace ZendaFen
                         {
                             ReaderListPanel.Children.Clear();
                             PopulateFirmwareButtons(ReaderListPanel, firmwarePanel);
-                            if (!selectionFound && firmwarePanel.us.Content.ToString() != global::Resources.lg(591270321))
+                            if (!selectionFound && firmwarePanel.statusLabel.Content.ToString() != global::Resources.lg(591270321))
                             {
                                 firmwarePanel.IsEnabled = false;
-                                firmwarePanel.um.Text = string.Empty;
-                                firmwarePanel.un.IsEnabled = false;
-                                firmwarePanel.uo.IsEnabled = false;
+                                firmwarePanel.pathBox.Text = string.Empty;
+                                firmwarePanel.browseButton.IsEnabled = false;
+                                firmwarePanel.startButton.IsEnabled = false;
                             }
                         }
 
@@ -346,10 +346,10 @@ namespace ZendaFen
                                                 {
                                                     OMNIKEYCardMan5x21_CLContent cardManContent = (OMNIKEYCardMan5x21_CLContent)ContentHost.Children[0];
                                                     ShowAntennaInfo(cardManContent, currentTagState.Port, previousTagState.Model, fileIndex);
-                                                    cardManContent.ya(helpCursorActive);
+                                                    cardManContent.HF_EnableSetting(helpCursorActive);
                                                     EnablePanelControls(cardManContent, true);
                                                     ResetPanelState(cardManContent);
-                                                    cardManContent.ya(helpCursorActive);
+                                                    cardManContent.HF_EnableSetting(helpCursorActive);
                                                 }
                                                 catch (Exception contentError)
                                                 {
@@ -385,9 +385,9 @@ namespace ZendaFen
 
                                                     RFIDAntenna antenna = new RFIDAntenna();
                                                     CardDataBinder binder = new CardDataBinder();
-                                                    readerControl.afd.Children.Clear();
-                                                    readerControl.afd.Children.Add(antenna);
-                                                    antenna.afq.Text = string.Empty;
+                                                    readerControl.rfid.Children.Clear();
+                                                    readerControl.rfid.Children.Add(antenna);
+                                                    antenna.st_RFIDInfo.Text = string.Empty;
                                                     if (!devicePath.Contains(global::Resources.lg(591277881)) && !devicePath.Contains(global::Resources.lg(591277764)))
                                                     {
                                                         binder.RenderAntennaDump(readerControl, deviceState.Items[fileIndex].Metadata);
@@ -408,7 +408,7 @@ namespace ZendaFen
                                                 EnablePanelControls(clContent, true);
                                                 ResetPanelState(clContent);
                                                 ChangeFR_Type(clContent, devicePath);
-                                                clContent.qi(helpCursorActive);
+                                                clContent.HF_EnableSetting(helpCursorActive);
                                             }
                                         }
                                         else
@@ -430,9 +430,9 @@ namespace ZendaFen
                                             contentControl.acy.Foreground = Brushes.Black;
                                             EnablePanelControls(contentControl, true);
                                             ResetPanelState(contentControl);
-                                            contentControl.adb(helpCursorActive);
+                                            contentControl.HF_EnableSetting(helpCursorActive);
                                             ChangeFR_Type(contentControl, devicePath);
-                                            contentControl.adb(helpCursorActive);
+                                            contentControl.HF_EnableSetting(helpCursorActive);
                                         }
                                     }
                                 }
@@ -451,19 +451,19 @@ namespace ZendaFen
                             {
                                 if ((previousTagState.StatusFlags & 16u) == 16u)
                                 {
-                                    debugPanel.so.Text = MessageText.notReadyString();
-                                    debugPanel.ss.IsEnabled = false;
+                                    debugPanel.StatusBox.Text = MessageText.notReadyString();
+                                    debugPanel.InputBox.IsEnabled = false;
                                 }
                                 else if ((previousTagState.StatusFlags & 512u) == 512u)
                                 {
-                                    debugPanel.so.Text = MessageText.inUseString();
-                                    debugPanel.ss.IsEnabled = false;
+                                    debugPanel.StatusBox.Text = MessageText.inUseString();
+                                    debugPanel.InputBox.IsEnabled = false;
                                 }
                             }
                             else if ((previousTagState.StatusFlags & 34u) == 34u)
                             {
-                                debugPanel.so.Text = MessageText.DeviceReady();
-                                debugPanel.ss.IsEnabled = true;
+                                debugPanel.StatusBox.Text = MessageText.DeviceReady();
+                                debugPanel.InputBox.IsEnabled = true;
                             }
                         }
                     }
@@ -497,41 +497,41 @@ namespace ZendaFen
                             reportTable.Rows.Clear();
                             ReaderListPanel.Children.Clear();
                             readerButton generalButton = new readerButton();
-                            generalButton.abn.Text = global::Resources.lg(591283779);
-                            generalButton.abm.Source = new BitmapImage(new Uri(global::Resources.lg(591283805), UriKind.RelativeOrAbsolute));
-                            generalButton.abk.Click += OnFileButtonClick;
-                            generalButton.abk.Background = (Brush)FindResource(global::Resources.lg(591267874));
+                            generalButton.NameText.Text = global::Resources.lg(591283779);
+                            generalButton.IconImage.Source = new BitmapImage(new Uri(global::Resources.lg(591283805), UriKind.RelativeOrAbsolute));
+                            generalButton.ItemButton.Click += OnFileButtonClick;
+                            generalButton.ItemButton.Background = (Brush)FindResource(global::Resources.lg(591267874));
                             ReaderListPanel.Children.Add(generalButton);
 
                             ContentHost.Children.Clear();
                             GeneralContent general = new GeneralContent();
-                            general.ux.SelectionChanged += OnTabChanged;
-                            general.ux.SelectedIndex = lastSelectedIndex;
-                            general.vd.DataContext = settingsTable;
+                            general.Tabs.SelectionChanged += OnTabChanged;
+                            general.Tabs.SelectedIndex = lastSelectedIndex;
+                            general.ComponentGrid.DataContext = settingsTable;
                             AddResultTab(general);
 
                             if (decodedText == MessageText.NoDeviceConnected())
                             {
                                 readerHandle = IntPtr.Zero;
-                                general.va.Content = decodedText;
-                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591283770), UriKind.RelativeOrAbsolute));
+                                general.StatusLabel.Content = decodedText;
+                                general.StatusImage.Source = new BitmapImage(new Uri(global::Resources.lg(591283770), UriKind.RelativeOrAbsolute));
                             }
                             else if (decodedText == MessageText.DeviceInUseByOtherApplication())
                             {
                                 readerHandle = IntPtr.Zero;
-                                general.va.Content = decodedText;
-                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284724), UriKind.RelativeOrAbsolute));
+                                general.StatusLabel.Content = decodedText;
+                                general.StatusImage.Source = new BitmapImage(new Uri(global::Resources.lg(591284724), UriKind.RelativeOrAbsolute));
                             }
                             else if (decodedText == MessageText.DriverNotInstalled())
                             {
                                 readerHandle = IntPtr.Zero;
-                                general.va.Content = decodedText;
-                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284648), UriKind.RelativeOrAbsolute));
+                                general.StatusLabel.Content = decodedText;
+                                general.StatusImage.Source = new BitmapImage(new Uri(global::Resources.lg(591284648), UriKind.RelativeOrAbsolute));
                             }
                             else
                             {
-                                general.va.Content = decodedText;
-                                general.uz.Source = new BitmapImage(new Uri(global::Resources.lg(591284576), UriKind.RelativeOrAbsolute));
+                                general.StatusLabel.Content = decodedText;
+                                general.StatusImage.Source = new BitmapImage(new Uri(global::Resources.lg(591284576), UriKind.RelativeOrAbsolute));
                             }
                             ContentHost.Children.Add(general);
                         }
@@ -573,7 +573,7 @@ namespace ZendaFen
                 animationLocked = false;
                 MenuToggle.ToolTip = MessageText.ExpandMenu();
                 MenuToggle.Background = Brushes.Transparent;
-                sidebar.wb = false;
+                sidebar.ThemeApplied = false;
                 Logger.od(global::Resources.lg(591266729), string.Empty, string.Empty, global::Resources.lg(591265909), global::Resources.lg(591284453), false);
             }
             catch (Exception ex)
