@@ -574,10 +574,10 @@ namespace ZendaFen
             {
                 Logger.od(Res.lg(591265887) + panel.ToString(), Res.lg(591289102) + first.ToString(), Res.lg(591289124) + second.ToString(), Res.lg(591265909), "Window1.ShowAntennaInfo", true);
                 string[] access = DescribeTagAccess(first, second, deviceState.Items[no].ProductName, second);
-                TextBox[] fields = panel is TORTENIXCardMan5x21_CLContent tortenix ? new TextBox[] { tortenix.xk, tortenix.xh, tortenix.xm, tortenix.xt }
-                    : panel is CLreaderContent cl ? new TextBox[] { cl.pu, cl.ps, cl.pw, cl.qd }
+                TextBox[] fields = panel is TORTENIXCardMan5x21_CLContent tortenix ? new TextBox[] { tortenix.AccessBox1, tortenix.AccessBox2, tortenix.AccessBox3, tortenix.AccessBox4 }
+                    : panel is CLreaderContent cl ? new TextBox[] { cl.AccessBox1, cl.AccessBox2, cl.AccessBox3, cl.AccessBox4 }
                     : panel is ReaderContentControl reader ? new TextBox[] { reader.acq, reader.act, reader.acx, reader.acv }
-                    : panel is ReaderControl_ELBETO_5127_CK_CL elbeto ? new TextBox[] { elbeto.aep, elbeto.aen, elbeto.aer, elbeto.aey } : new TextBox[0];
+                    : panel is ReaderControl_ELBETO_5127_CK_CL elbeto ? new TextBox[] { elbeto.AccessBox1, elbeto.AccessBox2, elbeto.AccessBox3, elbeto.AccessBox4 } : new TextBox[0];
                 for (int i = 0; i < fields.Length; i++)
                 {
                     fields[i].Text = access[i];
@@ -595,10 +595,10 @@ namespace ZendaFen
             try
             {
                 Logger.od(Res.lg(591265887) + panel.ToString(), enabled.ToString(), string.Empty, Res.lg(591265909), "Window1.EnablePanelControls", true);
-                Control[] controls = panel is TORTENIXCardMan5x21_CLContent tortenix ? new Control[] { tortenix.xf, tortenix.xg, tortenix.xj, tortenix.xl, tortenix.xq, tortenix.xn, tortenix.xs, tortenix.xv }
-                    : panel is CLreaderContent cl ? new Control[] { cl.pq, cl.pr, cl.pt, cl.pv, cl.qa, cl.px, cl.pi, cl.pk }
+                Control[] controls = panel is TORTENIXCardMan5x21_CLContent tortenix ? new Control[] { tortenix.OptionCheckBox, tortenix.OptionLabel1, tortenix.OptionLabel2, tortenix.OptionLabel3, tortenix.OptionLabel4, tortenix.OptionLabel5, tortenix.OptionLabel6, tortenix.OptionLabel7 }
+                    : panel is CLreaderContent cl ? new Control[] { cl.OptionCheckBox, cl.OptionLabel1, cl.OptionLabel2, cl.OptionLabel3, cl.OptionLabel4, cl.OptionLabel5, cl.OptionLabel6, cl.OptionLabel7 }
                     : panel is ReaderContentControl reader ? new Control[] { reader.AE_OFF, reader.AE_RSSI, reader.AUTO, reader.BAG, reader.MANUAL_1, reader.MANUAL_2, reader.MANUAL_3 }
-                    : panel is ReaderControl_ELBETO_5127_CK_CL elbeto ? new Control[] { elbeto.aea, elbeto.aeb, elbeto.aec, elbeto.aed, elbeto.aee, elbeto.aef } : new Control[0];
+                    : panel is ReaderControl_ELBETO_5127_CK_CL elbeto ? new Control[] { elbeto.OptionBox1, elbeto.OptionBox2, elbeto.OptionBox3, elbeto.OptionBox4, elbeto.OptionBox5, elbeto.OptionBox6 } : new Control[0];
                 foreach (Control control in controls)
                 {
                     control.IsEnabled = enabled;

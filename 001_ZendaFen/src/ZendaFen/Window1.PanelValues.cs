@@ -121,10 +121,10 @@ namespace ZendaFen
 						OMNIKEYCardMan5x21_CLContent eInstance = ( OMNIKEYCardMan5x21_CLContent )e;
 						if ( readerCategory == 1 )
 						{
-							eInstance.xm.Text = eInstance.xw.Text = eInstance.xr.Text = MessageText.emptyString();
-							eInstance.ws.IsEnabled = eInstance.wt.IsEnabled = eInstance.wu.IsEnabled = eInstance.wv.IsEnabled = false;
-							eInstance.wz.IsEnabled = eInstance.xc.IsEnabled = eInstance.wx.IsEnabled = eInstance.xe.IsEnabled = false;
-							eInstance.wq.IsEnabled = eInstance.xd.IsEnabled = eInstance.xa.IsEnabled = eInstance.wy.IsEnabled = eInstance.ww.IsEnabled = false;
+							eInstance.AccessBox3.Text = eInstance.DetailBox2.Text = eInstance.DetailBox3.Text = MessageText.emptyString();
+							eInstance.SettingLabel1.IsEnabled = eInstance.SettingLabel2.IsEnabled = eInstance.SettingLabel3.IsEnabled = eInstance.SettingLabel4.IsEnabled = false;
+							eInstance.SettingLabel5.IsEnabled = eInstance.SettingLabel6.IsEnabled = eInstance.SettingLabel7.IsEnabled = eInstance.SettingLabel8.IsEnabled = false;
+							eInstance.SettingLabel9.IsEnabled = eInstance.SettingLabel10.IsEnabled = eInstance.SettingLabel11.IsEnabled = eInstance.SettingLabel12.IsEnabled = eInstance.SettingLabel13.IsEnabled = false;
 						}
 					}
 					else if ( e is CLreaderContent )
@@ -132,10 +132,10 @@ namespace ZendaFen
 						CLreaderContent eInstance = ( CLreaderContent )e;
 						if ( readerCategory == 1 )
 						{
-							eInstance.pw.Text = eInstance.qg.Text = eInstance.qb.Text = MessageText.emptyString();
-							eInstance.pe.IsEnabled = eInstance.pf.IsEnabled = eInstance.pg.IsEnabled = eInstance.ph.IsEnabled = false;
-							eInstance.pl.IsEnabled = eInstance.pn.IsEnabled = eInstance.pj.IsEnabled = eInstance.pp.IsEnabled = false;
-							eInstance.pc.IsEnabled = eInstance.po.IsEnabled = eInstance.pm.IsEnabled = eInstance.pk.IsEnabled = eInstance.pi.IsEnabled = false;
+							eInstance.AccessBox3.Text = eInstance.DetailBox2.Text = eInstance.DetailBox3.Text = MessageText.emptyString();
+							eInstance.SettingLabel1.IsEnabled = eInstance.SettingLabel2.IsEnabled = eInstance.SettingLabel3.IsEnabled = eInstance.SettingLabel4.IsEnabled = false;
+							eInstance.SettingLabel5.IsEnabled = eInstance.SettingLabel6.IsEnabled = eInstance.SettingLabel7.IsEnabled = eInstance.SettingLabel8.IsEnabled = false;
+							eInstance.SettingLabel9.IsEnabled = eInstance.SettingLabel10.IsEnabled = eInstance.SettingLabel11.IsEnabled = eInstance.OptionLabel7.IsEnabled = eInstance.OptionLabel6.IsEnabled = false;
 						}
 					}
 					else if ( e is ReaderContentControl )
@@ -373,21 +373,21 @@ namespace ZendaFen
 							{
 								OMNIKEYCardMan5x21_CLContent eInstance = ( OMNIKEYCardMan5x21_CLContent )e;
 								if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
-									eInstance.wr.Text = MessageText.inUseString();
+									eInstance.StatusBox.Text = MessageText.inUseString();
 								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
-									eInstance.wr.Text = MessageText.notReadyString();
+									eInstance.StatusBox.Text = MessageText.notReadyString();
 
-								eInstance.xf.IsEnabled = false;
-								eInstance.xg.Foreground = eInstance.xj.Foreground = eInstance.xl.Foreground = eInstance.xq.Foreground
-									= eInstance.xn.Foreground = eInstance.xs.Foreground = eInstance.xv.Foreground = gray;
-								eInstance.xg.IsEnabled = eInstance.xj.IsEnabled = eInstance.xl.IsEnabled = eInstance.xq.IsEnabled
-									= eInstance.xn.IsEnabled = eInstance.xs.IsEnabled = eInstance.xv.IsEnabled = false;
-								eInstance.xk.Text = string.Empty;
-								eInstance.xh.Text = string.Empty;
-								eInstance.xt.Text = MessageText.emptyString();
-								eInstance.xm.Text = string.Empty;
-								eInstance.xp.Text = eInstance.xu.Text = MessageText.emptyString();
-								eInstance.xw.Text = eInstance.xr.Text = MessageText.emptyString();
+								eInstance.OptionCheckBox.IsEnabled = false;
+								eInstance.OptionLabel1.Foreground = eInstance.OptionLabel2.Foreground = eInstance.OptionLabel3.Foreground = eInstance.OptionLabel4.Foreground
+									= eInstance.OptionLabel5.Foreground = eInstance.OptionLabel6.Foreground = eInstance.OptionLabel7.Foreground = gray;
+								eInstance.OptionLabel1.IsEnabled = eInstance.OptionLabel2.IsEnabled = eInstance.OptionLabel3.IsEnabled = eInstance.OptionLabel4.IsEnabled
+									= eInstance.OptionLabel5.IsEnabled = eInstance.OptionLabel6.IsEnabled = eInstance.OptionLabel7.IsEnabled = false;
+								eInstance.AccessBox1.Text = string.Empty;
+								eInstance.AccessBox2.Text = string.Empty;
+								eInstance.AccessBox4.Text = MessageText.emptyString();
+								eInstance.AccessBox3.Text = string.Empty;
+								eInstance.InfoBox.Text = eInstance.DetailBox1.Text = MessageText.emptyString();
+								eInstance.DetailBox2.Text = eInstance.DetailBox3.Text = MessageText.emptyString();
 								eInstance.HF_EnableSetting( helpCursorActive );
 								EnablePanelControls( eInstance, false );
 								ResetPanelState( eInstance );
@@ -396,17 +396,17 @@ namespace ZendaFen
 								|| pathContains( 591283340 ) || pathContains( 591283367 ) )
 							{
 								ReaderControl_HID_5127_CK_CL eInstance = ( ReaderControl_HID_5127_CK_CL )e;
-								eInstance.aep.Text = string.Empty;
-								eInstance.aen.Text = string.Empty;
-								eInstance.aey.Text = MessageText.emptyString();
-								eInstance.aer.Text = string.Empty;
-								eInstance.aeu.Text = eInstance.aez.Text = MessageText.emptyString();
-								eInstance.afb.Text = eInstance.aew.Text = MessageText.emptyString();
+								eInstance.AccessBox1.Text = string.Empty;
+								eInstance.AccessBox2.Text = string.Empty;
+								eInstance.AccessBox4.Text = MessageText.emptyString();
+								eInstance.AccessBox3.Text = string.Empty;
+								eInstance.InfoBox.Text = eInstance.DetailBox1.Text = MessageText.emptyString();
+								eInstance.DetailBox2.Text = eInstance.DetailBox3.Text = MessageText.emptyString();
 								if ( pathContains( 591283394 ) || pathContains( 591283321 ) )
 								{
-									eInstance.aea.Text = eInstance.aeb.Text = eInstance.aec.Text = MessageText.emptyString();
-									eInstance.aed.Text = eInstance.aee.Text = eInstance.aef.Text = MessageText.emptyString();
-									eInstance.aek.Content = MessageText.emptyString();
+									eInstance.OptionBox1.Text = eInstance.OptionBox2.Text = eInstance.OptionBox3.Text = MessageText.emptyString();
+									eInstance.OptionBox4.Text = eInstance.OptionBox5.Text = eInstance.OptionBox6.Text = MessageText.emptyString();
+									eInstance.OptionCaption.Content = MessageText.emptyString();
 								}
 								EnablePanelControls( eInstance, false );
 
@@ -422,21 +422,21 @@ namespace ZendaFen
 							{
 								CLreaderContent eInstance = ( CLreaderContent )e;
 								if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
-									eInstance.pd.Text = MessageText.inUseString();
+									eInstance.StatusBox.Text = MessageText.inUseString();
 								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
-									eInstance.pd.Text = MessageText.notReadyString();
+									eInstance.StatusBox.Text = MessageText.notReadyString();
 
-								eInstance.pq.IsEnabled = false;
-								eInstance.pr.Foreground = eInstance.pt.Foreground = eInstance.pv.Foreground
-									= eInstance.qa.Foreground = eInstance.px.Foreground = eInstance.qc.Foreground = gray;
-								eInstance.pr.IsEnabled = eInstance.pt.IsEnabled = eInstance.pv.IsEnabled = eInstance.qa.IsEnabled
-									= eInstance.px.IsEnabled = eInstance.pi.IsEnabled = eInstance.pk.IsEnabled = false;
-								eInstance.pu.Text = string.Empty;
-								eInstance.ps.Text = string.Empty;
-								eInstance.pw.Text = string.Empty;
-								eInstance.qd.Text = MessageText.emptyString();
-								eInstance.pz.Text = MessageText.emptyString();
-								eInstance.qe.Visibility = eInstance.qg.Visibility = eInstance.qb.Visibility = Visibility.Hidden;
+								eInstance.OptionCheckBox.IsEnabled = false;
+								eInstance.OptionLabel1.Foreground = eInstance.OptionLabel2.Foreground = eInstance.OptionLabel3.Foreground
+									= eInstance.OptionLabel4.Foreground = eInstance.OptionLabel5.Foreground = eInstance.ExtraOptionLabel.Foreground = gray;
+								eInstance.OptionLabel1.IsEnabled = eInstance.OptionLabel2.IsEnabled = eInstance.OptionLabel3.IsEnabled = eInstance.OptionLabel4.IsEnabled
+									= eInstance.OptionLabel5.IsEnabled = eInstance.OptionLabel6.IsEnabled = eInstance.OptionLabel7.IsEnabled = false;
+								eInstance.AccessBox1.Text = string.Empty;
+								eInstance.AccessBox2.Text = string.Empty;
+								eInstance.AccessBox3.Text = string.Empty;
+								eInstance.AccessBox4.Text = MessageText.emptyString();
+								eInstance.InfoBox.Text = MessageText.emptyString();
+								eInstance.DetailBox1.Visibility = eInstance.DetailBox2.Visibility = eInstance.DetailBox3.Visibility = Visibility.Hidden;
 								eInstance.HF_EnableSetting( helpCursorActive );
 								EnablePanelControls( eInstance, false );
 								ResetPanelState( eInstance );
@@ -445,25 +445,25 @@ namespace ZendaFen
 							{
 								CLreaderContent eInstance = ( CLreaderContent )e;
 								if ( ( readerState & ( uint )0x0200 ) == ( uint )0x0200 )
-									eInstance.pd.Text = MessageText.inUseString();
+									eInstance.StatusBox.Text = MessageText.inUseString();
 								else if ( ( readerState & ( uint )0x0010 ) == ( uint )0x0010 || equipmentSupport == 0 )
-									eInstance.pd.Text = MessageText.notReadyString();
+									eInstance.StatusBox.Text = MessageText.notReadyString();
 
 								if ( NeedsNoClProcessing( devicePath.Substring( 0, devicePath.Length - 2 ) ) )
-									eInstance.ps.Text = MessageText.emptyString();
+									eInstance.AccessBox2.Text = MessageText.emptyString();
 								else
-									eInstance.ps.Text = string.Empty;
-								eInstance.pu.Text = string.Empty;
-								eInstance.qd.Text = MessageText.emptyString();
-								eInstance.qe.Visibility = eInstance.qg.Visibility = eInstance.qb.Visibility = Visibility.Visible;
-								eInstance.pq.IsEnabled = false;
-								eInstance.pr.Foreground = eInstance.pt.Foreground = eInstance.pv.Foreground = eInstance.qa.Foreground
-									= eInstance.px.Foreground = eInstance.pi.Foreground = eInstance.pk.Foreground = gray;
-								eInstance.pr.IsEnabled = eInstance.pt.IsEnabled = eInstance.pv.IsEnabled = eInstance.qa.IsEnabled
-									= eInstance.px.IsEnabled = eInstance.pi.IsEnabled = eInstance.pk.IsEnabled = false;
-								eInstance.pz.Text = MessageText.emptyString();
-								eInstance.qe.Text = MessageText.emptyString();
-								eInstance.qg.Text = eInstance.qb.Text = MessageText.emptyString();
+									eInstance.AccessBox2.Text = string.Empty;
+								eInstance.AccessBox1.Text = string.Empty;
+								eInstance.AccessBox4.Text = MessageText.emptyString();
+								eInstance.DetailBox1.Visibility = eInstance.DetailBox2.Visibility = eInstance.DetailBox3.Visibility = Visibility.Visible;
+								eInstance.OptionCheckBox.IsEnabled = false;
+								eInstance.OptionLabel1.Foreground = eInstance.OptionLabel2.Foreground = eInstance.OptionLabel3.Foreground = eInstance.OptionLabel4.Foreground
+									= eInstance.OptionLabel5.Foreground = eInstance.OptionLabel6.Foreground = eInstance.OptionLabel7.Foreground = gray;
+								eInstance.OptionLabel1.IsEnabled = eInstance.OptionLabel2.IsEnabled = eInstance.OptionLabel3.IsEnabled = eInstance.OptionLabel4.IsEnabled
+									= eInstance.OptionLabel5.IsEnabled = eInstance.OptionLabel6.IsEnabled = eInstance.OptionLabel7.IsEnabled = false;
+								eInstance.InfoBox.Text = MessageText.emptyString();
+								eInstance.DetailBox1.Text = MessageText.emptyString();
+								eInstance.DetailBox2.Text = eInstance.DetailBox3.Text = MessageText.emptyString();
 								eInstance.HF_EnableSetting( helpCursorActive );
 								EnablePanelControls( eInstance, false );
 								ResetPanelState( eInstance );
