@@ -36,11 +36,6 @@ public static class StringTable
     }
 }
 
-public static class cd
-{
-    public static string qp(int id) => StringTable.Get(id);
-}
-
 public static class Resources
 {
     private static readonly Dictionary<int, string> table = StringTable.Load("Resources.txt");

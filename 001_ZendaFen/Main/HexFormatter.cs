@@ -8,7 +8,7 @@ public static class HexFormatter
         return int.Parse(number, CultureInfo.InvariantCulture).ToString("X", CultureInfo.InvariantCulture);
     }
 
-    public static string rt(byte[] data)
+    public static string ToHex(byte[] data)
     {
         StringBuilder text = new StringBuilder(data.Length * 2);
         foreach (byte value in data)

@@ -64,7 +64,7 @@ internal sealed partial class RegisterReportWriter
 			{
 				if (child is RFIDAntenna)
 				{
-					((RFIDAntenna)child).st_RFIDInfo.Text = system.DeviceName + Environment.NewLine + HexFormatter.rt(system.Info);
+					((RFIDAntenna)child).st_RFIDInfo.Text = system.DeviceName + Environment.NewLine + HexFormatter.ToHex(system.Info);
 				}
 			}
 		}

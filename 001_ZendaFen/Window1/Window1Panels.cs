@@ -32,7 +32,7 @@ namespace ZendaFen
             {
                 return MessageText.notReadyString();
             }
-            return HexFormatter.rt(config.Descriptor[..config.DescriptorLength]);
+            return HexFormatter.ToHex(config.Descriptor[..config.DescriptorLength]);
         }
     }
 }

@@ -424,7 +424,7 @@ internal sealed partial class RegisterReportWriter
 		string result;
 		try
 		{
-			Logger.oh(StringTable.qp(-1287353691) + HexFormatter.rt(data), "", "", StringTable.qp(-1287352632), StringTable.qp(-1287354036), true);
+			Logger.oh(StringTable.qp(-1287353691) + HexFormatter.ToHex(data), "", "", StringTable.qp(-1287352632), StringTable.qp(-1287354036), true);
 			if (data[4] != 0)
 			{
 				string text = string.Empty;

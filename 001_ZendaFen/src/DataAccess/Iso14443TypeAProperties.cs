@@ -89,11 +89,11 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
         SetMifareKeyCacheFlag(this.configuration.MifareKeyCache.TranslateGetResponse(value));
 
         string flag = GetMifareKeyCacheFlag();
-        if (flag == cd.qp(-1287354962))
+        if (flag == StringTable.qp(-1287354962))
         {
             SetMifareKeyCache(true);
         }
-        else if (flag == cd.qp(-1287355187))
+        else if (flag == StringTable.qp(-1287355187))
         {
             SetMifareKeyCache(false);
         }
@@ -154,11 +154,11 @@ public sealed partial class Iso14443TypeAProperties : ConfigurableItem, IConfigu
         SetMifarePreferredFlag(this.configuration.MifarePreferred.TranslateGetResponse(value));
 
         string flag = GetMifarePreferredFlag();
-        if (flag == cd.qp(-1287354962))
+        if (flag == StringTable.qp(-1287354962))
         {
             SetMifarePreferred(true);
         }
-        else if (flag == cd.qp(-1287355187))
+        else if (flag == StringTable.qp(-1287355187))
         {
             SetMifarePreferred(false);
         }
