@@ -1,5 +1,3 @@
-using System.Windows.Controls;
-
 namespace App.Options
 {
     public sealed partial class KeyEntryPanel
